@@ -1,0 +1,17 @@
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System;
+
+[assembly: AssemblyVersion("5.1.0.*")]
+[assembly: AssemblyFileVersion("5.1.0")]
+[assembly: CLSCompliant(true)]
+
+namespace LiveTabletBridge
+{
+    internal class AssemblyInfoAttribute : Attribute
+    {
+        public AssemblyInfoAttribute(string str)
+        { }
+    }
+
+}
