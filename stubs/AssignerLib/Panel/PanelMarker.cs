@@ -1,0 +1,7 @@
+// Stand-in for the maker's AssignerLib library: only imported by the project, so it needs one type to exist.
+namespace PRIRORA.AssignerLib.Panel
+{
+    internal static partial class PanelMarker
+    {
+    }
+}
