@@ -1,0 +1,8 @@
+// Stand-in for the maker's NetworkTypes library: the kind of program on the console network.
+namespace PRIRORA.NetworkTypes
+{
+    public enum ComponentType
+    {
+        LiveTablet,
+    }
+}

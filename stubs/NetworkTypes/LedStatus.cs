@@ -1,0 +1,8 @@
+// Stand-in for the maker's NetworkTypes library: LED states.
+namespace PRIRORA.NetworkTypes
+{
+    public enum LedStatus
+    {
+        Steady,
+    }
+}
