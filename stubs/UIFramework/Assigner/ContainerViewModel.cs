@@ -7,10 +7,15 @@ namespace PRIRORA.UIFramework.Assigner
     public partial class ContainerViewModel : ViewModel
     {
         readonly List<object> m_children = new List<object>();
+        bool m_loaded;
 
+        // Children added after Load are loaded straight away.
         protected void AddChildren(params object[] children)
         {
             m_children.AddRange(children);
+            if (m_loaded)
+                foreach (object child in children)
+                    (child as ViewModel)?.Load();
         }
 
         IEnumerable<object> Children()
@@ -31,6 +36,7 @@ namespace PRIRORA.UIFramework.Assigner
 
         public override void Load()
         {
+            m_loaded = true;
             foreach (object child in Children())
                 (child as ViewModel)?.Load();
         }
