@@ -1,0 +1,16 @@
+// Stand-in for the maker's GraphicsAssignerLib library: the function group of one effect type (the type and visible-function name are kept only).
+using PRIRORA.AssignerGroups;
+using PRIRORA.NetworkTypes;
+
+namespace PRIRORA.GraphicsAssignerLib
+{
+    public partial class EffectFunctionGroup : FunctionGroup
+    {
+        public EffectFunctionGroup(FunctionGroupId id, EffectsRackType effectType, string visibleFunctionName = null) : base(id)
+        {
+            EffectType = effectType;
+        }
+
+        public EffectsRackType EffectType { get; }
+    }
+}

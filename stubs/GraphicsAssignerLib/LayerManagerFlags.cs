@@ -1,0 +1,8 @@
+// Stand-in for the maker's GraphicsAssignerLib library: which layers the layer manager makes.
+namespace PRIRORA.GraphicsAssignerLib
+{
+    public enum LayerManagerFlags
+    {
+        eAllLayers,
+    }
+}
