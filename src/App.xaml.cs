@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Effects.ViewModels;
 using PRIRORA.AssignerLib;
 using PRIRORA.AssignerLib.FunctionViewer;
 using PRIRORA.AssignerLib.Panel;
@@ -145,6 +144,11 @@ namespace PRIRORA.LiveTabletBridge
             liveTabletBridgeCaretaker.Initialise(tabletInstance);
 
             s_caretakers.Add(liveTabletBridgeCaretaker.InstanceIdentifier, liveTabletBridgeCaretaker);
+
+            int instanceId = liveTabletBridgeCaretaker.InstanceIdentifier;
+            tabletInstance.ClientConnected += data => AddClientConnectionData(instanceId, data);
+            tabletInstance.ClientDataChanged += data => UpdateClientConnectionData(instanceId, data);
+            tabletInstance.ClientDisconnected += () => RemoveClientConnectionData(instanceId);
         }
 
         private void ControllerDisplayChanged(TabletDataValueEventArgs controllerArgs) { }

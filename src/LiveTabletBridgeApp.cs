@@ -32,6 +32,7 @@ namespace PRIRORA.LiveTabletBridge
 
         public LiveTabletBridgeApp()
         {
+            TacoDiscoveryBroadcaster.ServerCreated += server => (App as App)?.StartNewLiveTabletBridge((TabletBridgeAsyncServer)server);
         }
 
         #endregion

@@ -76,8 +76,7 @@ namespace PRIRORA.LiveTabletBridge
 
                 m_vmBridge.RegisterUpdateDelegateForPropertyPath("PathProcessingVm.Effects.SplMeterVm.SPLMeterValue", viewModel.PathProcessingVm.Effects.SplMeterVm.UpdateSPLMeterValue);
 
-                // This path is under RackGate, but its delegate refreshes SubmoniX band meters.
-                m_vmBridge.RegisterUpdateDelegateForPropertyPath("PathProcessingVm.Effects.RackGate.Band1MeterValue", viewModel.PathProcessingVm.Effects.SubmoniX.UpdateBandMeterValues);
+                m_vmBridge.RegisterUpdateDelegateForPropertyPath("PathProcessingVm.Effects.SubmoniX.Band1MeterValue", viewModel.PathProcessingVm.Effects.SubmoniX.UpdateBandMeterValues);
 
                 m_vmBridge.RegisterUpdateDelegateForPropertyPath("PathProcessingVm.Effects.RackGate.GateMeterValue", viewModel.PathProcessingVm.Effects.RackGate.UpdateGateStatus);
 

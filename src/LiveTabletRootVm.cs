@@ -4,7 +4,6 @@ using PRIRORA.LiveTabletBridge.AssignerConfig;
 using PRIRORA.LiveTabletBridge.MVVM;
 using PRIRORA.LiveTabletBridge.MVVM.PathProcessing;
 using PRIRORA.LiveTabletBridge.MVVM.ScreenQuery;
-using PRIRORA.LiveTabletBridge.MVVM.ScreenQueryionControl;
 using PRIRORA.NetworkTypes;
 using PRIRORA.TabletBridge;
 using PRIRORA.UtilsLib;
@@ -78,7 +77,7 @@ namespace PRIRORA.LiveTabletBridge
             TabletRegularityButtonVmCollection tabletRegularitySubgroup = new TabletRegularityButtonVmCollection(
                 m_groupCreator.InstancePrefix,
                 numStrips,
-                AssignerRegularity.Subgroup,
+                AssignerRegularity.Stem,
                 OnNewAuxAssignment,
                 OnNewScreenQueryed,
                 OnChooseInitialAuxSelection);
@@ -88,7 +87,7 @@ namespace PRIRORA.LiveTabletBridge
             TabletRegularityButtonVmCollection tabletRegularityVCA = new TabletRegularityButtonVmCollection(
                 m_groupCreator.InstancePrefix,
                 numStrips,
-                AssignerRegularity.VCA,
+                AssignerRegularity.Vca,
                 OnNewAuxAssignment,
                 OnNewScreenQueryed,
                 OnChooseInitialAuxSelection);
@@ -98,7 +97,7 @@ namespace PRIRORA.LiveTabletBridge
             TabletRegularityButtonVmCollection tabletRegularityDefaultRouting = new TabletRegularityButtonVmCollection(
                 m_groupCreator.InstancePrefix,
                 numStrips,
-                AssignerRegularity.DefaultRouting,
+                AssignerRegularity.Abvs,
                 OnNewAuxAssignment,
                 OnNewScreenQueryed,
                 OnChooseInitialAuxSelection);
@@ -288,11 +287,11 @@ namespace PRIRORA.LiveTabletBridge
 
             // Created in Load, not in the constructor. Until then the field is null, and the cue
             // text stays empty.
-            m_cueListDetailsAssignerControl = new CueListDetailsAssignerControl(m_groupCreator.InstancePrefix + "CueListDetails", AssignerRegularity.Server, 1, 0);
+            m_cueListDetailsAssignerControl = new CueListDetailsAssignerControl(m_groupCreator.InstancePrefix + "CueListDetails", AssignerRegularity.X, 1, 0);
             m_cueListDetailsAssignerControl.CurrentCueChanged += CurrentMainCueChanged;
             // Binds this instance's prefixed automation controls to the shared
             // "AutomationFunctions" group, which has no prefix.
-            Singleton<GroupManager>.Instance.Assign(new ControlGroupId(m_groupCreator.InstancePrefix + "AutomationControls", AssignerRegularity.Automation, 0, 0), new FunctionGroupId("AutomationFunctions", AssignerRegularity.AssignableFunctions, 0, 0));
+            Singleton<GroupManager>.Instance.Assign(new ControlGroupId(m_groupCreator.InstancePrefix + "AutomationControls", AssignerRegularity.Automation, 0, 0), new FunctionGroupId("AutomationFunctions", AssignerRegularity.Snapshot, 0, 0));
         }
 
         public void CurrentMainCueChanged(object sender, System.EventArgs e)
@@ -428,7 +427,7 @@ namespace PRIRORA.LiveTabletBridge
                     {
                         if (regularitySet.MakeSelection(regular, AdminMode))
                         {
-                            UpdateCurrentMixSelectionName(regularitySet, regular);
+                            UpdateCurrentMixSelectionName(regularitySet, regular + 1);
                             break;
                         }
                     }
