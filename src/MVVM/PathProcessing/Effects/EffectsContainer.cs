@@ -9,42 +9,9 @@ using PRIRORA.Effects.ViewModels.Modulation;
 using PRIRORA.Effects.ViewModels.Other;
 using PRIRORA.Effects.ViewModels.Reverb;
 using PRIRORA.Effects.ViewModels.Tools;
-using PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.AutoMixers;
-using PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.ChorusEffects;
-using PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.DynamicsEffects;
-using PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.EqEffects;
-using PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.FftAnalyser;
-using PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.FunctionGenerator;
-using PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.ReverbEffects;
-using PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.RTA;
-using PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.SplMeter;
-using PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.SubmoniX;
-using PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.TransientShaper;
 using PRIRORA.NetworkTypes;
 using PRIRORA.UIFramework;
 using PRIRORA.UIFramework.Assigner;
-using TabletAmpCabViewModel = PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.AmpCab.TabletAmpCabViewModel;
-using TabletBassAmpViewModel = PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.BassAmp.TabletBassAmpViewModel;
-using TabletBusCompViewModel = PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.DynamicsEffects.TabletBusCompViewModel;
-using TabletChorusBandSplitViewModel = PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.ChorusEffects.TabletChorusBandSplitViewModel;
-using TabletChorusGuitarViewModel = PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.ChorusEffects.TabletChorusGuitarViewModel;
-using TabletContourEqVm = PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.EqEffects.TabletContourEqVm;
-using TabletDeEsserViewModel = PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.DynamicsEffects.TabletDeEsserViewModel;
-using TabletDynamicEQViewModel = PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.DynamicsEffects.TabletDynamicEQViewModel;
-using TabletEqControlViewModel = PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.EqEffects.TabletEqControlViewModel;
-using TabletFftAnalyserViewModel = PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.FftAnalyser.TabletFftAnalyserViewModel;
-using TabletFunctionGeneratorViewModel = PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.FunctionGenerator.TabletFunctionGeneratorViewModel;
-using TabletPhaserClassicViewModel = PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.ChorusEffects.TabletPhaserClassicViewModel;
-using TabletRackGateViewModel = PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.DynamicsEffects.TabletRackGateViewModel;
-using TabletReverbDegenViewModel = PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.ReverbEffects.TabletReverbDegenViewModel;
-using TabletReverbGatedViewModel = PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.ReverbEffects.TabletReverbGatedViewModel;
-using TabletReverbPlateViewModel = PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.ReverbEffects.TabletReverbPlateViewModel;
-using TabletSplMeterVm = PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.SplMeter.TabletSplMeterVm;
-using TabletSubSynthViewModel = PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.SubmoniX.TabletSubSynthViewModel;
-using TabletTransientShaperViewModel = PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.TransientShaper.TabletTransientShaperViewModel;
-using TabletMultiBandCompViewModel = PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.DynamicsEffects.TabletMultiBandCompViewModel;
-using TabletVoicedChorusVm = PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.ChorusEffects.TabletVoicedChorusVm;
-using TabletVhdViewModel = PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects.ReverbEffects.TabletVhdViewModel;
 
 namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects;
 
@@ -188,8 +155,8 @@ public sealed class EffectsContainer : ContainerViewModel, ILoadsInAssignerScope
     #region Reverbs
 
     /// <summary>
-    /// "FxReverbHall." addresses this instance. The other hall variants add a suffix to that
-    /// prefix.
+    /// "FxReverbHallSmall." addresses this instance. The other hall and room variants follow
+    /// the rack's hall and room sizes.
     /// </summary>
     public ReverbHallSmallScreenViewModel ReverbHallOriginal    { get; private set; }
     public ReverbHallSmallScreenViewModel ReverbAmbient         { get; private set; }
@@ -310,9 +277,9 @@ public sealed class EffectsContainer : ContainerViewModel, ILoadsInAssignerScope
         // separated when joined. Keys must be unique, because the collection initializer calls
         // Dictionary.Add, and a duplicate throws ArgumentException before anything loads. Several
         // keys do not echo their property name: "FxSimpleDelay." maps to LongSimpleDelay,
-        // "FxReverbHall." to ReverbHallOriginal, "FxSubSynth." to SubmoniX, and "FxAutoGain*." to
-        // the AutoMix properties. These strings are what remote controls address, so renaming a
-        // property must not change its key.
+        // "FxReverbHallSmall." to ReverbHallOriginal, "FxSubSynth." to SubmoniX, and
+        // "FxListenMicComp*." and "FxSoftSat*." to the AutoMix properties. These strings are what
+        // remote controls address, so renaming a property must not change its key.
         assignerScope.ExtendAndLoad(new Dictionary<string, ILoadsInAssignerScope>
         {
             { "FxAmpCab.", AmpCab },
@@ -320,21 +287,21 @@ public sealed class EffectsContainer : ContainerViewModel, ILoadsInAssignerScope
             { "FxBusComp.", BusComp },
             { "FxEnhancer.", Enhancer },
             { "FxGraphicEQ.", GraphicEq },
-            { "FxMEQ8.", Multi8BandEq },
-            { "FxMEQ16.", Multi16BandEq },
-            { "FxMEQ24.", Multi24BandEq },
+            { "FxMEqASuperMix.", Multi8BandEq },
+            { "FxMEqCStudioRack.", Multi16BandEq },
+            { "FxMEqDJM900.", Multi24BandEq },
             { "FxDrawEQ.", DrawEq },
             { "FxParametric6EQ.", Param6EqControlVm },
             { "FxParametric10EQ.", Param10EqControlVm },
             { "FxListenMicComp.", ListenMicComp },
             { "FxMultiBandComp.", MultiBandComp },
             { "FxDeEsser.", DeEsser },
-            { "FxReverbHall.", ReverbHallOriginal },
-            { "FxReverbHallAmbient.", ReverbAmbient },
-            { "FxReverbHallCathedral.", ReverbCathedral },
-            { "FxReverbHallRecordingRoom.", ReverbRecordingRoom },
-            { "FxReverbHallStadium.", ReverbStadium },
-            { "FxReverbHallTight.", ReverbTight },
+            { "FxReverbHallSmall.", ReverbHallOriginal },
+            { "FxReverbHallMedium.", ReverbAmbient },
+            { "FxReverbHallLarge.", ReverbCathedral },
+            { "FxReverbRoomSmall.", ReverbRecordingRoom },
+            { "FxReverbRoomMedium.", ReverbStadium },
+            { "FxReverbRoomLarge.", ReverbTight },
             { "FxLeVerb.", LeVerb },
             { "FxReverbGated.", GatedVerb },
             { "FxReverbPlate.", PlateVerb },
@@ -365,11 +332,11 @@ public sealed class EffectsContainer : ContainerViewModel, ILoadsInAssignerScope
             { "FxChorusVocal.", ChorusVocal },
             { "FxChorusStereo.", ChorusStereo },
 
-            { "FxAutoGain4.", AutoMix4 },
-            { "FxAutoGain8.", AutoMix8 },
-            { "FxAutoGain12.", AutoMix12 },
-            { "FxAutoGain16.", AutoMix16 },
-            { "FxAutoGain24.", AutoMix24 },
+            { "FxListenMicCompA.", AutoMix4 },
+            { "FxListenMicCompB.", AutoMix8 },
+            { "FxListenMicCompC.", AutoMix12 },
+            { "FxSoftSat.", AutoMix16 },
+            { "FxSoftSatSide.", AutoMix24 },
 
             { "FxLissajousPhaseScope.", LissajousGraph},
             { "FxDeNoiser.", DeNoiser },
@@ -383,8 +350,8 @@ public sealed class EffectsContainer : ContainerViewModel, ILoadsInAssignerScope
         });
         // The three dynamic EQs are not in the dictionary above. Each gets its own extended scope,
         // and they are loaded after every dictionary entry, in this order.
-        DynamicEq.LoadInScope(assignerScope.Extend("FxDynamicEQ."));
-        DynamicEq2.LoadInScope(assignerScope.Extend("FxDynamicEQ2."));
-        DynamicEq1.LoadInScope(assignerScope.Extend("FxDynamicEQ1."));
+        DynamicEq.LoadInScope(assignerScope.Extend("FxDynamicEqShelf."));
+        DynamicEq2.LoadInScope(assignerScope.Extend("FxDynamicEqPeak."));
+        DynamicEq1.LoadInScope(assignerScope.Extend("FxDynamicEqSplit."));
     }
 }

@@ -113,10 +113,12 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
                 int leftNodeIdx = rightNodeIdx == 0 ? m_nodeThetas.Length - 1 : rightNodeIdx - 1;
                 double leftTheta = m_nodeThetas[leftNodeIdx];
                 double rightTheta = m_nodeThetas[rightNodeIdx];
+                // Before the first node the left neighbour is the last node, one turn back.
+                if (leftTheta > plotTheta) leftTheta -= (2 * Math.PI);
 
                 // When the span crosses 2π, the right angle is unwrapped so the span is positive.
-                // With a single node, left equals right, and this loop does not run.
-                while (rightTheta < leftTheta)
+                // With a single node, left equals right, and the span is one full turn.
+                while (rightTheta <= leftTheta)
                 {
                     rightTheta += (2 * Math.PI);
                 }

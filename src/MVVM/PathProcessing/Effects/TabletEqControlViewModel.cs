@@ -59,8 +59,8 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
         #region Public Methods
 
         /// <summary>
-        /// This hides rather than overrides the base method. Bands 5 to 8 exist only for the EQ416
-        /// type, so subscribing to them otherwise is skipped.
+        /// This hides rather than overrides the base method. Bands 5 to 8 exist only for the 10-band
+        /// PEQ10 type, so subscribing to them otherwise is skipped.
         /// </summary>
         public void LoadInScope(AssignerScope assignerScope)
         {
@@ -73,7 +73,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
             TransferFunction.Band2Graph.EQGraphParamsChanged += Band2GraphCal_GraphChanged;
             TransferFunction.Band3Graph.EQGraphParamsChanged += Band3GraphCal_GraphChanged;
             TransferFunction.Band4Graph.EQGraphParamsChanged += Band4GraphCal_GraphChanged;
-            if (EffectType == EffectsRackType.EQ416)
+            if (EffectType == EffectsRackType.PEQ10)
             {
                 TransferFunction.Band5Graph.EQGraphParamsChanged += Band5GraphCal_GraphChanged;
                 TransferFunction.Band6Graph.EQGraphParamsChanged += Band6GraphCal_GraphChanged;

@@ -269,9 +269,9 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
             }
             else
             {
-                // This allocates one 4-value point per source, but the dB array covers only two
-                // sources. A third source would overrun largestPositiveOrNegativeDbInUserSlot.
-                userPoint = new double[itemArrayStride * Graph.SourceInfoList.Count];
+                // This allocates one 4-value point per plotted source; at most two sources are
+                // plotted, as the dB array covers only two.
+                userPoint = new double[itemArrayStride * Math.Min(MaxPlots, Graph.SourceInfoList.Count)];
                 double[] largestPositiveOrNegativeDbInUserSlot = new double[2];
                 largestPositiveOrNegativeDbInUserSlot[0] = double.NegativeInfinity;
                 largestPositiveOrNegativeDbInUserSlot[1] = double.NegativeInfinity;
@@ -318,7 +318,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
                     }
                 }
 
-                for (int l = 0; l < Graph.SourceInfoList.Count; l++)
+                for (int l = 0; l < MaxPlots && l < Graph.SourceInfoList.Count; l++)
                 {
                     double userPointX = SlotFreqs[UserSlotIndex.RealAsIntValue];
                     userPoint[l * itemArrayStride] = XValues[UserSlotIndex.RealAsIntValue];

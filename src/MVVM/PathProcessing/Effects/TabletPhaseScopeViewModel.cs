@@ -143,8 +143,8 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
             UpdatePhaseMeterLevel();
 
             var leqMeter = LeqMeterDisplay.GetMeterLevelsAsDoubleArray();
-            // An empty Leq reading keeps the last value instead of resetting it.
-            if (leqMeter.Length > 0)
+            // An empty Leq reading, or none while the meter is unbound, keeps the last value.
+            if (leqMeter != null && leqMeter.Length > 0)
             {
                 LeqMeterValues = leqMeter[0];
             }

@@ -58,7 +58,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
             {
                 // get max level of any contributing DSP
                 double dspVal;
-                MeterFormatConverter.SingleMeterBarInfo smb = TabletGateMeter.SingleMeterBars[0];
+                DisplayUtils.MeterFormatConverter.SingleMeterBarInfo smb = TabletGateMeter.SingleMeterBars[0];
 
                 if (smb != null)
                 {

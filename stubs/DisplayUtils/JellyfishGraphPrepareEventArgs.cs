@@ -1,0 +1,15 @@
+// Stand-in for the maker's DisplayUtils library: what a Jellyfish phase-scope graph is told about its nodes (one per speaker leg).
+using PRIRORA.MeterSlotsLib;
+
+namespace PRIRORA.DisplayUtils
+{
+    public partial class JellyfishGraphPrepareEventArgs
+    {
+        public partial class NodeInfo
+        {
+            public FormatComponentType ComponentType { get; set; }
+            public double DisplayAngle { get; set; }
+            public MeterEntry MeterEntry { get; set; }
+        }
+    }
+}
