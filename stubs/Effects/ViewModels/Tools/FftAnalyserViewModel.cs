@@ -64,6 +64,7 @@ namespace PRIRORA.Effects.ViewModels.Tools
         {
             assignerScope.BuildAssignerControls(new Dictionary<IBuildsAssignerControl, string>
             {
+                { Graph, "Graph" },
                 { Difference, "Difference" },
                 { SpecgramMode, "SpecgramMode" },
                 { UserSlotIndex, "UserSlotIndex" },

@@ -30,6 +30,7 @@ namespace PRIRORA.Effects.ViewModels.Dynamics.DynamicEQ
             AboveThreshGraph.LoadInScope(assignerScope, "AboveThresh.BandGraph");
             StaticGainGraph.LoadInScope(assignerScope, "StaticGain.BandGraph");
             MaxDynamicGainGraph.LoadInScope(assignerScope, "MaxDynamicGain.BandGraph");
+            MeteredGraph.LoadInScope(assignerScope, "MeteredGraph");
             foreach (DynamicEQBandViewModel band in Bands)
                 band.LoadInScope(assignerScope);
         }

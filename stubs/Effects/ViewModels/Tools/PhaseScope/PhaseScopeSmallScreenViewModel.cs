@@ -1,4 +1,4 @@
-// Stand-in for the maker's Effects library: the phase scope page (Lissajous or Jellyfish) with its zoom controls.
+// Stand-in for the maker's Effects library: the phase scope page (Lissajous or Jellyfish) with its graphs, signal meter and zoom controls.
 using System.Collections.Generic;
 using PRIRORA.NetworkTypes;
 using PRIRORA.UIFramework.Assigner;
@@ -9,7 +9,7 @@ namespace PRIRORA.Effects.ViewModels.Tools.PhaseScope
     {
         public PhaseScopeSmallScreenViewModel(EffectsRackType type)
         {
-            AddChildren(ZoomBar = new RealAssignerControlViewModel(), JellyfishGraph.ZoomVm);
+            AddChildren(ZoomBar = new RealAssignerControlViewModel(), LissajousGraph, JellyfishGraph, JellyfishGraph.ZoomVm, PhaseScopeBasic.PhaseScopeMeter);
         }
 
         public PhaseScopeBasicViewModel PhaseScopeBasic { get; } = new PhaseScopeBasicViewModel();
@@ -21,8 +21,11 @@ namespace PRIRORA.Effects.ViewModels.Tools.PhaseScope
         {
             assignerScope.BuildAssignerControls(new Dictionary<IBuildsAssignerControl, string>
             {
-                { ZoomBar, "ZoomBar" },
-                { JellyfishGraph.ZoomVm, "JellyfishGraph.Zoom" }
+                { PhaseScopeBasic.PhaseScopeMeter, "BasicPanel.SignalMeter" },
+                { LissajousGraph, "LissajousGraph.Graph" },
+                { JellyfishGraph, "JellyfishGraph.Graph" },
+                { JellyfishGraph.ZoomVm, "JellyfishGraph.Zoom" },
+                { ZoomBar, "ZoomBar" }
             });
         }
     }

@@ -1,7 +1,6 @@
 // Stand-in for the maker's Effects library: sends a measured delay to the console as the reference delay.
 using System;
 using System.Windows.Input;
-using PRIRORA.NetworkTypes;
 using PRIRORA.UIFramework.Assigner;
 
 namespace PRIRORA.Effects.ViewModels.Tools.TransferFunctionAnalyser
@@ -21,7 +20,7 @@ namespace PRIRORA.Effects.ViewModels.Tools.TransferFunctionAnalyser
 
         public void Execute(object parameter)
         {
-            m_refDelay.OutputValue = new RealValueEventArgs((double)parameter);
+            m_refDelay.OutputValue = (double)parameter;
         }
     }
 }

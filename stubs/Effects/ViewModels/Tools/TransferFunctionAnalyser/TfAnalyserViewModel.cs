@@ -39,6 +39,11 @@ namespace PRIRORA.Effects.ViewModels.Tools.TransferFunctionAnalyser
         {
             assignerScope.BuildAssignerControls(new Dictionary<IBuildsAssignerControl, string>
             {
+                { GraphPhase, "Graph.Phase" },
+                { GraphMag, "Graph.Mag" },
+                { GraphCoh, "Graph.Coh" },
+                { GraphIr, "Graph.Ir" },
+                { GraphIrRange, "Graph.IrRange" },
                 { MeterMeasuredDelay, "Meter.MeasuredDelay" },
                 { IrDisplayMode, "IrDisplayMode" },
                 { m_meterSlotFreqs, "MeterSlotFreqs" },
