@@ -2,16 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using PRIRORA.ChannelView.ViewModels;
 using PRIRORA.DisplayUtils;
-using PRIRORA.DisplayUtils.Menu;
-using PRIRORA.Effects.ViewModels.Controls;
-using PRIRORA.FrontPanel.Shared;
 using PRIRORA.GraphicsAssignerLib;
 using PRIRORA.MeterSlotsLib;
 using PRIRORA.NetworkTypes;
-using PRIRORA.Severity;
-using PRIRORA.SmallScreen.Shared;
 using PRIRORA.UIConfig;
 using PRIRORA.UIFramework;
 using PRIRORA.UIFramework.Assigner;
@@ -31,7 +25,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM
 
         readonly MeteredSignalLevel m_meteredSignalLevel = new MeteredSignalLevel(InitDisplayDbVal);
 
-        readonly List<MeterFormatConverter.SingleMeterBarInfo> m_singleMeterBarsCache = new List<MeterFormatConverter.SingleMeterBarInfo>();
+        readonly List<DisplayUtils.MeterFormatConverter.SingleMeterBarInfo> m_singleMeterBarsCache = new List<DisplayUtils.MeterFormatConverter.SingleMeterBarInfo>();
 
         #endregion
 

@@ -1,16 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
-using PRIRORA.AssignerRemoteIface;
 using PRIRORA.DisplayUtils;
-using PRIRORA.LiveTabletBridge.Colors;
 using PRIRORA.MeterSlotsLib;
-using PRIRORA.MeterSlotsLib.VolumeBar;
 using PRIRORA.NetworkTypes;
-using PRIRORA.NetworkTypes.ConstantParams;
-using PRIRORA.UIConfigDefs;
 using PRIRORA.UtilsLib;
-using PRIRORA.UtilsLib.Meters;
 using PRIRORA.UtilsLib.Ranges;
 
 namespace PRIRORA.LiveTabletBridge.MVVM.MeterLevelVms {

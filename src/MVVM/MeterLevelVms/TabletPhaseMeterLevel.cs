@@ -1,15 +1,9 @@
 using System;
-using PRIRORA.AssignerRemoteIface;
 using PRIRORA.DisplayUtils;
 using PRIRORA.MeterSlotsLib;
-using PRIRORA.MeterSlotsLib.VolumeBar;
 using PRIRORA.NetworkTypes;
-using PRIRORA.NetworkTypes.ConstantParams;
-using PRIRORA.UIConfigDefs;
 using PRIRORA.UtilsLib;
-using PRIRORA.UtilsLib.Meters;
 using PRIRORA.UtilsLib.Ranges;
-using PRIRORA.LiveTabletBridge.Colors;
 
 namespace PRIRORA.LiveTabletBridge.MVVM.MeterLevelVms {
   public class TabletPhaseMeterLevel : TabletMeterViewModel {
