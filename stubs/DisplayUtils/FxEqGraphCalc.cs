@@ -8,7 +8,7 @@ namespace PRIRORA.DisplayUtils
 {
     public partial class FxEqGraphCalc
     {
-        public const int NumPoints = 61;
+        const int NumPoints = 61;
         const double RangeDb = 24, SampleRate = 96000;
 
         readonly FxEqParams[] m_params;
@@ -32,7 +32,7 @@ namespace PRIRORA.DisplayUtils
             GraphChanged?.Invoke(this, new GraphUpdateEventArgs());
         }
 
-        public static double GridFrequency(int i) => 20 * Math.Pow(1000, i / (double)(NumPoints - 1));
+        static double GridFrequency(int i) => 20 * Math.Pow(1000, i / (double)(NumPoints - 1));
 
         public double[] GetSinglePlotValueArray(int fn, out bool ok, EQGraphPlotType plotType)
         {
@@ -52,7 +52,7 @@ namespace PRIRORA.DisplayUtils
 
         static double ToPlot(double db) => Math.Max(0, Math.Min(1, 0.5 - db / (2 * RangeDb)));
 
-        public static double MagnitudeDb(FxEqParams p, double f)
+        static double MagnitudeDb(FxEqParams p, double f)
         {
             if (p == null)
                 return 0;

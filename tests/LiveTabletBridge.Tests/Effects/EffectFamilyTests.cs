@@ -17,6 +17,10 @@ namespace LiveTabletBridge.Tests.Effects
             Assert.Equal("0.4", shaper.SpeedAmount.LabelDisplayText);
             shaper.Invert.SendPress();
             Assert.IsType<SwitchValueEventArgs>(Console("FxTransientShaper.Invert").LastDisplayedValue);
+            Show(EffectsRackType.BusComp);
+            AssertRoundTrip("FxBusComp.Threshold");
+            Show(EffectsRackType.RackGate);
+            AssertRoundTrip("FxRackGate.Range");
 
             Show(EffectsRackType.DynamicEqShelf);
             var dynamicEq = m_fx.DynamicEq;
@@ -100,6 +104,10 @@ namespace LiveTabletBridge.Tests.Effects
             Assert.Equal("350 ms", ((StringValueEventArgs)Control("FxTapeEcho.TimeDisplay").LastDisplayedValue).StringValue);
             Show(EffectsRackType.PingPongDelay);
             AssertRoundTrip("FxPingPongDelay.Feedback");
+            Show(EffectsRackType.SimpleDelayStereo);
+            AssertRoundTrip("FxShortSimpleDelay.DelayTime");
+            Show(EffectsRackType.MultiTapDelayA);
+            AssertRoundTrip("FxMulti6TapDelay.Mix");
         }
 
         [Fact]
