@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using PRIRORA.AssignerLib;
-using PRIRORA.FrontPanel.Shared.Query;
 using PRIRORA.GraphicsAssignerLib.Query;
 using PRIRORA.NetworkTypes;
 using PRIRORA.Severity;
@@ -218,7 +217,7 @@ namespace PRIRORA.LiveTabletBridge
 
 			m_selectionBlockCtrl.PrepareChanged += m_selectionBlockCtrl_PrepareChanged;
 
-			Assigner.TheAssigner.AssignByName(m_selectionBlockCtrl, instancePrefix + "TabletSelectedPath", AssignerRegularity.PathLayer, 0, 0, AssignerFunctionLocation.Logical);
+			Assigner.TheAssigner.AssignByName(m_selectionBlockCtrl, instancePrefix + "TabletSelectedPath", AssignerRegularity.AssignerRegularityPhysicalControl, 0, 0, AssignerFunctionLocation.Logical);
 		}
 
     // Switches the selection source between this block's own selected path and the small screen's selected path.
@@ -236,11 +235,11 @@ namespace PRIRORA.LiveTabletBridge
           m_currentSelected = null;
         }
 
-        fn = new NetworkFunctionId("SmallScreenSelectedPath", AssignerRegularity.PathLayer, 0, 0, AssignerFunctionLocation.Popup);
+        fn = new NetworkFunctionId("SmallScreenSelectedPath", AssignerRegularity.Setup, 0, 0, AssignerFunctionLocation.Popup);
       }
       else
       {
-        fn = new NetworkFunctionId(m_instancePrefix + "TabletSelectedPath", AssignerRegularity.PathLayer, 0, 0, AssignerFunctionLocation.Logical);
+        fn = new NetworkFunctionId(m_instancePrefix + "TabletSelectedPath", AssignerRegularity.AssignerRegularityPhysicalControl, 0, 0, AssignerFunctionLocation.Logical);
       }
 
       // Rebinding the same control moves both sends and display updates to the chosen source.
@@ -277,6 +276,8 @@ namespace PRIRORA.LiveTabletBridge
 			{
         // Returns null for a path that is not layerable, after an error trace.
         TabletPathSelectFunction newlySelected = GetIsSelectedFunction(display.Regularity, display.Regular);
+				if (newlySelected == null)
+					return;
 				// Set before the old one is cleared, so the new LED lights even when it is already
 				// the current selection.
 				newlySelected.Selected = true;

@@ -26,7 +26,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
 				.AddFunction("LissajousPhaseScopePeakHoldReset", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
 				.AddFunction("LissajousPhaseScopeLeqReset", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
 				.AddFunction("LissajousPhaseScopeLeqMeter", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopeLeqIntegration", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopeLeqMeter", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
 				.AddFunction("LissajousPhaseScopeMeterType", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
 				.AddFunction("LissajousPhaseScopePeakHoldTime", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
 				.AddFunction("LissajousPhaseScopeLeqIntegration", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)

@@ -82,10 +82,10 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
         /// </summary>
         private static ControlGroup BuildMultiTapDelayControlGroup(ControlGroupSpecifier groupSpec, EffectsRackType type, string tabletInstancePrefix)
         {
-            // The tap count in the name comes from the rack type: 6 for MultiTapDelayMultiChan6, 4
-            // for MultiChan4, 2 for Stereo, and 0 for any other type. For example, a prefix of
-            // "T1" with a Stereo rack gives "T1FxMulti2TapDelay".
-            var groupName = tabletInstancePrefix + "FxMulti" + ((EffectsRackType.MultiTapDelayMultiChan6 == type) ? "6" : (EffectsRackType.MultiTapDelayMultiChan4 == type) ? "4" : (EffectsRackType.MultiTapDelayStereo == type) ? "2" : "0") + "TapDelay";
+            // The tap count in the name comes from the rack type: 6 for MultiTapDelayA, 4
+            // for MultiTapDelayB, 2 for MultiTapDelayC, and 0 for any other type. For example, a prefix of
+            // "T1" with a MultiTapDelayC rack gives "T1FxMulti2TapDelay".
+            var groupName = tabletInstancePrefix + "FxMulti" + ((EffectsRackType.MultiTapDelayA == type) ? "6" : (EffectsRackType.MultiTapDelayB == type) ? "4" : (EffectsRackType.MultiTapDelayC == type) ? "2" : "0") + "TapDelay";
             ControlGroup multiDelayFxControls = new ControlGroup(groupSpec.ToControlGroupId(groupName), AssignerControlLocation.Primary)
                 .AddControl(groupName + ".SelectPage1")
                 .AddControl(groupName + ".SelectPage2")

@@ -4,9 +4,6 @@ using System.Text;
 using PRIRORA.AssignerGroups;
 using PRIRORA.GraphicsAssignerLib;
 using PRIRORA.NetworkTypes;
-using PRIRORA.TabletBridge.Config;
-using PRIRORA.TabletBridge.EffectRack;
-using PRIRORA.TabletBridge.Mixer;
 
 namespace PRIRORA.LiveTabletBridge.AssignerConfig
 {
@@ -14,7 +11,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
     /// Builds the tablet layouts for effects: the multi-tap delay function groups and the
     /// multi-format monitoring control group.
     /// </summary>
-    public class TabletEffectsGroups : GroupBuilder
+    public partial class TabletEffectsGroups : GroupBuilder
     {
         /// <summary>
         /// Builds the delay layout for one rack type. A tap count of 2 gives one page of slots, 4
@@ -30,19 +27,19 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
             // MultiTapDelay.SlotCount is always 6 call to SLATE_Effects but on GUI it is rendered as 3/2/1 so doing the same mapping here
             switch(type)
             {
-                case EffectsRackType.FxSlot29:
+                case EffectsRackType.MultiTapDelayA:
                     slotCount = 6;
                     break;
-                case EffectsRackType.FxSlot30:
+                case EffectsRackType.MultiTapDelayB:
                     slotCount = 4;
                     break;
-                case EffectsRackType.FxSlot31:
+                case EffectsRackType.MultiTapDelayC:
                     slotCount = 2;
                     break;
             }
 
-            // Every function id starts with the enum name, for example "FxSlot29Mix" and
-            // "FxSlot29DelayTime".
+            // Every function id starts with the enum name, for example "MultiTapDelayAMix" and
+            // "MultiTapDelayADelayTime".
             var functionPrefix = type.ToString();
 
             // Create the basic function group on group spec.
@@ -103,11 +100,11 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
                 if (numPages > 2)
                 {
                     // Index 0.
-                    // SelectSSFxSlot29.Page1  6.
-                    // SelectSSFxSlot29.Page2  6.
-                    // SelectSSFxSlot29.Page3  6.
-                    // FxSlot29Mix
-                    // FxSlot29Mix
+                    // SelectSSFxMultiTapDelayA.Page1  6.
+                    // SelectSSFxMultiTapDelayA.Page2  6.
+                    // SelectSSFxMultiTapDelayA.Page3  6.
+                    // MultiTapDelayAMix
+                    // MultiTapDelayAMix
                     // PageFunctions
 
                     // In this scenario we have three pages of two slots each.
@@ -117,10 +114,10 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
                 }
                 else
                 {
-                    // SelectSSFxSlot30.Page1  4.
-                    // SelectSSFxSlot30.Page2  4.
-                    // FxSlot30Mix
-                    // FxSlot30Mix
+                    // SelectSSFxMultiTapDelayB.Page1  4.
+                    // SelectSSFxMultiTapDelayB.Page2  4.
+                    // MultiTapDelayBMix
+                    // MultiTapDelayBMix
                     // PageFunctions
                     functionGroup.AddFunction("SelectSSFx" + functionPrefix + ".Page1")
                         .AddFunction("SelectSSFx" + functionPrefix + ".Page2")

@@ -6,7 +6,7 @@ using System.Globalization;
 
 namespace PRIRORA.LiveTabletBridge.AssignerConfig
 {
-  public class TabletEffectsGroups : GroupBuilder
+  public partial class TabletEffectsGroups : GroupBuilder
   {
     /// <summary>
     /// Builds the function group for the multi-format monitoring processor. Every entry uses

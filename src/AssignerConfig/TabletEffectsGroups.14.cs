@@ -1,29 +1,18 @@
-using PRIRORA.Severity;
-using PRIRORA.NetworkAuthentication;
-using PRIRORA.NetworkConnectionManager;
-using PRIRORA.NetworkDatabase;
 using PRIRORA.NetworkTypes;
-using PRIRORA.NetworkUtils;
-using PRIRORA.Utils;
-using PRIRORA.ViewModel;
-using PRIRORA.AssignerLatencyManager;
 using PRIRORA.AssignerGroups;
-using PRIRORA.Assigner;
-using PRIRORA.TempestUtils;
 using PRIRORA.UIConfig;
-using PRIRORA.LiveTabletBridge.Common;
 
 #pragma warning disable 0414
 
 namespace PRIRORA.LiveTabletBridge.AssignerConfig
 {
-	public class TabletEffectsGroups : GroupBuilder
+	public partial class TabletEffectsGroups : GroupBuilder
 	{
 		private static PRIRORA.AssignerGroups.ControlGroup BuildParametricEqControlGroup(ControlGroupSpecifier groupSpec, EffectsRackType type, string tabletInstancePrefix)
 		{
 			{
-				// Any rack type other than ParametricEq6 is treated as the 10-band EQ.
-				int nBands = (type == EffectsRackType.ParametricEq6) ? 6 : 10;
+				// Any rack type other than ParametricEq is treated as the 10-band EQ.
+				int nBands = (type == EffectsRackType.ParametricEq) ? 6 : 10;
 				// Two fewer than nBands, so 6 becomes 4 and 10 becomes 8. The HPF and LPF controls
 				// are added separately further down.
 				int general_band_count_without_lpf = nBands - 2;

@@ -1,17 +1,14 @@
 using PRIRORA.AssignerGroups;
 using PRIRORA.NetworkTypes;
 using PRIRORA.GraphicsAssignerLib;
-using PRIRORA.GraphicsAssignerLib.FxAssignments;
-using PRIRORA.GraphicsAssignerLib.DynamicsAssignments;
-using PRIRORA.GraphicsAssignerLib.DynamicsAssignments.Eclipse;
 using PRIRORA.GraphicsAssignerLib.Functions;
 
 namespace PRIRORA.LiveTabletBridge.AssignerConfig
 {
-    public class TabletEffectsGroups : GroupBuilder
+    public partial class TabletEffectsGroups : GroupBuilder
     {
         /// <summary>
-        /// Builds the function group for one parametric EQ rack type. FxEq6 gets the six-band
+        /// Builds the function group for one parametric EQ rack type. ParametricEq gets the six-band
         /// layout, and every other EffectsRackType gets the ten-band layout.
         /// </summary>
         static FunctionGroup BuildParametricEqFunctionGroup(FunctionGroupSpecifier groupSpec, EffectsRackType type)
@@ -20,7 +17,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
             EffectFunctionGroup functionGroup = new EffectFunctionGroup(groupSpec.ToFunctionGroupId("Fx" + type.ToString() + "Functions"), type);
             switch (type)
             {
-                case EffectsRackType.FxEq6:
+                case EffectsRackType.ParametricEq:
                     // The selection group is sized to six, one entry for each band numbered 1 to
                     // 6.
                     new SelectionGroup("SelectSSFxParametric6EQThumb", 6, groupSpec.Regularity, groupSpec.Regular);
@@ -159,7 +156,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
                         .AddFunction("ParametricEQTypeHighPass12dB", AssignerRegularity.global, 0, 1)
                         .AddFunction("ParametricEQTypeLowPass6dB", AssignerRegularity.global, 0, 10)
                         .AddFunction("ParametricEQTypeLowPass12dB", AssignerRegularity.global, 0, 10)
-                        .AddFunctionGroup(GroupBuilder.GetNoFunctionGroup(44), "PageFunctions");
+                        .AddFunctionGroup(GroupBuilder.GetNoFunctionGroup(52), "PageFunctions");
 
                     // Page 1
                     EffectFunctionGroup fxPar1EqFg = new EffectFunctionGroup(groupSpec.ToFunctionGroupId("FxParametricEQFunctions.Page1"), type);

@@ -39,10 +39,10 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
                 .AddFunction(baseName + "VerbDampingHigh")
                 .AddFunction(baseName + "VerbDampingHigh");
 
-            // Only HallReverb has the five early-reflection type selectors. Every other type gets
+            // Only ReverbHallSmall has the five early-reflection type selectors. Every other type gets
             // five NoFunctionId placeholders, so the ER size, density, length, curve and damping
             // entries that follow sit at the same positions for every reverb type.
-            if (type == EffectsRackType.HallReverb)
+            if (type == EffectsRackType.ReverbHallSmall)
                 fg.AddFunction(baseName + "ERTypeRecordingRoom")
                     .AddFunction(baseName + "ERTypeStadium")
                     .AddFunction(baseName + "ERTypeCathedral")
@@ -131,9 +131,9 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
         /// </summary>
         private static ControlGroup BuildSimpleDelayControlGroup(ControlGroupSpecifier groupSpec, EffectsRackType type, string tabletInstancePrefix)
         {
-            // Only ShortSimpleDelay gets its own control names; every other type falls back to the
+            // Only SimpleDelayStereo gets its own control names; every other type falls back to the
             // "FxSimpleDelay" names.
-            var baseName = tabletInstancePrefix + (type == EffectsRackType.ShortSimpleDelay ? "FxShortSimpleDelay" : "FxSimpleDelay");
+            var baseName = tabletInstancePrefix + (type == EffectsRackType.SimpleDelayStereo ? "FxShortSimpleDelay" : "FxSimpleDelay");
             return new ControlGroup(groupSpec.ToControlGroupId(baseName), AssignerControlLocation.GraphicsUnit)
                 .AddControl(baseName + ".Mix")
                 .AddControl(baseName + ".MixDisplay")
@@ -156,12 +156,12 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
         }
 
         /// <summary>
-        /// Function ids get a "Short" prefix only for ShortSimpleDelay; every other type gets an
+        /// Function ids get a "Short" prefix only for SimpleDelayStereo; every other type gets an
         /// empty prefix, so both variants share the same function-name stems.
         /// </summary>
         private static FunctionGroup BuildSimpleDelayFunctionGroup(FunctionGroupSpecifier groupSpec, EffectsRackType type)
         {
-            var baseName = type == EffectsRackType.ShortSimpleDelay ? "Short" : "";
+            var baseName = type == EffectsRackType.SimpleDelayStereo ? "Short" : "";
             return new EffectFunctionGroup(groupSpec.ToFunctionGroupId($"Fx{baseName}SimpleDelayFunctions"), type)
                 .AddFunction(baseName + "SimpleDelayMix")
                 .AddFunction(baseName + "SimpleDelayMix")

@@ -27,11 +27,11 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
             var channels = 0;
             switch( type)
             {
-                case EffectsRackType.RACK_AutoGainLiveMono: channels = 4; break;
-                case EffectsRackType.RACK_AutoGainLiveStereo: channels = 8; break;
-                case EffectsRackType.RACK_AutoGainLiveSurround: channels = 12; break;
-                case EffectsRackType.RACK_AutoGainLiveSurround71: channels = 16; break;
-                case EffectsRackType.RACK_AutoGainLiveSurround712: channels = 24; break;
+                case EffectsRackType.ListenMicCompA: channels = 4; break;
+                case EffectsRackType.ListenMicCompB: channels = 8; break;
+                case EffectsRackType.ListenMicCompC: channels = 12; break;
+                case EffectsRackType.SoftSat: channels = 16; break;
+                case EffectsRackType.SoftSatSide: channels = 24; break;
             }
 
             // Ceiling division by the 12 channels per page. For example, 4 or 12 channels give 1

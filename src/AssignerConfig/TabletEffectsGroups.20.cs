@@ -3,8 +3,6 @@ using System.Linq;
 using PRIRORA.AssignerGroups;
 using PRIRORA.GraphicsAssignerLib;
 using PRIRORA.NetworkTypes;
-using PRIRORA.TabletBridgeLib;
-using PRIRORA.Utils;
 
 namespace PRIRORA.LiveTabletBridge.AssignerConfig
 {

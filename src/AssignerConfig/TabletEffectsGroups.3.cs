@@ -2,7 +2,6 @@ using PRIRORA.AssignerGroups;
 using PRIRORA.NetworkTypes;
 using PRIRORA.GraphicsAssignerLib;
 using PRIRORA.UIFramework.Assigner;
-using PRIRORA.MeterSlots;
 
 namespace PRIRORA.LiveTabletBridge.AssignerConfig
 {

@@ -5,7 +5,7 @@ using PRIRORA.NetworkTypes;
 
 namespace PRIRORA.LiveTabletBridge.AssignerConfig
 {
-    public class TabletEffectsGroups : GroupBuilder
+    public partial class TabletEffectsGroups : GroupBuilder
     {
         /// <summary>
         /// The controls are listed in the same order as the functions from

@@ -8,10 +8,10 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
 	{
 		private static FunctionGroup BuildDynamicEqFunctionGroup(FunctionGroupSpecifier groupSpec, EffectsRackType type)
 		{
-			// The band count sets how many per-band blocks are built: 2 for DynamicEq, 4 for
-			// DynamicEqLargeBands and 1 for any other type. It must give the same result as the
+			// The band count sets how many per-band blocks are built: 2 for DynamicEqPeak, 4 for
+			// DynamicEqShelf and 1 for any other type. It must give the same result as the
 			// matching line in BuildDynamicEqControlGroup.
-			int numBands = type == EffectsRackType.DynamicEq ? 2 : (type == EffectsRackType.DynamicEqLargeBands ? 4 : 1);
+			int numBands = type == EffectsRackType.DynamicEqPeak ? 2 : (type == EffectsRackType.DynamicEqShelf ? 4 : 1);
 			FunctionGroup functions = new EffectFunctionGroup(groupSpec.ToFunctionGroupId($"Fx{type}"), type, null);
 			// These three global functions line up with the ScSolo, UseExternalKey and
 			// ScListenPreEQ controls in the control group.
@@ -97,7 +97,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
 
 		private static ControlGroup BuildDynamicEqControlGroup(ControlGroupSpecifier groupSpec, EffectsRackType type, string tabletInstancePrefix)
 		{
-			int numBands = type == EffectsRackType.DynamicEq ? 2 : (type == EffectsRackType.DynamicEqLargeBands ? 4 : 1);
+			int numBands = type == EffectsRackType.DynamicEqPeak ? 2 : (type == EffectsRackType.DynamicEqShelf ? 4 : 1);
 			string fx = tabletInstancePrefix + "Fx" + type;
 			ControlGroup globalGraphControlGroup = new ControlGroup(groupSpec.ToControlGroupId(fx), AssignerControlLocation.Local)
 				.AddControl(fx + ".ScSolo")

@@ -1,14 +1,6 @@
-using PRIRORA.AssignerConfig.TabletDefinitions;
 using PRIRORA.AssignerGroups;
-using PRIRORA.ChannelUtils;
 using PRIRORA.GraphicsAssignerLib;
-using PRIRORA.NetworkDatabase.ChannelTypes;
-using PRIRORA.NetworkDatabase.ChannelUtils;
-using PRIRORA.NetworkDatabase.EffectUtils;
 using PRIRORA.NetworkTypes;
-using PRIRORA.ViewModel.Entities.Channels;
-using PRIRORA.ViewModel.Entities.Effects;
-using PRIRORA.ViewModel.Entities.Inputs;
 
 namespace PRIRORA.LiveTabletBridge.AssignerConfig {
     /// <summary>
@@ -105,7 +97,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig {
                 .AddFunction("FFTAnalyserDifference", AssignerRegularity.ReadonlyEvent)
 
                 .AddFunction("FFTAnalyserPlay", AssignerRegularity.ReadonlyEvent)
-                .AddFunction("SpectralyserMode", AssignerRegularity.SetCover, 0, 0, AssignerFunctionLocation.HAND_CONTROLLER)
+                .AddFunction("SpectralyserMode", AssignerRegularity.FUNCTION, 0, 0, AssignerFunctionLocation.HAND_CONTROLLER)
                 .AddFunction("FFTAnalyserSpecgramWipe", AssignerRegularity.ReadonlyEvent);
         }
 

@@ -113,7 +113,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig {
 		/// </summary>
 		private static ControlGroup BuildGraphEqControlGroup(ControlGroupSpecifier groupSpec, string tabletInstancePrefix) {
 			string ctrlPrefix = tabletInstancePrefix + "FxGraphicEQ";
-			string groupId = groupSpec.ToControlGroupId(ctrlPrefix);
+			var groupId = groupSpec.ToControlGroupId(ctrlPrefix);
 			var result = new ControlGroup(groupId, AssignerControlLocation.ControlSurface)
 				.AddControl(ctrlPrefix + ".ConstButton")
 				.AddControl(ctrlPrefix + ".PropButton")

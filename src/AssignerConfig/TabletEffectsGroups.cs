@@ -1,4 +1,3 @@
-using PRIRORA.Assigner;
 using PRIRORA.AssignerGroups;
 using PRIRORA.GraphicsAssignerLib;
 using PRIRORA.NetworkTypes;

@@ -6,7 +6,7 @@ using PRIRORA.UtilsLib;
 
 namespace PRIRORA.LiveTabletBridge.MVVM {
     /// <summary>
-    /// Tracks the path the tablet has selected and clears it to "unknown" when that path no longer
+    /// Tracks the path the tablet has selected and clears it to "no path" (None) when that path no longer
     /// appears in the Overview layer.
     /// </summary>
     public class TabletSelectedPath {
@@ -15,10 +15,10 @@ namespace PRIRORA.LiveTabletBridge.MVVM {
             private readonly NetworkFunctionId m_functionId;
             private readonly OverviewLayer m_overviewLayer;
             /// <summary>
-            /// Shared sentinel meaning no path selected: unknown regularity with regular 0.
+            /// Shared sentinel meaning no path selected: regularity None with regular 0.
             /// </summary>
             private static readonly RegularityRegularValueEventArgs s_noPath
-                = new RegularityRegularValueEventArgs(AssignerRegularity.AssignerRegularityUnknown, 0);
+                = new RegularityRegularValueEventArgs(AssignerRegularity.None, 0);
             private readonly TabletSelectedPathFunction m_tabletSelectedPathFunction;
         #endregion
 
@@ -74,7 +74,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM {
                 : base(functionId, DisplayAs.DisplayAsRegularityRegular, null,
                     InputValidity.InputValidityAlways, OutputValidity.OutputValidityAlways,
                     DisplayUnits.DisplayUnitsNone, LedColourType.LedColourTypeNone, true) {
-                    CurrentSelectionRegularity = AssignerRegularity.AssignerRegularityUnknown;
+                    CurrentSelectionRegularity = AssignerRegularity.None;
             } // TabletSelectedPathFunction()
 
             public AssignerRegularity CurrentSelectionRegularity { private get; set; }
@@ -90,7 +90,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM {
             } // Input()
 
             public bool HasValidPath() {
-                return (CurrentSelectionRegularity != AssignerRegularity.AssignerRegularityUnknown);
+                return (CurrentSelectionRegularity != AssignerRegularity.None);
             } // HasValidPath()
         }
         #endregion

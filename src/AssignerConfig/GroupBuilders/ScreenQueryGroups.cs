@@ -128,6 +128,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
             pathFader.AddControl(path + "PathFader.ChannelType");
             pathFader.AddControl(path + "PathFader.ChannelNo");
             pathFader.AddControl(path + "PathFader.Mute");
+            pathFader.AddControl(path + "PathFader.Solo");
             pathFader.AddControl(path + "PathFader.In");
             pathFader.AddControl(path + "PathFader.Format");
             #endregion //QueriedPath
@@ -184,9 +185,10 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
             CreateScreenQuerySwapFunctions(AssignerRegularity.Channel, ChannelPagingFunction);
             CreateScreenQuerySwapFunctions(AssignerRegularity.Vca, VcaPagingFunction);
 
-            // Nine placeholders, one for each control of the queried path fader built in
+            // Ten placeholders, one for each control of the queried path fader built in
             // BuildControlGroups (PathName through Format).
             var retFunctions = new FunctionGroup(new FunctionGroupId("EmptyQueriedFaderFunctions", AssignerRegularity.ScreenQuery, 0, 0));
+            retFunctions.AddFunction(NoFunctionId);
             retFunctions.AddFunction(NoFunctionId);
             retFunctions.AddFunction(NoFunctionId);
             retFunctions.AddFunction(NoFunctionId);
@@ -210,8 +212,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
             var functionGroup = new FunctionGroup(new FunctionGroupId("ScreenQueryFunctions" + reg, AssignerRegularity.System, 1, 0));
 
 
-            functionGroup.AddFunction("TabletScreenQuery" + reg + "Paging", AssignerRegularity.ScreenQuery, 0, 0,
-                AssignerFunctionLocation.TabletExtendedDisplay);
+            functionGroup.AddFunction(pagingFunc.Id);
 
             FunctionId fullBusId, dryBusId;
             NetworkFunctionId numFull, numDry;
@@ -261,7 +262,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
                 func.AddFunction("PathLabel", AssignerRegularity.QuerySettings, -1, 0, AssignerFunctionLocation.Label);
                 func.AddFunction("PathColourLed", AssignerRegularity.QuerySettings, -1, 0, AssignerFunctionLocation.Label);
                 func.AddFunction("PathEyeconix", AssignerRegularity.QuerySettings, -1, 0, AssignerFunctionLocation.Label);
-                func.AddFunction("IndexFormat", AssignerRegularity.ScreenQuery, 0, -2,
+                func.AddFunction(reg + "IndexFormat", AssignerRegularity.ScreenQuery, 0, -2,
                                  AssignerFunctionLocation.TabletExtendedDisplay);
             }
             functionGroup.AddFunctionGroup(screenQueryBusDetailsFuncs);
@@ -397,7 +398,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
                                                             },
                                                             new[]
                                                             {
-                                                                "ScreenQueryFunctionsPerAux"
+                                                                "ScreenQueryFunctionsAux"
                                                             }),
                                                             new RadioGroupSelectionFunctions.FunctionDetails(
                                                             "ScreenQuery_SelectStem",
@@ -407,7 +408,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
                                                             },
                                                             new[]
                                                             {
-                                                                "ScreenQueryFunctionsPerStem"
+                                                                "ScreenQueryFunctionsStem"
                                                             }),
                                                             new RadioGroupSelectionFunctions.FunctionDetails(
                                                             "ScreenQuery_SelectMaster",
@@ -417,7 +418,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
                                                             },
                                                             new[]
                                                             {
-                                                                "ScreenQueryFunctionsPerMaster"
+                                                                "ScreenQueryFunctionsMaster"
                                                             }),
                                                             new RadioGroupSelectionFunctions.FunctionDetails(
                                                             "ScreenQuery_SelectChannel",
@@ -427,7 +428,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
                                                             },
                                                             new[]
                                                             {
-                                                                "ScreenQueryFunctionsPerChan"
+                                                                "ScreenQueryFunctionsChannel"
                                                             }),
                                                             new RadioGroupSelectionFunctions.FunctionDetails(
                                                             "ScreenQuery_SelectVca",
@@ -437,7 +438,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
                                                             },
                                                             new[]
                                                             {
-                                                                "ScreenQueryFunctionsPerVca"
+                                                                "ScreenQueryFunctionsVca"
                                                             })
                                                     },
                                                     LedColourType.MenuGreen);

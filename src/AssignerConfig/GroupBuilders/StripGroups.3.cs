@@ -4,7 +4,6 @@ using PRIRORA.AssignerGroups;
 using PRIRORA.NetworkTypes;
 using PRIRORA.UIConfig;
 using PRIRORA.GraphicsAssignerLib.Functions;
-using PRIRORA.Utils;
 
 namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 {

@@ -4,8 +4,6 @@ using PRIRORA.AssignerGroups;
 using PRIRORA.AssignerLib;
 using PRIRORA.GraphicsAssignerLib;
 using PRIRORA.GraphicsAssignerLib.Functions;
-using PRIRORA.GraphicsAssignerLib.Options;
-using PRIRORA.NetworkFunction;
 using PRIRORA.NetworkTypes;
 using PRIRORA.UIConfig;
 
@@ -340,7 +338,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				if (PathRegularityConfig.RoutesToAuxes(regularity))
 				{
 					pathGroup.AddFunctionGroup(auxDetailsGroup, "AuxDetailsPerAux");
-					MakeBusGainAndPanGroups(item, AssignerRegularity.SendAux44To51In, AuxPagingFunction);
+					MakeBusGainAndPanGroups(item, AssignerRegularity.Aux, AuxPagingFunction);
 				}
 				else
 				{
@@ -348,7 +346,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				}
 				// The loop count comes from s_numBusControls for the aux send regularity, so
 				// changing that table changes this group's size for every strip.
-				for (int aux = 1; aux <= s_numBusControls[AssignerRegularity.SendAux44To51In]; aux++)
+				for (int aux = 1; aux <= s_numBusControls[AssignerRegularity.Aux]; aux++)
 				{
 					auxDetailsGroup.AddFunctionGroup(GetNoFunctionGroup(6));
 				}
@@ -359,16 +357,16 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				// instead.
 				if (PathRegularityConfig.RoutesToAuxes(regularity))
 				{
-					auxSelectGroup.AddFunction("SelectAuxGain", AssignerRegularity.ControlFeed, 0, 0, AssignerFunctionLocation.OnControl);
+					auxSelectGroup.AddFunction("SelectAuxGain", AssignerRegularity.Static, 0, 0, AssignerFunctionLocation.OnControl);
 					// The six pan slots are filled only when the path has crosspoint pan control
 					// to the aux bus. Otherwise they are blanked so the paging slots keep their
 					// positions.
-					if (PathRegularityConfig.HasCrosspointPanControlToBusRegularity(regularity, AssignerRegularity.SendAux44To51In))
+					if (PathRegularityConfig.HasCrosspointPanControlToBusRegularity(regularity, AssignerRegularity.Aux))
 					{
-						auxSelectGroup.AddFunction("SelectAuxPan", AssignerRegularity.ControlFeed, 0, 0, AssignerFunctionLocation.OnControl).AddFunction("SelectAuxDivergence", AssignerRegularity.ControlFeed, 0, 0, AssignerFunctionLocation.OnControl).AddFunction("SelectAuxWidth", AssignerRegularity.ControlFeed, 0, 0, AssignerFunctionLocation.OnControl)
-							.AddFunction("SelectAuxFrontRearPan", AssignerRegularity.ControlFeed, 0, 0, AssignerFunctionLocation.OnControl)
-							.AddFunction("SelectAuxDepth", AssignerRegularity.ControlFeed, 0, 0, AssignerFunctionLocation.OnControl)
-							.AddFunction("SelectAuxLFEGain", AssignerRegularity.ControlFeed, 0, 0, AssignerFunctionLocation.OnControl);
+						auxSelectGroup.AddFunction("SelectAuxPan", AssignerRegularity.Static, 0, 0, AssignerFunctionLocation.OnControl).AddFunction("SelectAuxDivergence", AssignerRegularity.Static, 0, 0, AssignerFunctionLocation.OnControl).AddFunction("SelectAuxWidth", AssignerRegularity.Static, 0, 0, AssignerFunctionLocation.OnControl)
+							.AddFunction("SelectAuxFrontRearPan", AssignerRegularity.Static, 0, 0, AssignerFunctionLocation.OnControl)
+							.AddFunction("SelectAuxDepth", AssignerRegularity.Static, 0, 0, AssignerFunctionLocation.OnControl)
+							.AddFunction("SelectAuxLFEGain", AssignerRegularity.Static, 0, 0, AssignerFunctionLocation.OnControl);
 					}
 					else
 					{
@@ -377,7 +375,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 							.AddFunction(NoFunctionId)
 							.AddFunction(NoFunctionId);
 					}
-					auxSelectGroup.AddFunction("TabletAuxPaging", AssignerRegularity.ControlFeed, 0, 0, AssignerFunctionLocation.OnControl);
+					auxSelectGroup.AddFunction("TabletAuxPaging", AssignerRegularity.Static, 0, 0, AssignerFunctionLocation.OnControl);
 					auxSelectGroup.AddFunction(m_auxBusPagesFunction.Id).AddFunction(m_dryAuxBusPagesFunction.Id).AddFunction(GroupSharedFunctions.GetMaxPathCountFunctionId(AssignerRegularity.SendAux44To51In))
 						.AddFunction(GroupSharedFunctions.GetMaxPathCountFunctionId(AssignerRegularity.DryAux52To59In))
 						.AddFunction(CommonFunctionStore.GetDisplayFunctionId("Full Aux Sends", default(LedColourType), "Dry Aux Sends"));
@@ -402,13 +400,13 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				if (PathRegularityConfig.RoutesToStems(regularity))
 				{
 					pathGroup.AddFunctionGroup(stemDetailsGroup, "StemDetailsPerStem");
-					MakeBusGainAndPanGroups(item, AssignerRegularity.StemSend1_5To20In, StemPagingFunction);
+					MakeBusGainAndPanGroups(item, AssignerRegularity.Stem, StemPagingFunction);
 				}
 				else
 				{
 					pathGroup.AddFunctionGroup(stemDetailsGroup);
 				}
-				for (int stem = 1; stem <= s_numBusControls[AssignerRegularity.StemSend1_5To20In]; stem++)
+				for (int stem = 1; stem <= s_numBusControls[AssignerRegularity.Stem]; stem++)
 				{
 					stemDetailsGroup.AddFunctionGroup(GetNoFunctionGroup(6));
 				}
@@ -416,13 +414,13 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				pathGroup.AddFunctionGroup(stemSelectGroup);
 				if (PathRegularityConfig.RoutesToStems(regularity))
 				{
-					stemSelectGroup.AddFunction("SelectStemGain", AssignerRegularity.ControlFeed, 0, 0, AssignerFunctionLocation.OnControl);
-					if (PathRegularityConfig.HasCrosspointPanControlToBusRegularity(regularity, AssignerRegularity.StemSend1_5To20In))
+					stemSelectGroup.AddFunction("SelectStemGain", AssignerRegularity.Static, 0, 0, AssignerFunctionLocation.OnControl);
+					if (PathRegularityConfig.HasCrosspointPanControlToBusRegularity(regularity, AssignerRegularity.Stem))
 					{
-						stemSelectGroup.AddFunction("SelectStemPan", AssignerRegularity.ControlFeed, 0, 0, AssignerFunctionLocation.OnControl).AddFunction("SelectStemDivergence", AssignerRegularity.ControlFeed, 0, 0, AssignerFunctionLocation.OnControl).AddFunction("SelectStemWidth", AssignerRegularity.ControlFeed, 0, 0, AssignerFunctionLocation.OnControl)
-							.AddFunction("SelectStemFrontRearPan", AssignerRegularity.ControlFeed, 0, 0, AssignerFunctionLocation.OnControl)
-							.AddFunction("SelectStemDepth", AssignerRegularity.ControlFeed, 0, 0, AssignerFunctionLocation.OnControl)
-							.AddFunction("SelectStemLFEGain", AssignerRegularity.ControlFeed, 0, 0, AssignerFunctionLocation.OnControl);
+						stemSelectGroup.AddFunction("SelectStemPan", AssignerRegularity.Static, 0, 0, AssignerFunctionLocation.OnControl).AddFunction("SelectStemDivergence", AssignerRegularity.Static, 0, 0, AssignerFunctionLocation.OnControl).AddFunction("SelectStemWidth", AssignerRegularity.Static, 0, 0, AssignerFunctionLocation.OnControl)
+							.AddFunction("SelectStemFrontRearPan", AssignerRegularity.Static, 0, 0, AssignerFunctionLocation.OnControl)
+							.AddFunction("SelectStemDepth", AssignerRegularity.Static, 0, 0, AssignerFunctionLocation.OnControl)
+							.AddFunction("SelectStemLFEGain", AssignerRegularity.Static, 0, 0, AssignerFunctionLocation.OnControl);
 					}
 					else
 					{
@@ -431,7 +429,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 							.AddFunction(NoFunctionId)
 							.AddFunction(NoFunctionId);
 					}
-					stemSelectGroup.AddFunction("TabletStemPaging", AssignerRegularity.ControlFeed, 0, 0, AssignerFunctionLocation.OnControl);
+					stemSelectGroup.AddFunction("TabletStemPaging", AssignerRegularity.Static, 0, 0, AssignerFunctionLocation.OnControl);
 					stemSelectGroup.AddFunction(m_stemBusPagesFunction.Id).AddFunction(m_dryStemBusPagesFunction.Id).AddFunction(GroupSharedFunctions.GetMaxPathCountFunctionId(AssignerRegularity.StemSend1_5To20In))
 						.AddFunction(GroupSharedFunctions.GetMaxPathCountFunctionId(AssignerRegularity.StemDry1_18To36In))
 						.AddFunction(CommonFunctionStore.GetDisplayFunctionId("Full Stem Sends", default(LedColourType), "Dry Stem Sends"));
@@ -479,7 +477,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 						}
 					}
 				}
-				AssignerRegularity controlRoomRegularity = AssignerRegularity.ControlRoom;
+				AssignerRegularity controlRoomRegularity = AssignerRegularity.Master;
 				GraphicsAssignerLib.IPagingFunction pagingFunction = MasterSinglePagingFunction;
 				FunctionGroup busDetailsGroup = new FunctionGroup(item.ToFunctionGroupId("BusDetails" + controlRoomRegularity));
 				pathGroup.AddFunctionGroup(busDetailsGroup);
@@ -542,7 +540,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 						vcaDetailsGroup.AddFunctionGroup(vcaDetailGroup);
 						// The first slot of each VCA entry is always blank.
 						vcaDetailGroup.AddFunction(NoFunctionId).AddFunction("PathLabel", AssignerRegularity.DirectOutputPortStatus, -1, 0).AddFunction("FaderGrouping", null, null, -1)
-							.AddFunction(s_vcaIndexFormatFuncName, AssignerRegularity.ControlFeed, 0, -1, AssignerFunctionLocation.OnControl);
+							.AddFunction(s_vcaIndexFormatFuncName, AssignerRegularity.Static, 0, -1, AssignerFunctionLocation.OnControl);
 					}
 				}
 				vcaDetailsGroup.AddFunction(m_vcaBusPagesFunction.Id).AddFunction(VcaPagingFunction.Id).AddFunction(m_perVcaNumRegularsFunctionId);
@@ -557,7 +555,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 						BusPageFunctionGroup mgDetailGroup = new BusPageFunctionGroup(item.ToFunctionGroupId("MGDetailFunction", muteGroup), MuteGroupDetailViewPagingFunction);
 						mgDetailsGroup.AddFunctionGroup(mgDetailGroup);
 						mgDetailGroup.AddFunction("MuteGroupSelect", AssignerRegularity.DirectOutputPortStatus, -1, 0, AssignerFunctionLocation.OnControl).AddFunction(CommonFunctionStore.GetDisplayFunctionId("MG")).AddFunction("MuteGrouping", null, null, -1)
-							.AddFunction(s_mgIndexFormatFuncName, AssignerRegularity.ControlFeed, 0, -1, AssignerFunctionLocation.OnControl);
+							.AddFunction(s_mgIndexFormatFuncName, AssignerRegularity.Static, 0, -1, AssignerFunctionLocation.OnControl);
 					}
 					else
 					{

@@ -145,16 +145,16 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 
       // Each entry selects which BusDetailsFunctions group is shown. The names here are expected
       // to match the group ids built in MakeBusGainAndPanGroups, such as
-      // "BusDetailsFunctions.PerAux.Gain".
+      // "BusDetailsFunctions.Aux.Gain".
       new RadioGroupSelectionFunctions(AssignerRegularity.Static, 0, 0, new[] { PathProcessingFunctionGroupName }, new[] { "AuxDetailsPerAux" }, auxGroupSpecifiers, new[]
       {
-        new RadioGroupSelectionFunctions.FunctionDetails("SelectAuxGain", new[] { "Gain" }, new[] { "BusDetailsFunctions.PerAux.Gain" }),
-        new RadioGroupSelectionFunctions.FunctionDetails("SelectAuxPan", new[] { "Pan" }, new[] { "BusDetailsFunctions.PerAux.Pan" }),
-        new RadioGroupSelectionFunctions.FunctionDetails("SelectAuxWidth", new[] { "Width" }, new[] { "BusDetailsFunctions.PerAux.Width" }),
-        new RadioGroupSelectionFunctions.FunctionDetails("SelectAuxDivergence", new[] { "Div", "Divergence" }, new[] { "BusDetailsFunctions.PerAux.Divergence" }),
-        new RadioGroupSelectionFunctions.FunctionDetails("SelectAuxFrontRearPan", new[] { "F/R", "Front/Rear" }, new[] { "BusDetailsFunctions.PerAux.FrontRearPan" }),
-        new RadioGroupSelectionFunctions.FunctionDetails("SelectAuxDepth", new[] { "Depth" }, new[] { "BusDetailsFunctions.PerAux.Depth" }),
-        new RadioGroupSelectionFunctions.FunctionDetails("SelectAuxLFEGain", new[] { "LFE", "LFE Gain" }, new[] { "BusDetailsFunctions.PerAux.LFEGain" })
+        new RadioGroupSelectionFunctions.FunctionDetails("SelectAuxGain", new[] { "Gain" }, new[] { "BusDetailsFunctions.Aux.Gain" }),
+        new RadioGroupSelectionFunctions.FunctionDetails("SelectAuxPan", new[] { "Pan" }, new[] { "BusDetailsFunctions.Aux.Pan" }),
+        new RadioGroupSelectionFunctions.FunctionDetails("SelectAuxWidth", new[] { "Width" }, new[] { "BusDetailsFunctions.Aux.Width" }),
+        new RadioGroupSelectionFunctions.FunctionDetails("SelectAuxDivergence", new[] { "Div", "Divergence" }, new[] { "BusDetailsFunctions.Aux.Divergence" }),
+        new RadioGroupSelectionFunctions.FunctionDetails("SelectAuxFrontRearPan", new[] { "F/R", "Front/Rear" }, new[] { "BusDetailsFunctions.Aux.FrontRearPan" }),
+        new RadioGroupSelectionFunctions.FunctionDetails("SelectAuxDepth", new[] { "Depth" }, new[] { "BusDetailsFunctions.Aux.Depth" }),
+        new RadioGroupSelectionFunctions.FunctionDetails("SelectAuxLFEGain", new[] { "LFE", "LFE Gain" }, new[] { "BusDetailsFunctions.Aux.LFEGain" })
       }, LedColourType.Bright);
 
       // Same pattern as the aux selection above, restricted to regularities that route to stems
@@ -163,13 +163,13 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 
       new RadioGroupSelectionFunctions(AssignerRegularity.Static, 0, 0, new[] { PathProcessingFunctionGroupName }, new[] { "StemDetailsPerStem" }, stemGroupSpecifiers, new[]
       {
-        new RadioGroupSelectionFunctions.FunctionDetails("SelectStemGain", new[] { "Gain" }, new[] { "BusDetailsFunctions.PerStem.Gain" }),
-        new RadioGroupSelectionFunctions.FunctionDetails("SelectStemPan", new[] { "Pan" }, new[] { "BusDetailsFunctions.PerStem.Pan" }),
-        new RadioGroupSelectionFunctions.FunctionDetails("SelectStemWidth", new[] { "Width" }, new[] { "BusDetailsFunctions.PerStem.Width" }),
-        new RadioGroupSelectionFunctions.FunctionDetails("SelectStemDivergence", new[] { "Div", "Divergence" }, new[] { "BusDetailsFunctions.PerStem.Divergence" }),
-        new RadioGroupSelectionFunctions.FunctionDetails("SelectStemFrontRearPan", new[] { "F/R", "Front/Rear" }, new[] { "BusDetailsFunctions.PerStem.FrontRearPan" }),
-        new RadioGroupSelectionFunctions.FunctionDetails("SelectStemDepth", new[] { "Depth" }, new[] { "BusDetailsFunctions.PerStem.Depth" }),
-        new RadioGroupSelectionFunctions.FunctionDetails("SelectStemLFEGain", new[] { "LFE", "LFE Gain" }, new[] { "BusDetailsFunctions.PerStem.LFEGain" })
+        new RadioGroupSelectionFunctions.FunctionDetails("SelectStemGain", new[] { "Gain" }, new[] { "BusDetailsFunctions.Stem.Gain" }),
+        new RadioGroupSelectionFunctions.FunctionDetails("SelectStemPan", new[] { "Pan" }, new[] { "BusDetailsFunctions.Stem.Pan" }),
+        new RadioGroupSelectionFunctions.FunctionDetails("SelectStemWidth", new[] { "Width" }, new[] { "BusDetailsFunctions.Stem.Width" }),
+        new RadioGroupSelectionFunctions.FunctionDetails("SelectStemDivergence", new[] { "Div", "Divergence" }, new[] { "BusDetailsFunctions.Stem.Divergence" }),
+        new RadioGroupSelectionFunctions.FunctionDetails("SelectStemFrontRearPan", new[] { "F/R", "Front/Rear" }, new[] { "BusDetailsFunctions.Stem.FrontRearPan" }),
+        new RadioGroupSelectionFunctions.FunctionDetails("SelectStemDepth", new[] { "Depth" }, new[] { "BusDetailsFunctions.Stem.Depth" }),
+        new RadioGroupSelectionFunctions.FunctionDetails("SelectStemLFEGain", new[] { "LFE", "LFE Gain" }, new[] { "BusDetailsFunctions.Stem.LFEGain" })
       }, LedColourType.Green);
     }
 
@@ -183,7 +183,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
       m_dryStemBusPagesFunction = new BusPagesFunction("BusPages.DryStem", AssignerRegularity.Static, 0, 0, AssignerRegularity.DryStem, s_busPageSize);
       m_masterBusPagesFunction = new BusPagesFunction("BusPages.Master", AssignerRegularity.Static, 0, 0, AssignerRegularity.Master, s_busPageSize);
       m_dryMasterBusPagesFunction = new BusPagesFunction("BusPages.DryMaster", AssignerRegularity.Static, 0, 0, AssignerRegularity.DryMaster, s_busPageSize);
-      m_vcaBusPagesFunction = new BusPagesFunction("BusPages.Vca", AssignerRegularity.Static, 0, 0, AssignerRegularity.DryMaster, NumVcasInVcaMgDisplay);
+      m_vcaBusPagesFunction = new BusPagesFunction("BusPages.Vca", AssignerRegularity.Static, 0, 0, AssignerRegularity.RegularVca, NumVcasInVcaMgDisplay);
 
       // This id is stored only here, so later code can look up the per-VCA path count function.
       m_perVcaNumRegularsFunctionId = new NetworkFunctionId("PerVcaMaxPaths", AssignerRegularity.Instanced, 0, 0, AssignerFunctionLocation.InstancedFunction);

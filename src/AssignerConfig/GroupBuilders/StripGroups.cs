@@ -2,12 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using PRIRORA.AssignerGroups;
 using PRIRORA.GraphicsAssignerLib;
-using PRIRORA.GraphicsAssignerLib.TabletBridge.Blocks;
 using PRIRORA.NetworkTypes;
-using PRIRORA.GraphicsAssignerLib.TabletBridge.Views;
-using PRIRORA.GraphicsAssignerLib.TabletBridge.Views.Strip;
 using PRIRORA.UIConfig;
-using PRIRORA.GraphicsAssignerLib.TabletBridge.ViewModels.Live;
 using PRIRORA.AssignerLib;
 
 namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders {

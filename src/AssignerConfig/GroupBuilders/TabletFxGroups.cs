@@ -29,17 +29,15 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
         /// </summary>
         private static readonly NTtoPT[] s_effectsRackTypes = 
         {
-            NTtoPT.Channel_Eq,                 NTtoPT.Dynamics_Gate,              NTtoPT.Dynamics_Compressor,         NTtoPT.Dynamics_TransientDesigner,  NTtoPT.Dynamics_DynamicEQ,                 NTtoPT.Dynamics_DeEsser,          NTtoPT.Dynamics_MaximizerAlpha,
-            NTtoPT.Channel_HPF,                NTtoPT.Channel_Pan,                NTtoPT.Channel_DirectOut,           NTtoPT.Delay_Mono,                  NTtoPT.Delay_Stereo,                        NTtoPT.Delay_Tapped,              NTtoPT.Delay_MonoMatrix,
-
-            NTtoPT.Reverb_Room,                NTtoPT.Reverb_Chamber,             NTtoPT.Reverb_Bright,               NTtoPT.Reverb_Plate,                NTtoPT.Reverb_Ambi,                         NTtoPT.Reverb_Hall,               NTtoPT.Reverb_Nonlinear,
-            NTtoPT.Grand_Sampler,              NTtoPT.Grand_Piano,                NTtoPT.Grand_Mellotron,             NTtoPT.Grand_ChurchOrgan,           NTtoPT.Grand_Harmony,                       NTtoPT.Grand_Strings,             NTtoPT.Grand_DreamPad,
-            NTtoPT.Grand_DSPSynth,             NTtoPT.Grand_Horn,                 NTtoPT.Grand_Sitar,                                                 NTtoPT.Grand_Choir,                         NTtoPT.Grand_Trumpet,             NTtoPT.Grand_Guitar,
-            NTtoPT.Grand_Toy,                  NTtoPT.Grand_THX,                  NTtoPT.Reverb_PlusRoom,             NTtoPT.Reverb_PlusHall,             NTtoPT.FX_Reverb,
-            NTtoPT.FX_StereoDelay,             NTtoPT.FX_TapDelay,                NTtoPT.FX_Chorus,                   NTtoPT.FX_Flanger,                  NTtoPT.FX_Phaser,                           NTtoPT.FX_Tremolo,                NTtoPT.FX_Distort,
-            NTtoPT.FX_PitchShifter,            NTtoPT.FX_Grand,                   NTtoPT.FX_VCO,                                                      NTtoPT.FX_Crusher,                          NTtoPT.FX_EnvelopeFilter,         NTtoPT.FX_KarelFilter,
-            NTtoPT.FX_VocalTune,               NTtoPT.Grand_SD1_HumanScreamer,    NTtoPT.FX_DigitalFormantFilter,     NTtoPT.FX_Filter,                   NTtoPT.FX_Sweeper,                          NTtoPT.FX_MonoFilterBank,         NTtoPT.FX_StereoFilterBank,
-            NTtoPT.Shape_Dynamic,              NTtoPT.FX_DelayTransient,          NTtoPT.Bus_StereoEq,                NTtoPT.Output_Eq
+            NTtoPT.AmpCab,                     NTtoPT.ListenMicCompA,             NTtoPT.ListenMicCompB,             NTtoPT.ListenMicCompC,             NTtoPT.SoftSat,                    NTtoPT.SoftSatSide,                NTtoPT.AutoPan,
+            NTtoPT.BassAmp,                    NTtoPT.BusComp,                    NTtoPT.ChorusBandsplit,            NTtoPT.ChorusGuitar,               NTtoPT.ChorusStereo,               NTtoPT.ChorusVocal,                NTtoPT.DeEsser,
+            NTtoPT.Denoiser,                   NTtoPT.DrawEq,                     NTtoPT.DynamicEqShelf,             NTtoPT.DynamicEqPeak,              NTtoPT.DynamicEqSplit,             NTtoPT.Enhancer,                   NTtoPT.FftAnalyser,
+            NTtoPT.FlangerBandsplit,           NTtoPT.FlangerClassic,             NTtoPT.FlangerEnvelope,            NTtoPT.FlangerPanning,             NTtoPT.FunctionGenerator,          NTtoPT.GraphEq,                    NTtoPT.JellyfishPhaseScope,
+            NTtoPT.ListenMicComp,              NTtoPT.LissajousPhaseScope,        NTtoPT.MultiTapDelayA,             NTtoPT.MultiTapDelayB,             NTtoPT.MultiTapDelayC,             NTtoPT.SimpleDelayMono,            NTtoPT.SimpleDelayStereo,
+            NTtoPT.MultiBandComp,              NTtoPT.MEqASuperMix,               NTtoPT.MEqCStudioRack,             NTtoPT.MEqDJM900,                  NTtoPT.MultiFormatMonitoring,      NTtoPT.ParametricEq,               NTtoPT.ParametricEqTwelve,
+            NTtoPT.PhaserClassic,              NTtoPT.PitchShifter,               NTtoPT.RackGate,                   NTtoPT.ReverbHallSmall,            NTtoPT.ReverbHallMedium,           NTtoPT.ReverbHallLarge,            NTtoPT.ReverbRoomSmall,
+            NTtoPT.ReverbRoomMedium,           NTtoPT.ReverbRoomLarge,            NTtoPT.LeVerb,                     NTtoPT.ReverbGated,                NTtoPT.ReverbPlate,                NTtoPT.ReverbDegen,                NTtoPT.SplMeter,
+            NTtoPT.StereoMonitoring,           NTtoPT.SubSynth,                   NTtoPT.TapeEcho,                   NTtoPT.TransferFunctionAnalyser,   NTtoPT.TransientShaper,            NTtoPT.PingPongDelay,              NTtoPT.VHD
         };
 
 
@@ -117,7 +115,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
                 var topLevelFuncGroup = new FunctionGroup(groupSpec.ToFunctionGroupId(TopLevelFunctionGroupName));
                 // Function names are not prefixed, which fits with them being built only once for
                 // all instances.
-                topLevelFuncGroup.AddFunction("DSPDeallocated", AssignerRegularity.TABLET_FX_FUNCTION, null, index: 0, locationOverride: AssignerFunctionLocation.NETWORK);
+                topLevelFuncGroup.AddFunction("DSPDeallocated", AssignerRegularity.TABLET_FX_FUNCTION, null, index: 0, location: AssignerFunctionLocation.NETWORK);
 
                 foreach (var effectsRackType in s_effectsRackTypes)
                 {

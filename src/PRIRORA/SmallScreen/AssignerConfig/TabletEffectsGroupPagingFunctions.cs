@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using PRIRORA.NetworkTypes;
-using LiveTabletBridge;
-using PRIRORA.FrontPanel.Shared;
 using PRIRORA.UtilsLib;
 
 namespace PRIRORA.SmallScreen.AssignerConfig
@@ -24,9 +22,9 @@ namespace PRIRORA.SmallScreen.AssignerConfig
         /// </summary>
         public static  readonly Dictionary<int, EffectsRackType> DynamicEqTypes = new Dictionary<int, EffectsRackType>
                                                                        {
-                                                                            {4, EffectsRackType.ButterworthDynamicEQ24},
-                                                                            {2, EffectsRackType.ButterworthDynamicEQ12},
-                                                                            {1, EffectsRackType.ButterworthDynamicEQ6}
+                                                                            {4, EffectsRackType.DynamicEqShelf},
+                                                                            {2, EffectsRackType.DynamicEqPeak},
+                                                                            {1, EffectsRackType.DynamicEqSplit}
                                                                         }; 
 
         /// <summary>
@@ -34,9 +32,9 @@ namespace PRIRORA.SmallScreen.AssignerConfig
         /// </summary>
         public static  readonly Dictionary<int, EffectsRackType> MEqTypes = new Dictionary<int, EffectsRackType>
                                                                        {
-                                                                            {8, EffectsRackType.d204_4},
-                                                                            {16, EffectsRackType.d202_8},
-                                                                            {24, EffectsRackType.d202_12}
+                                                                            {8, EffectsRackType.MEqASuperMix},
+                                                                            {16, EffectsRackType.MEqCStudioRack},
+                                                                            {24, EffectsRackType.MEqDJM900}
                                                                         }; 
 
         /// <summary>
@@ -44,9 +42,9 @@ namespace PRIRORA.SmallScreen.AssignerConfig
         /// </summary>
         public static readonly Dictionary<int, EffectsRackType> MultiTapDelayTypes = new Dictionary<int, EffectsRackType>
                                                                                     {
-                                                                                        {2, EffectsRackType.MultiTapDelay_2Band},
-                                                                                        {4, EffectsRackType.MultiTapDelay_4Band},
-                                                                                        {6, EffectsRackType.MultiTapDelay_6Band}
+                                                                                        {2, EffectsRackType.MultiTapDelayC},
+                                                                                        {4, EffectsRackType.MultiTapDelayB},
+                                                                                        {6, EffectsRackType.MultiTapDelayA}
                                                                                     };
 
         public TabletEffectsGroupPagingFunctions(){}
