@@ -5,13 +5,7 @@ using Xunit;
 
 namespace LiveTabletBridge.Tests.App
 {
-    // The program's assigner becomes TheAssigner, so this runs alone and puts the previous one back.
-    [CollectionDefinition("TheAssigner", DisableParallelization = true)]
-    public class TheAssignerCollection
-    {
-    }
-
-    [Collection("TheAssigner")]
+    // The program's assigner becomes TheAssigner; the test puts the previous one back.
     public class AssignerTests
     {
         [Fact]
