@@ -33,7 +33,7 @@ namespace PRIRORA.LiveTabletBridge
         public LayerSelectionControlViewModel(string targetLayer, 
                                               LayerSelectedDelegate layerSelectionDelegate, 
                                               AssignerRegularity layerRegularity,
-                                              LayerChangeDelegate layerChangeDelegate)
+                                              LayerChangeDelegate layerChangeDelegate = null)
         {
             UniqueIndex = s_uniqueIdCounter++;
 

@@ -4,7 +4,6 @@ using PRIRORA.LiveTabletBridge.AssignerConfig;
 using PRIRORA.LiveTabletBridge.MVVM;
 using PRIRORA.LiveTabletBridge.MVVM.PathProcessing;
 using PRIRORA.LiveTabletBridge.MVVM.ScreenQuery;
-using PRIRORA.LiveTabletBridge.MVVM.ScreenQueryionControl;
 using PRIRORA.NetworkTypes;
 using PRIRORA.TabletBridge;
 using PRIRORA.UtilsLib;
@@ -78,7 +77,7 @@ namespace PRIRORA.LiveTabletBridge
             TabletRegularityButtonVmCollection tabletRegularitySubgroup = new TabletRegularityButtonVmCollection(
                 m_groupCreator.InstancePrefix,
                 numStrips,
-                AssignerRegularity.Subgroup,
+                AssignerRegularity.Stem,
                 OnNewAuxAssignment,
                 OnNewScreenQueryed,
                 OnChooseInitialAuxSelection);
@@ -88,7 +87,7 @@ namespace PRIRORA.LiveTabletBridge
             TabletRegularityButtonVmCollection tabletRegularityVCA = new TabletRegularityButtonVmCollection(
                 m_groupCreator.InstancePrefix,
                 numStrips,
-                AssignerRegularity.VCA,
+                AssignerRegularity.Vca,
                 OnNewAuxAssignment,
                 OnNewScreenQueryed,
                 OnChooseInitialAuxSelection);
@@ -98,7 +97,7 @@ namespace PRIRORA.LiveTabletBridge
             TabletRegularityButtonVmCollection tabletRegularityDefaultRouting = new TabletRegularityButtonVmCollection(
                 m_groupCreator.InstancePrefix,
                 numStrips,
-                AssignerRegularity.DefaultRouting,
+                AssignerRegularity.Abvs,
                 OnNewAuxAssignment,
                 OnNewScreenQueryed,
                 OnChooseInitialAuxSelection);

@@ -347,9 +347,9 @@ namespace PRIRORA.LiveTabletBridge.MVVM
             m_bankIndex = bankIndex;
             m_layerIndex = layerIndex;
 
-            // Selection starts at layer 1, bank 1 until the first SelectionChanged call.
-            m_selectedBank = 1;
-            m_selectedLayer = 1;
+            // Selection starts at the first layer and bank until the first SelectionChanged call.
+            m_selectedBank = 0;
+            m_selectedLayer = 0;
         }
 
         private static readonly LedValueEventArgs s_ledOnArgs = LedValueEventArgs.Create(LedStatus.Steady, LedColourType.Grey, LedColourType.Off);
@@ -425,7 +425,8 @@ namespace PRIRORA.LiveTabletBridge.MVVM
         {
             if (e is SwitchValueEventArgs)
             {
-                m_selectedBank = Regular;
+                m_selectedBank = m_bankIndex;
+                m_selectedLayer = m_layerIndex;
                 Selected = true;
                 m_onBankSelected?.Invoke(m_layerIndex, m_bankIndex);
             }

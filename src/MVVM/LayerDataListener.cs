@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using GraphicsAssignerLib;
-using NetworkAuthentication;
-using NetworkDatabase;
-using NetworkTypes;
-using UtilsLib;
+using PRIRORA.GraphicsAssignerLib;
+using PRIRORA.NetworkTypes;
+using PRIRORA.UtilsLib;
 
 namespace PRIRORA.LiveTabletBridge.MVVM
 {

@@ -46,10 +46,9 @@ namespace PRIRORA.LiveTabletBridge.MVVM
         private bool m_stopTimer;
         private DispatcherTimer m_refreshTimer;
         /// <summary>
-        /// Never assigned in this class, so it stays zero and the per-layer loops over it run no
-        /// iterations.
+        /// Layers per tile: one per regular of the tiles' layer regularity.
         /// </summary>
-        private readonly int NumLayers;
+        private readonly int NumLayers = AssignerRegularityHelper.NumRegulars(AssignerRegularity.REGULAR_REGULARITY_MIXER_VIEW);
         private readonly int NumBanks = 5;
 
         private bool m_layerMenuActive;
@@ -284,7 +283,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM
                     for (int j = 0; j < NumLayers; ++j)
                     {
                         // find the metadata for the relevant tile and layer number
-                        var metaData = tileItem == null ? null : m_layerMetadata.FirstOrDefault(l => l.TileId.Equals(tileItem.Item1) && l.LayerRegular.Equals(j + 1));
+                        var metaData = tileItem == null || m_layerMetadata == null ? null : m_layerMetadata.FirstOrDefault(l => l.TileId.Equals(tileItem.Item1) && l.LayerRegular.Equals(j + 1));
                         if (metaData != null)
                         {
                             TileSelected[i].SetLayerName(j, metaData.LayerName, false);
