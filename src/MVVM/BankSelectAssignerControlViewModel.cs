@@ -160,7 +160,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM
 
                 var controlGroup = new ControlGroupId(
                     m_instancePrefix + "BankControls" + m_stripIndex + "Fader" + i,
-                    AssignerRegularity.Console,
+                    AssignerRegularity.Path,
                     1,
                     0);
 

@@ -108,10 +108,10 @@ namespace PRIRORA.LiveTabletBridge.MVVM.ScreenQuery {
         public override void Load() {
             base.Load();
 
-            // Navigation loads in bus scope with regular 1, matching the bus-scoped group
-            // assignments below.
+            // Navigation loads in System scope with regular 1, matching the group assignments
+            // below.
             using (var scope = new AssignerScope {
-                    Regularity = AssignerRegularity.BusRegulars, Regular = 1
+                    Regularity = AssignerRegularity.System, Regular = 1
                 }) 
                 scope.ExtendAndLoad(
                     new Dictionary<string, ILoadsInAssignerScope> {
@@ -156,8 +156,8 @@ namespace PRIRORA.LiveTabletBridge.MVVM.ScreenQuery {
             // The control group is named per instance, but the function group name is fixed and
             // shared by every instance.
             Singleton<GroupManager>.Instance.Assign( new ControlGroupId(m_instPrefix + "TabletScreenQueryControls",
-                    AssignerRegularity.BusRegulars, 1, 0),
-                new FunctionGroupId("TabletScreenQueryFunctions", AssignerRegularity.BusRegulars, 1, 0));
+                    AssignerRegularity.System, 1, 0),
+                new FunctionGroupId("TabletScreenQueryFunctions", AssignerRegularity.System, 1, 0));
         } // Load()
 
         private void FullRegularCountChanged(object sender, System.EventArgs e) {
@@ -176,7 +176,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.ScreenQuery {
             var pathArgs = e as RegularityRegularValueEventArgs;
             if (pathArgs == null) return;
             var queriedPathGroup = new ControlGroupId(m_instPrefix + "QueriedPathFader",
-                AssignerRegularity.BusRegulars, 1, 0);
+                AssignerRegularity.System, 1, 0);
 
             // The fader function group takes the path's regularity and regular, so each path gets
             // its own functions.
@@ -187,7 +187,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.ScreenQuery {
             } else {
                 Singleton<GroupManager>.Instance.Assign(
                     queriedPathGroup, new FunctionGroupId("EmptyQueriedFaderFunctions",
-                    AssignerRegularity.AssignerRegularityGlobal, 0, 0));
+                    AssignerRegularity.ScreenQuery, 0, 0));
             }
         } // QueriedPathChanged()
     }
