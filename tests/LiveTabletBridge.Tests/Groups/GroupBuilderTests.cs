@@ -26,9 +26,9 @@ namespace LiveTabletBridge.Tests.Groups
         static AssignerFunction Function(string name, AssignerRegularity regularity, int regular = 0, int index = 0)
             => Assigner.TheAssigner.GetFunction(new FunctionId(name, regularity, regular, index));
 
-        static T Control<T>(T vm, string name, AssignerRegularity regularity = AssignerRegularity.Network, int regular = 1) where T : AssignerControlViewModel
+        static T Control<T>(T vm, string name, AssignerRegularity regularity = AssignerRegularity.Network, int regular = 1, int index = 0) where T : AssignerControlViewModel
         {
-            vm.BuildAssignerControl(new AssignerScope { Regularity = regularity, Regular = regular }, name);
+            vm.BuildAssignerControl(new AssignerScope { Regularity = regularity, Regular = regular, Index = index }, name);
             return vm;
         }
 
@@ -114,6 +114,22 @@ namespace LiveTabletBridge.Tests.Groups
             Function("SelectMultiBandCompHigh", AssignerRegularity.TABLET_FX_FUNCTION, 1).ReceiveInput(new SwitchValueEventArgs(SwitchEventType.Tap));
             Assert.Equal(new FunctionId("MultiBandCompThreshold", AssignerRegularity.Sparse, 0, 2),
                 Bound(Control(new RealAssignerControlViewModel(), p + "FxMultiBandComp.Threshold")));
+        }
+
+        [Fact]
+        public void ScreenQueryRowsAndQueriedFaderMeetTheirFunctions()
+        {
+            string p = BuildTablet();
+            Groups.Assign(new ControlGroupId(p + "TabletScreenQueryControls", AssignerRegularity.System, 1, 0), new FunctionGroupId("TabletScreenQueryFunctions", AssignerRegularity.System, 1, 0));
+            Groups.Assign(new ControlGroupId(p + "QueriedPathFader", AssignerRegularity.System, 1, 0), new FunctionGroupId("PathFaderControlFunctions", AssignerRegularity.Channel, 7, 0));
+
+            var regularNo = Control(new LabelDisplayViewModel(), p + "ScreenQueryControls.RegularNo", AssignerRegularity.ScreenQuery, 0, 2);
+            var solo = Control(new LedSwitchAssignerControlViewModel(), p + "QueriedPathFader.Solo", AssignerRegularity.ePath);
+            var format = Control(new LabelDisplayViewModel(), p + "QueriedPathFader.Format", AssignerRegularity.ePath);
+
+            Assert.Equal("Aux 003", regularNo.LabelDisplayText);
+            Assert.Equal(new FunctionId("Momentary.Solo", AssignerRegularity.Channel, 7), Bound(solo));
+            Assert.Equal(new FunctionId("FormatShortName", AssignerRegularity.Channel, 7), Bound(format));
         }
 
         static FunctionId Bound(AssignerControlViewModel vm) => Assigner.TheAssigner.FindControl(vm.ControlId).BoundFunctionId;
