@@ -29,12 +29,12 @@ namespace PRIRORA.AssignerGroups
             return set;
         }
 
-        // Selects the first function of every radio set.
+        // Selects the first function of every radio set that has no selection yet.
         public static void MakeInitialSelections()
         {
             GroupManager.Instance.Defer();
             foreach (var set in s_radioSets)
-                if (set.Count > 0)
+                if (set.Count > 0 && !set.Exists(f => f.Selected))
                     set[0].Select();
             GroupManager.Instance.EndDefer();
         }
