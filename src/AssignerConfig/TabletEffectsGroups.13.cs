@@ -58,9 +58,9 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
     /// </summary>
     private static ControlGroup BuildMEqControlGroup(ControlGroupSpecifier groupSpec, EffectsRackType type, string tabletInstancePrefix)
     {
-      // For example, a prefix of "Tab1" gives "Tab1FxMEQ" followed by the band count of the rack
-      // type (8, 16 or 24), and every control name below starts with it.
-      string prefix = tabletInstancePrefix + "FxMEQ" + (type == EffectsRackType.MEqASuperMix ? 8 : type == EffectsRackType.MEqCStudioRack ? 16 : 24);
+      // For example, a prefix of "Tab1" gives "Tab1Fx" followed by the rack type name, and every
+      // control name below starts with it.
+      string prefix = tabletInstancePrefix + "Fx" + type.ToString();
       // The fixed controls come before the per-band controls, so all the main-parameter entries
       // appear ahead of band 1.
       ControlGroup result = new ControlGroup(groupSpec.ToControlGroupId(prefix))

@@ -98,7 +98,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
 		private static ControlGroup BuildDynamicEqControlGroup(ControlGroupSpecifier groupSpec, EffectsRackType type, string tabletInstancePrefix)
 		{
 			int numBands = type == EffectsRackType.DynamicEqPeak ? 2 : (type == EffectsRackType.DynamicEqShelf ? 4 : 1);
-			string fx = tabletInstancePrefix + "FxDynamicEQ" + (numBands == 4 ? "" : numBands.ToString());
+			string fx = tabletInstancePrefix + "Fx" + type;
 			ControlGroup globalGraphControlGroup = new ControlGroup(groupSpec.ToControlGroupId(fx), AssignerControlLocation.Local)
 				.AddControl(fx + ".ScSolo")
 				.AddControl(fx + ".UseExternalKey")

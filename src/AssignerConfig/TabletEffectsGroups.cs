@@ -464,9 +464,10 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
         //
         private static ControlGroup BuildAutoGainControlGroup(ControlGroupSpecifier groupSpec, EffectsRackType type, string tabletInstancePrefix)
         {
-            // The channel count of the rack type is part of the id, for example "FxAutoGain24.Gain"
-            // for SoftSatSide with an empty prefix, as the auto-gain view models name their controls.
-            string effectName = tabletInstancePrefix + "FxAutoGain" + (type == EffectsRackType.ListenMicCompA ? 4 : type == EffectsRackType.ListenMicCompB ? 8 : type == EffectsRackType.ListenMicCompC ? 12 : type == EffectsRackType.SoftSat ? 16 : 24);
+            // The enum member's name is part of the id, for example "FxSoftSatSide.Gain" with an
+            // empty prefix. Renaming an EffectsRackType member therefore changes every control id
+            // built here.
+            string effectName = tabletInstancePrefix + "Fx" + type;
 
             // Main is the outer group that is returned. Its id is the bare effect name, while the
             // sub-groups add a suffix to it.
@@ -488,10 +489,10 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
             // and group controls.
             ControlGroup panel = new ControlGroup(groupSpec.ToControlGroupId(effectName + ".Panel"), AssignerControlLocation.Main);
             // Builds panel rows 1 to 12 inclusive, numbered from 1 rather than 0. With an empty
-            // prefix and ListenMicCompA, row 3 gives "FxAutoGain4.C3Title",
-            // "FxAutoGain4.Meter3", "FxAutoGain4.Weight3",
-            // "FxAutoGain4.Weight3Display", "FxAutoGain4.In3" and
-            // "FxAutoGain4.Mute3".
+            // prefix and ListenMicCompA, row 3 gives "FxListenMicCompA.C3Title",
+            // "FxListenMicCompA.Meter3", "FxListenMicCompA.Weight3",
+            // "FxListenMicCompA.Weight3Display", "FxListenMicCompA.In3" and
+            // "FxListenMicCompA.Mute3".
             for (int c = 1; c <= 12; c++)
             {
                 // Each row adds six controls, so the panel holds 72 controls in all.
