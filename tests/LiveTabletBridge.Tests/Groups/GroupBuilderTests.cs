@@ -100,20 +100,21 @@ namespace LiveTabletBridge.Tests.Groups
         public void PageSelectionSwapsThePageFunctionsIntoTheSlot()
         {
             string p = BuildTablet();
-            AssignFxScreen(p);
-            var tempoLink = Control(new LedSwitchAssignerControlViewModel(), p + "FxMulti6TapDelay.LeftTempoLink");
             var page1 = (GroupSelectionFunction)Function("SelectSSFxMultiTapDelayA.Page1", AssignerRegularity.TABLET_FX_FUNCTION, 1);
             var page2 = Function("SelectSSFxMultiTapDelayA.Page2", AssignerRegularity.TABLET_FX_FUNCTION, 1);
             Assert.True(page1.Selected);
-            Assert.Equal(new FunctionId("MultiTapDelayATempoLink", AssignerRegularity.Encoder, 0, 1), Bound(tempoLink));
+            Groups.Assign(new ControlGroupId(p + "FxMulti6TapDelay", AssignerRegularity.PREVIEW_AND_PATCH, 1, 0), new FunctionGroupId("FxMultiTapDelayAFunctions", AssignerRegularity.TABLET_FX_FUNCTION, 1, 0));
+            Groups.Assign(new ControlGroupId(p + "FxMultiBandComp", AssignerRegularity.PREVIEW_AND_PATCH, 1, 0), new FunctionGroupId("FxMultiBandCompFunctions", AssignerRegularity.TABLET_FX_FUNCTION, 1, 0));
+            var tempoLink = Control(new LedSwitchAssignerControlViewModel(), p + "FxMulti6TapDelay.LeftTempoLink");
+            var threshold = Control(new RealAssignerControlViewModel(), p + "FxMultiBandComp.Threshold");
 
             page2.ReceiveInput(new SwitchValueEventArgs(SwitchEventType.Tap));
-
             Assert.False(page1.Selected);
             Assert.Equal(new FunctionId("MultiTapDelayATempoLink", AssignerRegularity.Encoder, 0, 3), Bound(tempoLink));
+            page1.ReceiveInput(new SwitchValueEventArgs(SwitchEventType.Tap));
+            Assert.Equal(new FunctionId("MultiTapDelayATempoLink", AssignerRegularity.Encoder, 0, 1), Bound(tempoLink));
             Function("SelectMultiBandCompHigh", AssignerRegularity.TABLET_FX_FUNCTION, 1).ReceiveInput(new SwitchValueEventArgs(SwitchEventType.Tap));
-            Assert.Equal(new FunctionId("MultiBandCompThreshold", AssignerRegularity.Sparse, 0, 2),
-                Bound(Control(new RealAssignerControlViewModel(), p + "FxMultiBandComp.Threshold")));
+            Assert.Equal(new FunctionId("MultiBandCompThreshold", AssignerRegularity.Sparse, 0, 2), Bound(threshold));
         }
 
         [Fact]
