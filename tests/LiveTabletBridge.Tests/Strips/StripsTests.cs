@@ -109,6 +109,11 @@ namespace LiveTabletBridge.Tests.Strips
             Assert.Null(Assignment(p + "StripControls", AssignerRegularity.Path, 5));
             Assert.Equal(-20, banks[0].FaderStrips[3].FaderGain.Value.Value);
             Assert.Equal(new[] { true, false, false }, banks.Take(3).Select(b => b.BankButton.BoolLedState));
+
+            // Layer metadata names a bank as LayerMenu applies it: bank names, then the layer name with notify.
+            overview.SetBankName(0, 0, "Drums");
+            overview.SetLayerName(0, "Band", true);
+            Assert.Equal("Drums", banks[0].BankDisplayName);
         }
 
         [Fact]
