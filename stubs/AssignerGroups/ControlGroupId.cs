@@ -3,24 +3,13 @@ using PRIRORA.NetworkTypes;
 
 namespace PRIRORA.AssignerGroups
 {
-    public partial class ControlGroupId
+    public partial class ControlGroupId : NetworkTypes.AssignerId
     {
         public ControlGroupId(string prefix, AssignerRegularity regularity, int controllerIndex, int controllerId)
+            : base(prefix, regularity, controllerIndex, controllerId)
         {
-            Name = prefix;
-            Regularity = regularity;
-            Regular = controllerIndex;
-            Index = controllerId;
         }
 
-        public string Name { get; }
-        public AssignerRegularity Regularity { get; }
-        public int Regular { get; }
-        public int Index { get; }
-
-        public override bool Equals(object obj)
-            => obj is ControlGroupId o && o.Name == Name && o.Regularity == Regularity && o.Regular == Regular && o.Index == Index;
-        public override int GetHashCode() => (Name ?? "").GetHashCode() ^ ((int)Regularity * 7919) ^ (Regular * 31) ^ Index;
-        public override string ToString() => Name + "(" + Regularity + "," + Regular + "," + Index + ")";
+        protected override System.Type Kind => typeof(ControlGroupId);
     }
 }
