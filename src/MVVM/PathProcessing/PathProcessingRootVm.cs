@@ -268,7 +268,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing
             var tabletSelectedPathGroupId = new NetworkFunctionId("SmallScreenSelectedPath", AssignerRegularity.Setup, 0, 0, AssignerFunctionLocation.SmallScreen);
 
             var tabletSelectedPath = new NetworkFunctionId(m_instancePrefix + "TabletSelectedPath", 
-                AssignerRegularity.Setup, 
+                AssignerRegularity.AssignerRegularityPhysicalControl, 
                 0, 
                 0, 
                 AssignerFunctionLocation.Undefined);
@@ -278,7 +278,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing
             // separate. Both follow the same selected path.
             m_tabletSelectedPathGroupAssigner = new TabletSelectedPathGroupAssigner(
                 m_instancePrefix + "TabletPathProcessingControls", 
-                AssignerRegularity.Network, 1, 
+                AssignerRegularity.X, 1, 
                 "TabletPathProcessingFunctions", 
                 "Overview", 
                 tabletSelectedPath, 
@@ -286,7 +286,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing
 
             m_tabletSelectedPathGroupAssignerForInstancedControls = new TabletSelectedPathGroupAssigner(
                 m_instancePrefix + "TabletPathProcessingControlsWithInstancedFunctions",
-                AssignerRegularity.Network, 1,
+                AssignerRegularity.X, 1,
                 m_instancePrefix + "TabletPathProcessingInstancedFunctions",
                 "Overview",
                 tabletSelectedPath,
@@ -346,25 +346,25 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing
         }
 
         /// <summary>
-        /// Only an Instance-regularity slot id names a real effect, and its Regular value picks the
+        /// Only a TABLET_FX_FUNCTION-regularity slot id names a real effect, and its Regular value picks the
         /// FX function group. Any other value, including a null model or null id, clears the screen
         /// assignment.
         /// </summary>
         private void OnSelectedEffectChanged(EffectsRackSlotIdViewModel slotModel)
         {
-            if(slotModel != null && slotModel.EffectsRackSlotId != null && slotModel.EffectsRackSlotId.Regularity == AssignerRegularity.Instance) { 
+            if(slotModel != null && slotModel.EffectsRackSlotId != null && slotModel.EffectsRackSlotId.Regularity == AssignerRegularity.TABLET_FX_FUNCTION) { 
 
                 // The graph should correspond to the inserted effect
                 // So set the small screen to assign to Instanced FX and the inserted effect to
                 Singleton<GroupManager>.Instance.Assign(
-                    new ControlGroupId(m_instancePrefix + "TabletFXScreen", AssignerRegularity.Network, 1, 0),
-                    new FunctionGroupId("TabletFXFunctions", AssignerRegularity.Instance, slotModel.EffectsRackSlotId.Regular, 0));
+                    new ControlGroupId(m_instancePrefix + "TabletFXScreen", AssignerRegularity.PREVIEW_AND_PATCH, 1, 0),
+                    new FunctionGroupId("TabletFXFunctions", AssignerRegularity.TABLET_FX_FUNCTION, slotModel.EffectsRackSlotId.Regular, 0));
 
             }
             else {
                 // If we are unassigned, clear the assignment so controls (like bypasses) can display NONE instead of ACTIVE
                 Singleton<GroupManager>.Instance.AssignNoFunctions(
-                    new ControlGroupId(m_instancePrefix + "TabletFXScreen", AssignerRegularity.Network, 1, 0));
+                    new ControlGroupId(m_instancePrefix + "TabletFXScreen", AssignerRegularity.PREVIEW_AND_PATCH, 1, 0));
             }  
         }
 

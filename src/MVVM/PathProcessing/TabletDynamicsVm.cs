@@ -127,10 +127,8 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing
             GateKnee.Value.ValueChanged += OnGatePropertyChanged;
             GateRatio.Value.ValueChanged += OnGatePropertyChanged;
             GateSlope.Value.ValueChanged += OnGatePropertyChanged;
-            // This start-up check tests GateRatio above zero, the opposite of the test in
-            // OnGatePropertyChanged, so the start-up values and later edits follow different
-            // conditions.
-            if (GateRatio.Value.Value > 0)
+            // The start-up check uses the same test as OnGatePropertyChanged.
+            if (GateRatio.Value.Value <= 0 && GateSlope.Value.Value >= 1)
             {
                 m_gatePlot.SetValues(
                    GateRatio.Value.Value,

@@ -97,6 +97,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing
 
         public override void Load()
         {
+            base.Load();
 
             // Both children share one scope that starts at the first page regular. Later page
             // changes go through VcaPaging and do not reload the scope.

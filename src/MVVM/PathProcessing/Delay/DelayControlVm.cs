@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Routing.RoutingIn;
 using PRIRORA.UIFramework;
 using PRIRORA.UIFramework.Assigner;
 

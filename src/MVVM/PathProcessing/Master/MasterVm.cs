@@ -22,10 +22,10 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Master
 
         public ObservableCollection<MasterDetailsViewModel> Masters { get; private set; }
         /// <summary>
-        /// The count comes from the number of regulars for MultipleRegular, so it changes with that
+        /// The count comes from the number of regulars for Master, so it changes with that
         /// helper rather than being fixed here.
         /// </summary>
-        public int MasterCount => AssignerRegularityHelper.NumRegulars(AssignerRegularity.MultipleRegular);
+        public int MasterCount => AssignerRegularityHelper.NumRegulars(AssignerRegularity.Master);
 
         public ObservableCollection<MasterDetailsViewModel> DryMasters { get; private set; }
         public int DryMastersCount => 6;
