@@ -5,14 +5,15 @@ namespace PRIRORA.DisplayUtils
 {
     public partial class EQGraphViewModel
     {
-        readonly EQMultiGraphCalc m_calc;
         readonly int m_function;
 
         public EQGraphViewModel(EQMultiGraphCalc calc = null, int function = 0)
         {
-            m_calc = calc;
+            GraphCalc = calc;
             m_function = function;
         }
+
+        public EQMultiGraphCalc GraphCalc { get; }
 
         public EQGraphParams EQGraphParams { get; private set; } = new EQGraphParams();
 
@@ -21,7 +22,7 @@ namespace PRIRORA.DisplayUtils
         public void SetParams(EQGraphParams graphParams)
         {
             EQGraphParams = graphParams;
-            m_calc?.Update(m_function, graphParams);
+            GraphCalc?.Update(m_function, graphParams);
             EQGraphParamsChanged?.Invoke(this, EventArgs.Empty);
         }
     }

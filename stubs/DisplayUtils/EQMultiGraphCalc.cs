@@ -32,7 +32,9 @@ namespace PRIRORA.DisplayUtils
             double previous = 0;
             for (int i = 0; i < m_freqs.Length; i++)
             {
-                Complex h = graphParams != null && graphParams.In ? Response(graphParams, m_freqs[i]) : Complex.One;
+                // A section that is out, or has no frequency or Q yet, is flat.
+                bool flat = graphParams == null || !graphParams.In || graphParams.Frequency <= 0 || graphParams.Q <= 0;
+                Complex h = flat ? Complex.One : Response(graphParams, m_freqs[i]);
                 m_magnitude[function][i] = 20 * Math.Log10(h.Magnitude);
                 double phase = h.Phase * 180 / Math.PI;
                 // Unwrap along the grid so an all-pass curve runs on past -180 degrees.
