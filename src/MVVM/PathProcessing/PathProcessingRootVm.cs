@@ -11,7 +11,6 @@ using PRIRORA.NetworkTypes;
 using PRIRORA.SmallScreen.Shared.Data.PathDetails;
 using PRIRORA.UIFramework;
 using PRIRORA.UIFramework.Assigner;
-using PRIRORA.TabletBridge.Mvvm;
 using PRIRORA.UtilsLib;
 
 namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing

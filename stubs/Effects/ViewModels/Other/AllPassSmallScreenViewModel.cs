@@ -9,7 +9,6 @@ namespace PRIRORA.Effects.ViewModels.Other
     {
         public AllPassSmallScreenViewModel()
         {
-            AllPassControl = new EQGraphViewModel(new EQMultiGraphCalc(1));
             AllPassIn.BoolLedStateChanged += (s, e) => UpdateGraph();
             SecondOrder.BoolLedStateChanged += (s, e) => UpdateGraph();
             Frequency.Value.ValueChanged += (s, e) => UpdateGraph();
@@ -17,7 +16,7 @@ namespace PRIRORA.Effects.ViewModels.Other
         }
 
         public string OptionalInstancePrefix { get; set; }
-        public EQGraphViewModel AllPassControl { get; }
+        public AllPassGraphViewModel AllPassControl { get; } = new AllPassGraphViewModel();
         public LedSwitchAssignerControlViewModel AllPassIn { get; } = new LedSwitchAssignerControlViewModel();
         public RealAssignerControlViewModel Frequency { get; } = new RealAssignerControlViewModel();
         public RealAssignerControlViewModel Q { get; } = new RealAssignerControlViewModel();
@@ -33,14 +32,7 @@ namespace PRIRORA.Effects.ViewModels.Other
 
         void UpdateGraph()
         {
-            AllPassControl.SetParams(new EQGraphParams
-            {
-                FilterType = EQFilterType.AllPass,
-                Frequency = Frequency.Value.Value,
-                Q = SecondOrder.BoolLedState ? Q.Value.Value : 1,
-                Order = SecondOrder.BoolLedState ? 2 : 1,
-                In = AllPassIn.BoolLedState,
-            });
+            AllPassControl.GraphCalc.SetValues(Frequency.Value.Value, Q.Value.Value, SecondOrder.BoolLedState, AllPassIn.BoolLedState);
         }
     }
 }

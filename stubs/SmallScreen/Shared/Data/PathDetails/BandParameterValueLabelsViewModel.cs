@@ -1,7 +1,6 @@
-// Stand-in for the maker's SmallScreen library: the EQ band filter-type buttons (three per band); their LEDs give each band's shape.
+// Stand-in for the maker's SmallScreen library: the EQ band filter-type buttons (three per band).
 using System.Collections.Generic;
 using System.Linq;
-using PRIRORA.DisplayUtils;
 using PRIRORA.UIFramework.Assigner;
 
 namespace PRIRORA.SmallScreen.Shared.Data.PathDetails
@@ -26,21 +25,6 @@ namespace PRIRORA.SmallScreen.Shared.Data.PathDetails
         public void SendFilterButtonPressFor(int button)
         {
             FilterButtons[button].SendPress();
-        }
-
-        // The shape of a band (1 to 4) from its lit type button.
-        public EQFilterType BandType(int band)
-        {
-            for (int i = (band - 1) * 3; i < band * 3; i++)
-            {
-                if (!FilterButtons[i].BoolLedState)
-                    continue;
-                if (s_buttonNames[i].EndsWith("Notch"))
-                    return EQFilterType.Notch;
-                if (s_buttonNames[i].EndsWith("Shelv"))
-                    return band == 1 ? EQFilterType.LowShelf : EQFilterType.HighShelf;
-            }
-            return EQFilterType.Bell;
         }
     }
 }
