@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using PRIRORA.AssignerGroups;
 using PRIRORA.AssignerLib;
 using PRIRORA.DisplayUtils;
 using PRIRORA.GraphicsAssignerLib;
@@ -183,6 +184,24 @@ namespace LiveTabletBridge.Tests.PathProcessing
             Assert.Equal(0, ((RealValueEventArgs)Console("RouteGain", 3, 2).LastDisplayedValue).RealValue);
             stems.Stems[1].ToggleRouteIn();
             Assert.IsType<SwitchValueEventArgs>(Console("RouteIn", 3, 2).LastDisplayedValue);
+        }
+
+        [Fact]
+        public void TheActiveInsertsEffectTakesTheEffectsScreen()
+        {
+            Select(3);
+            var screen = new ControlGroupId(m_prefix + "TabletFXScreen", AssignerRegularity.PREVIEW_AND_PATCH, 1, 0);
+            m_page.SetInsertBIsActive();
+            Console("InsertEffectType.A", 3).SendToDisplays(new EnumValueEventArgs(EffectsRackType.ReverbPlate));
+            Console("InsertRackSlotA", 3).SendToDisplays(new RegularityRegularValueEventArgs(AssignerRegularity.TABLET_FX_FUNCTION, 1));
+            Assert.Equal(EffectsRackType.ReverbPlate, m_page.InsertAEffectsRackType);
+            Assert.Null(Singleton<GroupManager>.Instance.GetAssignment(screen));
+
+            m_page.SetInsertAIsActive();
+            FunctionGroupId effect = Singleton<GroupManager>.Instance.GetAssignment(screen);
+            Assert.Equal(new FunctionGroupId("TabletFXFunctions", AssignerRegularity.TABLET_FX_FUNCTION, 1, 0), effect);
+            Assert.NotNull(Singleton<GroupManager>.Instance.FindControlGroup(screen));
+            Assert.NotNull(Singleton<GroupManager>.Instance.FindFunctionGroup(effect));
         }
 
         [Fact]
