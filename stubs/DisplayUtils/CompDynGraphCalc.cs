@@ -5,7 +5,7 @@ namespace PRIRORA.DisplayUtils
 {
     public partial class CompDynGraphCalc
     {
-        public const double MinInputDb = -60, MaxInputDb = 0;
+        const double MinInputDb = -60, MaxInputDb = 0;
 
         readonly int m_width;
         double m_ratio = 1, m_makeup, m_threshold, m_knee;
