@@ -19,6 +19,7 @@ namespace PRIRORA.TabletBridge
         public Exception DisconnectReason { get; private set; }
 
         internal event Action<ClientCapabilites> HelloReceived;
+        internal event Action<string> CommandReceived;
         public event Action<TabletConnectionData> ClientConnected;
         public event Action<TabletConnectionData> ClientDataChanged;
         public event Action ClientDisconnected;
@@ -29,6 +30,12 @@ namespace PRIRORA.TabletBridge
             IsConnected = true;
             HelloReceived?.Invoke(capabilities);
             ClientConnected?.Invoke(data);
+        }
+
+        // The tablet runs a command of its root view model, named as the method.
+        public void SendCommand(string methodName)
+        {
+            CommandReceived?.Invoke(methodName);
         }
 
         public void ChangeData(TabletConnectionData data)

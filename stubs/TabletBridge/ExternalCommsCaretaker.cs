@@ -18,6 +18,7 @@ namespace PRIRORA.TabletBridge
         {
             m_server = server;
             m_server.HelloReceived += OnHello;
+            m_server.CommandReceived += OnCommand;
         }
 
         void OnHello(ClientCapabilites capabilities)
@@ -28,6 +29,11 @@ namespace PRIRORA.TabletBridge
             OnViewModelBridgeCreated();
         }
 
+        void OnCommand(string methodName)
+        {
+            m_vmBridge?.Invoke(methodName);
+        }
+
         public AsyncServerSocket GetAsyncServer() => m_server;
 
         protected virtual bool CreateDebugWindowInstance() => false;
@@ -35,6 +41,7 @@ namespace PRIRORA.TabletBridge
         public virtual void CleanUp()
         {
             m_server.HelloReceived -= OnHello;
+            m_server.CommandReceived -= OnCommand;
         }
 
         protected abstract BaseRootViewModel CreateBaseRootViewModel(ClientCapabilites capabilities);

@@ -1,4 +1,4 @@
-// Stand-in for the maker's TabletBridge library: joins a root view model to its tablet; refreshes meter properties when meter data arrive.
+// Stand-in for the maker's TabletBridge library: joins a root view model to its tablet: handshake features, commands by method name, meter refresh.
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
@@ -7,12 +7,21 @@ namespace PRIRORA.TabletBridge
 {
     public partial class ViewModelBridge
     {
-        readonly object m_root;
+        readonly BaseRootViewModel m_root;
         readonly Dictionary<string, Action> m_updates = new Dictionary<string, Action>();
 
-        public ViewModelBridge(object root)
+        public ViewModelBridge(BaseRootViewModel root)
         {
             m_root = root;
+            SupportedFeatures = root.GetSupportedFeaturesAsString();
+        }
+
+        // Sent to the tablet in the handshake.
+        public string SupportedFeatures { get; }
+
+        public void Invoke(string methodName)
+        {
+            m_root.GetType().GetMethod(methodName, Type.EmptyTypes).Invoke(m_root, null);
         }
 
         public void RegisterUpdateDelegateForPropertyPath(string path, Action update)
