@@ -5,6 +5,7 @@ using System;
 [assembly: AssemblyVersion("5.1.0.*")]
 [assembly: AssemblyFileVersion("5.1.0")]
 [assembly: CLSCompliant(true)]
+[assembly: InternalsVisibleTo("LiveTabletBridge.Tests")]
 
 namespace LiveTabletBridge
 {
