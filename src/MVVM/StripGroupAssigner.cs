@@ -22,6 +22,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM
         private int m_activeBank;
         private int m_displayedLayer;
         private RegularAndRegularity m_selectedMix = RegularAndRegularity.Empty;
+        private bool m_showingQueryLayers;
 
         public StripGroupAssigner(string instancePrefix, AssignerRegularity stripRegularity, int numStrips)
         {
@@ -35,11 +36,17 @@ namespace PRIRORA.LiveTabletBridge.MVVM
         public List<LayerData> DisplayedLayerMetaData { get; private set; }
 
         /// <summary>
-        /// Shows new layer data in the menu. The strips keep theirs until a bank is chosen; the mix
-        /// is dropped unless the mix menu is open.
+        /// Shows new layer data in the menu. The strips keep theirs until a bank is chosen, unless
+        /// they show a mix's query layers: then they take the new data. The mix is dropped unless
+        /// the mix menu is open.
         /// </summary>
         public void LoadMetaData(List<LayerData> layerData, bool mixMenuActive)
         {
+            if (m_showingQueryLayers)
+            {
+                ActiveLayerMetaData = layerData;
+                m_showingQueryLayers = false;
+            }
             DisplayedLayerMetaData = layerData;
             m_displayedLayer = ReferenceEquals(layerData, ActiveLayerMetaData) ? m_activeLayer : 0;
             if (!mixMenuActive)
@@ -126,6 +133,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM
         public void ShowMix_WithQueryLayers(List<LayerData> layerData, AssignerRegularity mixRegularity, int mixRegular, bool notFromMainFaders)
         {
             m_selectedMix = new RegularAndRegularity(mixRegularity, mixRegular);
+            m_showingQueryLayers = true;
             ActiveLayerMetaData = layerData;
             DisplayedLayerMetaData = layerData;
             m_activeLayer = 0;

@@ -147,8 +147,19 @@ namespace LiveTabletBridge.Tests.Strips
             auxes.OnChannelPriorityChanged(false);
             Assert.Equal(new FunctionGroupId("FaderControlFunctionsAux", stem.Regularity, 1, 3), Assignment(p + "StripControls", AssignerRegularity.Path, 1));
 
+            // User layers on (LayerMenu.ShowMainFaders presses the overview): the main layer, with the mix's sends.
+            LayerDataHelper.GetLayerDataFromPaths(new List<RegularAndRegularity> { Path(Ch, 1) }, 12, 1, out List<LayerData> main);
+            assigner.LoadMetaData(main, true);
+            assigner.RefreshActive();
+            Assert.Equal(new FunctionGroupId("FaderControlFunctionsAux", Ch, 1, 3), Assignment(p + "StripControls", AssignerRegularity.Path, 1));
+
             auxes.MakeSelection(0, false);
             Assert.Equal(new[] { 0 }, auxes.ActivePathRegulars.Where(b => b.BusSelect.Selected).Select(b => auxes.ActivePathRegulars.IndexOf(b)));
+
+            // Closing the mix menu: the main faders again.
+            assigner.LoadMetaData(main, false);
+            assigner.RefreshActive();
+            Assert.Equal(new FunctionGroupId("FaderControlFunctions", Ch, 1, 0), Assignment(p + "StripControls", AssignerRegularity.Path, 1));
         }
 
         [Fact]
