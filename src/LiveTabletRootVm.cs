@@ -26,9 +26,9 @@ namespace PRIRORA.LiveTabletBridge
         private string m_currentCueDisplayName;
         private bool m_isInFadersView;
         private bool m_isInPathProcessingView;
-        private bool m_channelsFirst;
+        private bool m_channelsFirst = true;
         private bool m_userLayerMode;
-        private bool m_displayAsQueryMode;
+        private bool m_displayAsQueryMode = true;
         private bool m_showLayerButton;
         private bool m_mixMenuActive;
         private string m_currentMixSelectionName;

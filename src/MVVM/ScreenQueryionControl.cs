@@ -112,8 +112,8 @@ namespace PRIRORA.LiveTabletBridge.MVVM
             {
                 for (var i = 0; i < queryResult.RoutedPathsIn.Count; i++)
                 {
-                    if ((queryResult.RoutedPathsIn.Values[i].Regularity == AssignerRegularity.REGULAR_REGULARITY_PATH_69) ||
-                        (queryResult.RoutedPathsIn.Values[i].Regularity == AssignerRegularity.REGULAR_REGULARITY_PATH_73))
+                    if ((queryResult.RoutedPathsIn.Values[i].Regularity == AssignerRegularity.Stem) ||
+                        (queryResult.RoutedPathsIn.Values[i].Regularity == AssignerRegularity.DryStem))
                     {
                         if (stemsOrMixesFirst == second)
                         {

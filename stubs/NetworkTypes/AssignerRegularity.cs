@@ -59,8 +59,6 @@ namespace PRIRORA.NetworkTypes
         REGULAR_REGULARITY_LIVE_ENGINEER_16,
         REGULAR_REGULARITY_MIXER,
         REGULAR_REGULARITY_MIXER_VIEW,
-        REGULAR_REGULARITY_PATH_69,
-        REGULAR_REGULARITY_PATH_73,
         ReadonlyEvent,
         ReadonlyListEvent,
         RegularFunctionWithPortableRegularMappings,

@@ -3,6 +3,7 @@ using System.Linq;
 using PRIRORA.DisplayUtils;
 using PRIRORA.Effects.ViewModels.Tools;
 using PRIRORA.Effects.ViewModels.Tools.TransferFunctionAnalyser;
+using PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects;
 using PRIRORA.MeterSlotsLib;
 using PRIRORA.NetworkTypes;
 using Xunit;
@@ -34,6 +35,7 @@ namespace LiveTabletBridge.Tests.Effects
         {
             ShowFftAnalyser();
             var fft = m_fx.FftAnalyser;
+            new EffectsContainer(); // a second tablet's rack leaves this one's slot map alone
             fft.UpdatePlotValues();
             Assert.Equal((100 - 9.5) / 300, fft.XValues[100], 9);
             Assert.Equal(FftY(-40), fft.LeftYValues[0], 9);

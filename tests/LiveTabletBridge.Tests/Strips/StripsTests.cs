@@ -122,7 +122,7 @@ namespace LiveTabletBridge.Tests.Strips
             string p = BuildGroups();
             var strips = LoadedStrips(p);
             var assigner = new StripGroupAssigner(p, AssignerRegularity.Path, 12);
-            var stem = Path(AssignerRegularity.REGULAR_REGULARITY_PATH_69, 1);
+            var stem = Path(AssignerRegularity.Stem, 1);
             QueryBlock.SetRoutedPaths(Path(AssignerRegularity.Aux, 3), new[] { stem, Path(Ch, 2), Path(Ch, 4) });
 
             // Wired as LiveTabletRootVm wires its selectors (OnNewAuxAssignment, OnNewScreenQueryed).

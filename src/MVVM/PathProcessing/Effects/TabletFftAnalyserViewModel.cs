@@ -18,10 +18,9 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
         private const double XAxisMaxFreq = 20000;
         private const int CompleteSlotsLength = 320;
         /// <summary>
-        /// This is static but rebuilt in every constructor and on slot changes, so all instances
-        /// share the most recent X mapping.
+        /// Each instance's own X mapping, rebuilt in the constructor and on slot changes.
         /// </summary>
-        private static List<double> s_xVals;
+        private List<double> m_xVals;
         private int m_firstVisibleSlot;
 
         private int m_lastVisibleSlot;
@@ -43,7 +42,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
         /// </summary>
         public TabletFftAnalyserViewModel() : base(true, true)
         {
-            s_xVals = Enumerable.Repeat(0.0, CompleteSlotsLength).ToList();
+            m_xVals = Enumerable.Repeat(0.0, CompleteSlotsLength).ToList();
 
             RightSpectrogramVm = new TabletSpectrogramVm(this) {PlotsRightSource = true};
             LeftSpectrogramVm = new TabletSpectrogramVm(this) {PlotsRightSource = false};
@@ -150,7 +149,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
             double xAxisMinLog = Math.Log10(XAxisMinFreq);
             double xAxisMaxLog = Math.Log10(XAxisMaxFreq);
 
-            s_xVals.Clear();
+            m_xVals.Clear();
             for (int i = 0; i < CompleteSlotsLength; i++)
             {
                 // Map Frequency to equivalent log space X co-ordinate
@@ -158,15 +157,15 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
 
                 // Then normalize the result to between 0 and 1.0
                 double xScaledVal = (xValInLog - xAxisMinLog) / (xAxisMaxLog - xAxisMinLog);
-                s_xVals.Add(xScaledVal);
+                m_xVals.Add(xScaledVal);
             }
 
             // These are written to the fields directly, so no change notification is raised for
             // them here. FindIndex returns -1 if no slot qualifies.
-            m_firstVisibleSlot = s_xVals.FindIndex(x => { return x >= 0.0; });     //From the lower end bin #0 being greater than the X axis minimum,finding out which bin is doing so (normalised)
-            m_lastVisibleSlot = s_xVals.FindLastIndex(x => { return x <= 1.0; });  //	From the upper end bin #319 being smaller than the X axis maximum,finding out which bin is doing so (normalised)
+            m_firstVisibleSlot = m_xVals.FindIndex(x => { return x >= 0.0; });     //From the lower end bin #0 being greater than the X axis minimum,finding out which bin is doing so (normalised)
+            m_lastVisibleSlot = m_xVals.FindLastIndex(x => { return x <= 1.0; });  //	From the upper end bin #319 being smaller than the X axis maximum,finding out which bin is doing so (normalised)
 
-            XValues = s_xVals.ToArray();
+            XValues = m_xVals.ToArray();
             // The spectrograms read the new X values, so they must be updated after XValues is
             // set.
             RightSpectrogramVm.UpdateColumnWidths();
@@ -241,8 +240,8 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
                             XAxisMinFreq * (Math.Log10(rawMeterValue2) - Math.Log10(rawMeterValue1));
                     }
 
-                    if (Math.Abs(plotValue) > Math.Abs(largestPositiveOrNegativeDbInCompleteArrays) && s_xVals[i] > 0.0 &&
-                        s_xVals[i] <= 1.0)
+                    if (Math.Abs(plotValue) > Math.Abs(largestPositiveOrNegativeDbInCompleteArrays) && m_xVals[i] > 0.0 &&
+                        m_xVals[i] <= 1.0)
                     {
                         largestPositiveOrNegativeDbInCompleteArrays = plotValue;
                         indexOfLargestPositiveOrNegativeDbValue = i;
@@ -288,8 +287,8 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
                         // gives -20 dB, which normalises to 1 - 40 / 60, about 0.333.
                         double plotValue = XAxisMinFreq *
                                            Math.Log10(rawMeterValue);
-                        if (plotValue > largestPositiveOrNegativeDbInCompleteArrays && s_xVals[i] > 0.0 &&
-                            s_xVals[i] <= 1.0)
+                        if (plotValue > largestPositiveOrNegativeDbInCompleteArrays && m_xVals[i] > 0.0 &&
+                            m_xVals[i] <= 1.0)
                         {
                             largestPositiveOrNegativeDbInCompleteArrays = plotValue;
                             indexOfLargestPositiveOrNegativeDbValue = i;
@@ -346,7 +345,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
         /// </summary>
         public double GetXPlotValue(int slot, double graphWidth)
         {
-            return s_xVals[slot] * graphWidth;
+            return m_xVals[slot] * graphWidth;
         }
         #endregion
     }
