@@ -60,20 +60,25 @@ namespace PRIRORA.AssignerLib
             AssignById(controlId, functionId);
         }
 
-        // Binds the control under this id (now or when it is made) to the function, made on demand; null unbinds.
+        // Binds the control under this id (now or when it is made) to the function, made on demand; null
+        // unbinds, and the control shows an empty value.
         public void AssignById(ControlId controlId, FunctionId functionId)
         {
+            AssignerControl control = FindControl(controlId);
             if (functionId == null)
             {
                 m_idBindings.Remove(controlId);
-                Unbind(FindControl(controlId));
+                if (control?.BoundFunctionId != null)
+                {
+                    Unbind(control);
+                    control.Display(ValueEventArgs.NoValue);
+                }
                 return;
             }
             if (!m_idBindings.ContainsKey(controlId))
                 AddToSlot(m_bindingSlots, controlId);
             m_idBindings[controlId] = functionId;
             GetFunction(functionId);
-            AssignerControl control = FindControl(controlId);
             if (control != null)
                 Bind(control, functionId);
         }
@@ -110,13 +115,6 @@ namespace PRIRORA.AssignerLib
                     control.Display(value);
         }
 
-        internal void Prepare(AssignerFunction function)
-        {
-            if (m_boundControls.TryGetValue(function.Id, out var controls))
-                foreach (AssignerControl control in controls.ToList())
-                    control.Prepare(new RealPrepareEventArgs(function.DisplayUnits));
-        }
-
         internal void Send(AssignerControl control, ValueEventArgs value)
         {
             if (control.BoundFunctionId != null)
@@ -133,10 +131,9 @@ namespace PRIRORA.AssignerLib
                 m_boundControls[functionId] = controls = new List<AssignerControl>();
             controls.Add(control);
             AssignerFunction function = FindFunction(functionId);
-            control.Prepare(new RealPrepareEventArgs(function?.DisplayUnits ?? default));
-            ValueEventArgs last = function?.LastDisplayedValue;
-            if (last != null && control.BoundFunctionId == functionId)
-                control.Display(last);
+            control.Prepare(function?.LastPrepare ?? new RealPrepareEventArgs(function?.DisplayUnits ?? default));
+            if (control.BoundFunctionId == functionId)
+                control.Display(function?.LastDisplayedValue ?? ValueEventArgs.NoValue);
         }
 
         void Unbind(AssignerControl control)

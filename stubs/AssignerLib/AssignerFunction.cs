@@ -40,7 +40,7 @@ namespace PRIRORA.AssignerLib
             set
             {
                 m_displayUnits = value;
-                Assigner.TheAssigner.Prepare(this);
+                PrepareDisplays(new RealPrepareEventArgs(value));
             }
         }
 
@@ -52,10 +52,11 @@ namespace PRIRORA.AssignerLib
             Assigner.TheAssigner.SendToDisplays(this, value);
         }
 
-        // A value from a control (or a test playing one) arrives here.
+        // A value from a control (or a test playing one) arrives here, unless the function is closed.
         public void ReceiveInput(ValueEventArgs value)
         {
-            Input(value);
+            if (InputValidity != InputValidity.Closed)
+                Input(value);
         }
 
         // A plain function holds the value it is given and shows it.

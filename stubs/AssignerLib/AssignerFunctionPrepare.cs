@@ -1,5 +1,5 @@
 // Stand-in for the maker's AssignerLib library: a console meter or graph function tells its bound controls
-// which meter slots they show (a meter or graph prepare).
+// which meter slots they show (a meter or graph prepare); it keeps its last prepare for controls bound later.
 using System.Linq;
 using PRIRORA.NetworkTypes;
 
@@ -7,8 +7,11 @@ namespace PRIRORA.AssignerLib
 {
     public partial class AssignerFunction
     {
+        internal PrepareEventArgs LastPrepare { get; private set; }
+
         public void PrepareDisplays(PrepareEventArgs prepare)
         {
+            LastPrepare = prepare;
             Assigner.TheAssigner.Prepare(this, prepare);
         }
     }

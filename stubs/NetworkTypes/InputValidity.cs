@@ -3,8 +3,8 @@ namespace PRIRORA.NetworkTypes
 {
     public enum InputValidity
     {
-        Closed = 0,
+        Open = 0,
         InputValidityAlways,
-        Open,
+        Closed,
     }
 }

@@ -36,6 +36,8 @@ namespace PRIRORA.UIFramework.Assigner
                 IntValue = e.EnumValueAsInt;
             else if (value is RealValueEventArgs r)
                 IntValue = (int)Math.Round(r.RealValue);
+            else if (value == ValueEventArgs.NoValue)
+                IntValue = 0;
         }
     }
 }

@@ -28,6 +28,8 @@ namespace PRIRORA.UIFramework.Assigner
                 LabelDisplayText = r.RealValue.ToString(CultureInfo.InvariantCulture);
             else if (value is IntValueEventArgs i)
                 LabelDisplayText = i.IntValue.ToString(CultureInfo.InvariantCulture);
+            else if (value == ValueEventArgs.NoValue)
+                LabelDisplayText = null;
         }
     }
 }

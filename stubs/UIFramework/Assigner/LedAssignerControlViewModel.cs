@@ -29,6 +29,8 @@ namespace PRIRORA.UIFramework.Assigner
                 BoolLedState = led.IsLit;
             else if (value is BoolValueEventArgs b)
                 BoolLedState = b.BoolValue;
+            else if (value == ValueEventArgs.NoValue)
+                BoolLedState = false;
         }
     }
 }

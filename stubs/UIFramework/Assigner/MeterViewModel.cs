@@ -30,10 +30,13 @@ namespace PRIRORA.UIFramework.Assigner
         {
         }
 
+        // Any other prepare (a function that has prepared nothing) leaves a meter that showed slots with none.
         protected override void HandlePrepare(PrepareEventArgs e)
         {
             if (e is MeterPrepareEventArgs meters)
                 SingleMeterBars = meters.SourceInfoList.Select(s => new SingleMeterBarInfo(s.MeterEntry)).ToList();
+            else if (SingleMeterBars != null)
+                SingleMeterBars = new List<SingleMeterBarInfo>();
         }
     }
 }

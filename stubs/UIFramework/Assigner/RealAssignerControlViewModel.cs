@@ -25,6 +25,8 @@ namespace PRIRORA.UIFramework.Assigner
                 Value.Display(r.RealValue);
             else if (value is IntValueEventArgs i)
                 Value.Display(i.IntValue);
+            else if (value == ValueEventArgs.NoValue)
+                Value.Display(0);
         }
 
         protected override void HandlePrepare(PrepareEventArgs e)

@@ -174,16 +174,19 @@ namespace LiveTabletBridge.Tests.PathProcessing
 
             Assigner.TheAssigner.GetFunction(new FunctionId("PathLabel", AssignerRegularity.Master, 2, 0)).SendToDisplays(new StringValueEventArgs("Main B"));
             Assert.Equal("Main B", masters.Masters[1].Name.LabelDisplayText);
-            Console("RouteIn", 3, 2).SendToDisplays(LedValueEventArgs.On);
+            // Channel 3's sends to master 2, stem 2 and aux 2 are three console functions.
+            Assigner.TheAssigner.GetFunction(Bound(masters.Masters[1].RouteIn)).SendToDisplays(LedValueEventArgs.On);
             Assert.True(masters.Masters[1].RouteIn.BoolLedState);
-            Assert.True(stems.Stems[1].RouteIn.BoolLedState);
+            Assert.False(stems.Stems[1].RouteIn.BoolLedState);
 
-            Console("RouteGain", 3, 2).SendToDisplays(new RealValueEventArgs(-6));
+            AssignerFunction stemGain = Assigner.TheAssigner.GetFunction(Bound(stems.Stems[1].Value));
+            stemGain.SendToDisplays(new RealValueEventArgs(-6));
             Assert.Equal(-6, stems.Stems[1].Value.Value.Value);
+            Assert.NotEqual(-6, m_page.AuxViewModel.AuxViewModel.Auxes[1].Value.Value.Value);
             stems.Stems[1].Reset();
-            Assert.Equal(0, ((RealValueEventArgs)Console("RouteGain", 3, 2).LastDisplayedValue).RealValue);
+            Assert.Equal(0, ((RealValueEventArgs)stemGain.LastDisplayedValue).RealValue);
             stems.Stems[1].ToggleRouteIn();
-            Assert.IsType<SwitchValueEventArgs>(Console("RouteIn", 3, 2).LastDisplayedValue);
+            Assert.IsType<SwitchValueEventArgs>(Assigner.TheAssigner.GetFunction(Bound(stems.Stems[1].RouteIn)).LastDisplayedValue);
         }
 
         [Fact]
@@ -211,9 +214,16 @@ namespace LiveTabletBridge.Tests.PathProcessing
             var entry = new MeterEntry(95003);
             Prepare(Console("Meter", 3), entry);
             MeterSlots.SetMeterValue(entry, 0.5);
+            // The console prepared channel 5's meter before the tablet selects it.
+            var entry5 = new MeterEntry(95005);
+            Prepare(Console("Meter", 5), entry5);
+            MeterSlots.SetMeterValue(entry5, 0.25);
 
             m_page.PathFader.UpdateMeterData();
             Assert.Equal(MeterTableScale.GetMeterFill(20 * Math.Log10(0.5), MeterDisplayType.FaderMeter), m_page.PathFader.MeterData[0], 6);
+            Select(5);
+            m_page.PathFader.UpdateMeterData();
+            Assert.Equal(MeterTableScale.GetMeterFill(20 * Math.Log10(0.25), MeterDisplayType.FaderMeter), m_page.PathFader.MeterData[0], 6);
         }
     }
 }

@@ -54,6 +54,8 @@ namespace LiveTabletBridge.Tests.Strips
             LayerDataHelper.GetLayerDataFromPaths(Enumerable.Range(1, 14).Select(r => Path(Ch, r)).ToList(), 12, 14, out List<LayerData> layers);
 
             assigner.LoadMetaData(layers, false);
+            assigner.GoToBank(0, 0);
+            Function("PathLabel", Ch, 3).SendToDisplays(new StringValueEventArgs("Ch3"));
             assigner.GoToBank(0, 1);
             Function("PathLabel", Ch, 13).SendToDisplays(new StringValueEventArgs("Kick"));
             Function("FaderGain", Ch, 14).SendToDisplays(new RealValueEventArgs(-6));
@@ -65,6 +67,7 @@ namespace LiveTabletBridge.Tests.Strips
             Assert.Equal("Kick", Strip(strips, 1).PathName.LabelDisplayText);
             Assert.Equal(-6, Strip(strips, 2).FaderGain.Value.Value);
             Assert.Null(Assignment(p + "StripControls", AssignerRegularity.Path, 3));
+            Assert.Null(Strip(strips, 3).PathName.LabelDisplayText);
             Assert.Equal(12, strips.MeterData.Length);
             Assert.Equal(1, BitConverter.ToInt32(strips.MeterData, 0));
             Assert.Equal(MeterTableScale.GetMeterFill(20 * Math.Log10(0.5), MeterDisplayType.FaderMeter), BitConverter.ToDouble(strips.MeterData, 4));
@@ -109,6 +112,10 @@ namespace LiveTabletBridge.Tests.Strips
             Assert.Null(Assignment(p + "StripControls", AssignerRegularity.Path, 5));
             Assert.Equal(-20, banks[0].FaderStrips[3].FaderGain.Value.Value);
             Assert.Equal(new[] { true, false, false }, banks.Take(3).Select(b => b.BankButton.BoolLedState));
+
+            // The empty bank's button is closed: its press leaves the strips on bank 1.
+            banks[1].BankButton.SendPress();
+            Assert.Equal(new FunctionGroupId("FaderControlFunctions", Ch, 5, 0), Assignment(p + "StripControls", AssignerRegularity.Path, 4));
 
             // Layer metadata names a bank as LayerMenu applies it: bank names, then the layer name with notify.
             overview.SetBankName(0, 0, "Drums");
