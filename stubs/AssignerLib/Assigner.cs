@@ -61,7 +61,7 @@ namespace PRIRORA.AssignerLib
         }
 
         // Binds the control under this id (now or when it is made) to the function, made on demand; null
-        // unbinds, and the control shows an empty value.
+        // unbinds, and the control has no prepare and shows an empty value.
         public void AssignById(ControlId controlId, FunctionId functionId)
         {
             AssignerControl control = FindControl(controlId);
@@ -71,6 +71,7 @@ namespace PRIRORA.AssignerLib
                 if (control?.BoundFunctionId != null)
                 {
                     Unbind(control);
+                    control.Prepare(null);
                     control.Display(ValueEventArgs.NoValue);
                 }
                 return;

@@ -30,11 +30,14 @@ namespace PRIRORA.UIFramework.Assigner
         {
         }
 
-        // Any other prepare (a function that has prepared nothing) leaves a meter that showed slots with none.
+        // No prepare (no function) leaves no bars; any other prepare (a function that has prepared
+        // nothing) leaves a meter that showed slots with none.
         protected override void HandlePrepare(PrepareEventArgs e)
         {
             if (e is MeterPrepareEventArgs meters)
                 SingleMeterBars = meters.SourceInfoList.Select(s => new SingleMeterBarInfo(s.MeterEntry)).ToList();
+            else if (e == null)
+                SingleMeterBars = null;
             else if (SingleMeterBars != null)
                 SingleMeterBars = new List<SingleMeterBarInfo>();
         }
