@@ -118,17 +118,14 @@ namespace LiveTabletBridge.Tests.Groups
         }
 
         [Fact]
-        public void ScreenQueryRowsAndQueriedFaderMeetTheirFunctions()
+        public void QueriedFaderMeetsThePathsFunctions()
         {
             string p = BuildTablet();
-            Groups.Assign(new ControlGroupId(p + "TabletScreenQueryControls", AssignerRegularity.System, 1, 0), new FunctionGroupId("TabletScreenQueryFunctions", AssignerRegularity.System, 1, 0));
             Groups.Assign(new ControlGroupId(p + "QueriedPathFader", AssignerRegularity.System, 1, 0), new FunctionGroupId("PathFaderControlFunctions", AssignerRegularity.Channel, 7, 0));
 
-            var regularNo = Control(new LabelDisplayViewModel(), p + "ScreenQueryControls.RegularNo", AssignerRegularity.ScreenQuery, 0, 2);
             var solo = Control(new LedSwitchAssignerControlViewModel(), p + "QueriedPathFader.Solo", AssignerRegularity.ePath);
             var format = Control(new LabelDisplayViewModel(), p + "QueriedPathFader.Format", AssignerRegularity.ePath);
 
-            Assert.Equal("Aux 003", regularNo.LabelDisplayText);
             Assert.Equal(new FunctionId("Momentary.Solo", AssignerRegularity.Channel, 7), Bound(solo));
             Assert.Equal(new FunctionId("FormatShortName", AssignerRegularity.Channel, 7), Bound(format));
         }

@@ -170,16 +170,23 @@ namespace LiveTabletBridge.Tests.Strips
         }
 
         [Fact]
-        public void ScreenQueryPageFaderFollowsTheQueriedPath()
+        public void ScreenQueryRowQueriesItsBusAndThePageFaderFollowsTheQueriedPath()
         {
             string p = BuildGroups();
             var page = new ScreenQueryPageVm(p, 36);
             page.Load();
             var queriedPath = Function(p + "QueryManager.QueriedPathFunc", AssignerRegularity.AssignerRegularityPhysicalControl, 0);
-            Function("FaderGain", Ch, 7).SendToDisplays(new RealValueEventArgs(-12));
+            Function("PathLabel", AssignerRegularity.Aux, 3).SendToDisplays(new StringValueEventArgs("Mon 3"));
+            Function("FaderGain", AssignerRegularity.Aux, 3).SendToDisplays(new RealValueEventArgs(-12));
 
-            queriedPath.SendToDisplays(new RegularityRegularValueEventArgs(Ch, 7));
-            Assert.Equal(36, page.ScreenQueryControls.Count);
+            // Row 3 of the Aux page (selected at start) shows aux 3; its press reaches the console's query.
+            var row = page.ScreenQueryControls[2];
+            Assert.Equal("Mon 3", row.Name.LabelDisplayText);
+            Assert.Equal("Aux 003", row.RegularNo.LabelDisplayText);
+            row.Query.SendPress();
+            Assert.IsType<SwitchValueEventArgs>(Function("Follow.Query", AssignerRegularity.Aux, 3).LastDisplayedValue);
+
+            queriedPath.SendToDisplays(new RegularityRegularValueEventArgs(AssignerRegularity.Aux, 3));
             Assert.Equal(-12, page.PathFader.FaderGain.Value.Value);
 
             queriedPath.SendToDisplays(new RegularityRegularValueEventArgs(AssignerRegularity.AssignerRegularityUnknown, 0));
