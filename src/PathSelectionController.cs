@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using PRIRORA.AssignerLib;
+using PRIRORA.FrontPanel.Shared.Query;
 using PRIRORA.GraphicsAssignerLib.Query;
 using PRIRORA.NetworkTypes;
 using PRIRORA.Severity;

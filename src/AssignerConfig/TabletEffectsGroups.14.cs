@@ -1,5 +1,10 @@
+using PRIRORA.Severity;
 using PRIRORA.NetworkTypes;
+using PRIRORA.NetworkUtils;
+using PRIRORA.Utils;
+using PRIRORA.ViewModel;
 using PRIRORA.AssignerGroups;
+using PRIRORA.TempestUtils;
 using PRIRORA.UIConfig;
 
 #pragma warning disable 0414

@@ -3,6 +3,7 @@ using System.Linq;
 using PRIRORA.AssignerGroups;
 using PRIRORA.GraphicsAssignerLib;
 using PRIRORA.NetworkTypes;
+using PRIRORA.Utils;
 
 namespace PRIRORA.LiveTabletBridge.AssignerConfig
 {

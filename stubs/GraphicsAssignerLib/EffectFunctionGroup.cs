@@ -1,4 +1,4 @@
-// Stand-in for the maker's GraphicsAssignerLib library: the function group of one effect type (the type and visible-function name are kept only).
+// Stand-in for the maker's GraphicsAssignerLib library: the function group of one effect type (only the type is kept).
 using PRIRORA.AssignerGroups;
 using PRIRORA.NetworkTypes;
 

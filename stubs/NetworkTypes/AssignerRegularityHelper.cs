@@ -13,10 +13,8 @@ namespace PRIRORA.NetworkTypes
             { AssignerRegularity.Path, 12 }, { AssignerRegularity.ePath, 12 }, { AssignerRegularity.BankButton, 60 },
             { AssignerRegularity.Aux, 16 }, { AssignerRegularity.DryAux, 8 },
             { AssignerRegularity.Stem, 8 }, { AssignerRegularity.DryStem, 8 }, { AssignerRegularity.RegularStem, 8 },
-            { AssignerRegularity.Subgroup, 8 },
-            { AssignerRegularity.Master, 2 }, { AssignerRegularity.MultipleRegular, 2 }, { AssignerRegularity.DryMaster, 6 },
-            { AssignerRegularity.ControlRoom, 2 },
-            { AssignerRegularity.Vca, 8 }, { AssignerRegularity.VCA, 8 }, { AssignerRegularity.RegularVca, 8 },
+            { AssignerRegularity.Master, 2 }, { AssignerRegularity.DryMaster, 6 },
+            { AssignerRegularity.Vca, 8 }, { AssignerRegularity.RegularVca, 8 },
             { AssignerRegularity.RegularMuteGroup, 8 },
         };
 
@@ -25,7 +23,6 @@ namespace PRIRORA.NetworkTypes
             { AssignerRegularity.Aux, AssignerRegularity.DryAux },
             { AssignerRegularity.Stem, AssignerRegularity.DryStem },
             { AssignerRegularity.Master, AssignerRegularity.DryMaster },
-            { AssignerRegularity.ControlRoom, AssignerRegularity.DryMaster },
             { AssignerRegularity.Channel, AssignerRegularity.DryChannel },
         };
 
@@ -36,7 +33,7 @@ namespace PRIRORA.NetworkTypes
         public static string Label(this AssignerRegularity r) => r.ToString();
 
         public static bool IsMasterRegularity(this AssignerRegularity r)
-            => r == AssignerRegularity.Master || r == AssignerRegularity.DryMaster || r == AssignerRegularity.ControlRoom;
+            => r == AssignerRegularity.Master || r == AssignerRegularity.DryMaster;
 
         public static bool IsSlaveRegularity(this AssignerRegularity r)
             => r == AssignerRegularity.DryAux || r == AssignerRegularity.DryStem || r == AssignerRegularity.DryMaster || r == AssignerRegularity.DryChannel;

@@ -31,7 +31,6 @@ namespace PRIRORA.NetworkTypes
         DynamicEqShelf,
         DynamicEqSplit,
         ENHANCER,
-        EQ416,
         Enhancer,
         EnvelopeFlanger,
         FFT_ANALYSER,

@@ -4,6 +4,7 @@ using PRIRORA.AssignerGroups;
 using PRIRORA.NetworkTypes;
 using PRIRORA.UIConfig;
 using PRIRORA.GraphicsAssignerLib.Functions;
+using PRIRORA.Utils;
 
 namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 {

@@ -1,6 +1,5 @@
 // Stand-in for the maker's PriroraCommon library: the WPF program's start-up, which runs the init sequence in order.
 using System;
-using System.Runtime.CompilerServices;
 using PRIRORA.AssignerLib;
 using PRIRORA.ProjectLib;
 
@@ -34,7 +33,6 @@ namespace PRIRORA.PriroraCommon.AppInit
             ShowAppWindow(InitParameters);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void HookShutDown(object app)
         {
             if (app is System.Windows.Application application)

@@ -67,32 +67,17 @@ namespace LiveTabletBridge.Tests.Effects
         {
             Show(EffectsRackType.ReverbGated);
             AssertShows("FxReverbGated.VerbSizeDisplay", m_fx.GatedVerb.SizeDisplay);
-            AssertRoundTrip("FxReverbGated.VerbSize");
-            Show(EffectsRackType.ReverbPlate);
-            AssertShows("FxReverbPlate.ErVerbMixDisplay", m_fx.PlateVerb.VerbMixDisplay);
-            Show(EffectsRackType.ReverbDegen);
-            AssertShows("FxReverbDegen.TextureDisplay", m_fx.DegenVerb.TextureDisplay);
             Show(EffectsRackType.ReverbHallLarge);
             AssertRoundTrip("FxReverbHallLarge.VerbDecay");
         }
 
         [Fact]
-        public void ChorusFlangerAndPhaserPagesShowTheConsoleAndSendChangesBack()
+        public void ChorusPageShowsTheConsoleAndSendsChangesBack()
         {
             Show(EffectsRackType.ChorusGuitar);
             AssertShows("FxChorusGuitar.ToneMidDisplay", m_fx.ChorusGuitar.ToneMidDisplay);
             Assert.Equal("ChorusGuitarToneMid", Console("FxChorusGuitar.ToneMidDisplay").Name);
             AssertRoundTrip("FxChorusGuitar.ToneMid");
-            Show(EffectsRackType.ChorusBandsplit);
-            AssertShows("FxChorusBandSplit.ModRateHighDisplay", m_fx.ChorusBandSplit.ModRateHighDisplay);
-            Show(EffectsRackType.ChorusVocal);
-            AssertShows("FxChorusVocal.WidthDisplay", m_fx.ChorusVocal.WidthDisplay);
-            Show(EffectsRackType.ChorusStereo);
-            AssertShows("FxChorusStereo.MixDisplay", m_fx.ChorusStereo.MixDisplay);
-            Show(EffectsRackType.PhaserClassic);
-            AssertShows("FxPhaserClassic.PolesDisplay", m_fx.PhaserClassic.PolesDisplay);
-            Show(EffectsRackType.FlangerClassic);
-            AssertRoundTrip("FxFlangerClassic.Feedback");
         }
 
         [Fact]

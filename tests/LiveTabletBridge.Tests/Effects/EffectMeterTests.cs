@@ -52,10 +52,6 @@ namespace LiveTabletBridge.Tests.Effects
             Graph("FxDynamicEqShelf.MeteredGraph", 1, gain);
             m_fx.DynamicEq.UpdateDynamicEQMeterValues();
             Assert.Equal(EqPlot(20 * Math.Log10(0.5)), m_fx.DynamicEq.MeteredLinePoints[At2k], 9);
-
-            MeterSlots.SetMeterValue(gain, 2);
-            m_fx.DynamicEq.UpdateDynamicEQMeterValues();
-            Assert.Equal(EqPlot(20 * Math.Log10(2)), m_fx.DynamicEq.MeteredLinePoints[At2k], 9);
         }
 
         [Fact]

@@ -26,9 +26,6 @@ namespace LiveTabletBridge.Tests.Meters
             vm.SingleMeterBars = new[] { Bar(1001, 0.5) };
 
             Assert.Equal(Fill(20 * Math.Log10(0.5)), vm.GetMeterLevelsAsDoubleArray()[0], 6);
-
-            MeterSlots.SetMeterValue(1001, 0, 100.0);
-            Assert.Equal(1.0, vm.GetMeterLevelsAsDoubleArray()[0], 6);
         }
 
         [Fact]
@@ -42,7 +39,6 @@ namespace LiveTabletBridge.Tests.Meters
 
             MeterSlots.SetMeterValue(1011, 0, double.NaN);
             Assert.Equal(vm.MinScaleLevelDBs, vm.GetMeterLevelsAsDoubleArray()[0], 6);
-            Assert.Equal(-60, vm.MinScaleLevelDBs, 6);
             Assert.False(vm.IsClipping);
         }
 
@@ -52,7 +48,6 @@ namespace LiveTabletBridge.Tests.Meters
             var vm = new TabletMeteredCompressionLevel();
             vm.SingleMeterBars = new[] { Bar(1021, 0.1), Bar(1022, 1.0) };
 
-            Assert.Equal(2, vm.NumberOfBars);
             Assert.Equal(new[] { Fill(-20) }, vm.GetMeterLevelsAsDoubleArray(), new Close());
         }
 

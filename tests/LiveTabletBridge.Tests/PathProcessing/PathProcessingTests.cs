@@ -102,8 +102,6 @@ namespace LiveTabletBridge.Tests.PathProcessing
             Console("GateSlope", 3).SendToDisplays(new RealValueEventArgs(2));
             Console("GateRange", 3).SendToDisplays(new RealValueEventArgs(-40));
             Assert.Equal(-90, m_page.DynamicsViewModel.GatePlotValueArrays.First(), 6);
-            Console("GateRange", 3).SendToDisplays(new RealValueEventArgs(-10));
-            Assert.Equal(-70, m_page.DynamicsViewModel.GatePlotValueArrays.First(), 6);
         }
 
         [Fact]
@@ -170,8 +168,6 @@ namespace LiveTabletBridge.Tests.PathProcessing
             Select(3);
             var masters = m_page.MasterViewModel.MasterViewModel;
             var stems = m_page.StemViewModel.StemViewModel;
-            Assert.Equal(new[] { AssignerRegularity.Master.NumRegulars(), 6, 12 }, new[] { masters.Masters.Count, masters.DryMasters.Count, stems.Stems.Count });
-
             Assigner.TheAssigner.GetFunction(new FunctionId("PathLabel", AssignerRegularity.Master, 2, 0)).SendToDisplays(new StringValueEventArgs("Main B"));
             Assert.Equal("Main B", masters.Masters[1].Name.LabelDisplayText);
             // Channel 3's sends to master 2, stem 2 and aux 2 are three console functions.

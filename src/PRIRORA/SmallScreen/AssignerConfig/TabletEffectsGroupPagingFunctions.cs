@@ -4,6 +4,8 @@ using System.Linq;
 using PRIRORA.AssignerGroups;
 using PRIRORA.GraphicsAssignerLib.Functions;
 using PRIRORA.NetworkTypes;
+using LiveTabletBridge;
+using PRIRORA.FrontPanel.Shared;
 using PRIRORA.UtilsLib;
 
 namespace PRIRORA.SmallScreen.AssignerConfig
@@ -80,8 +82,6 @@ namespace PRIRORA.SmallScreen.AssignerConfig
             }   
         }
 
-        #endregion
-
         /// <summary>
         /// Makes the page and band selectors that the effect function groups of
         /// TabletEffectsGroups list, once for each tablet FX function group specifier. Selecting a
@@ -92,20 +92,24 @@ namespace PRIRORA.SmallScreen.AssignerConfig
         private static void BuildPageSwappingSelectionFunctions()
         {
             string[] multiBandCompBands = { "Low", "Mid", "High" };
-            foreach (FunctionGroupSpecifier spec in GetFunctionGroupSpecifiers(AssignerRegularity.TABLET_FX_FUNCTION))
+            foreach (var spec in GetFunctionGroupSpecifiers(AssignerRegularity.TABLET_FX_FUNCTION))
             {
                 BuildPageSelectors(spec, "SelectSSFxGraphicEQPage", NumGraphicEqPages, null, null);
                 BuildPageSelectors(spec, "SelectSSFxDrawEQPage", NumDrawEqPages, null, null);
-                foreach (EffectsRackType type in MEqTypes.Values)
+                foreach (var type in MEqTypes.Values)
+                {
                     BuildPageSelectors(spec, "SelectSSFx" + type + "Page", NumMEqPages, null, null);
+                }
 
                 BuildPageSelectors(spec, "SelectSSFxParametricEQ.Page", NumParametricEqPages,
                     "Fx" + EffectsRackType.ParametricEqTwelve + "Functions", "FxParametricEQFunctions.Page");
 
                 // Two taps per page: the 6- and 4-tap delays have three and two pages.
                 foreach (var taps in MultiTapDelayTypes.Where(t => t.Key > 2))
+                {
                     BuildPageSelectors(spec, "SelectSSFx" + taps.Value + ".Page", taps.Key / 2,
                         "Fx" + taps.Value + "Functions", "Fx" + taps.Value + "Functions.Page");
+                }
 
                 new RadioGroupSelectionFunctions(spec.Regularity, spec.Regular, spec.Index, "FxMultiBandCompFunctions", "PerBandPanelFunctions", new[] { spec },
                     Enumerable.Range(1, NumMultiBandCompBands).Select(band => new RadioGroupSelectionFunctions.FunctionDetails(
@@ -114,7 +118,9 @@ namespace PRIRORA.SmallScreen.AssignerConfig
 
                 // A single-band dynamic EQ has no band to select.
                 foreach (var bands in DynamicEqTypes.Where(t => t.Key > 1))
+                {
                     new SelectionGroup("Select" + bands.Value + "Band", bands.Key, spec.Regularity, spec.Regular);
+                }
             }
         }
 
@@ -124,17 +130,19 @@ namespace PRIRORA.SmallScreen.AssignerConfig
         /// </summary>
         private static void BuildPageSelectors(FunctionGroupSpecifier spec, string selectorName, int numPages, string effectGroupName, string pageGroupName)
         {
+            string[] effectGroups = effectGroupName == null ? new string[0] : new[] { effectGroupName };
             var details = new List<RadioGroupSelectionFunctions.FunctionDetails>();
             for (int page = 1; page <= numPages; page++)
             {
                 string number = page.ToString(CultureInfo.InvariantCulture);
                 details.Add(new RadioGroupSelectionFunctions.FunctionDetails(selectorName + number, new[] { number },
-                    effectGroupName == null ? new string[0] : new[] { pageGroupName + number }));
+                    effectGroups.Select(group => pageGroupName + number).ToArray()));
             }
             new RadioGroupSelectionFunctions(spec.Regularity, spec.Regular, spec.Index,
-                effectGroupName == null ? new string[0] : new[] { effectGroupName },
-                effectGroupName == null ? new string[0] : new[] { "PageFunctions" },
+                effectGroups, effectGroups.Select(group => "PageFunctions").ToArray(),
                 new[] { spec }, details.ToArray(), LedColourType.None);
         }
+
+        #endregion
     }
 }

@@ -3,7 +3,6 @@ namespace PRIRORA.PriroraCommon.Platform.ConsoleHardwareConfiguration
 {
     public enum TileType
     {
-        Channel,
-        Master
+        Channel
     }
 }
