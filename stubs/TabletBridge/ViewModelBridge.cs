@@ -19,9 +19,12 @@ namespace PRIRORA.TabletBridge
         // Sent to the tablet in the handshake.
         public string SupportedFeatures { get; }
 
+        // A dotted name runs the method on the view model at its path from the root.
         public void Invoke(string methodName)
         {
-            m_root.GetType().GetMethod(methodName, Type.EmptyTypes).Invoke(m_root, null);
+            int dot = methodName.LastIndexOf('.');
+            object target = dot < 0 ? m_root : Read(m_root, methodName.Substring(0, dot));
+            target.GetType().GetMethod(methodName.Substring(dot + 1), Type.EmptyTypes).Invoke(target, null);
         }
 
         public void RegisterUpdateDelegateForPropertyPath(string path, Action update)
