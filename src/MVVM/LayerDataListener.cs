@@ -35,8 +35,11 @@ namespace PRIRORA.LiveTabletBridge.MVVM
             if (regularity == AssignerRegularity.None)
             {
                 var layer = Singleton<LayerManager>.Instance.GetLayer(targetLayer);
-                layer.OnLayerChanged += m_layer_OnLayerChanged;
-                m_layers.Add(layer);
+                if (layer != null)
+                {
+                    layer.OnLayerChanged += m_layer_OnLayerChanged;
+                    m_layers.Add(layer);
+                }
             }
             else
             {

@@ -46,7 +46,8 @@ namespace PRIRORA.MeterSlotsLib
 
         public static double GetRawMeterValue(MeterEntry entry)
         {
-            return Get(entry.MeterNum, entry.MeterType).Raw;
+            // No entry reads no data.
+            return entry == null ? double.NaN : Get(entry.MeterNum, entry.MeterType).Raw;
         }
 
         public static double[] GetRawAndPeakMeterValue(MeterEntry entry)

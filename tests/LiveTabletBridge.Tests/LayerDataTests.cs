@@ -23,5 +23,14 @@ namespace LiveTabletBridge.Tests
             Assert.Equal(RegularAndRegularity.Empty, layers[1].Banks[0].Regulars[10]);
             Assert.Equal(RegularAndRegularity.Empty, layers.Last().Banks[4].Regulars[11]);
         }
+
+        [Fact]
+        public void ListenerForALayerNameTheConsoleDoesNotHaveBuildsNoPaths()
+        {
+            List<LayerData> received = null;
+            var listener = new PRIRORA.LiveTabletBridge.MVVM.LayerDataListener("NoSuchLayer", data => received = data, AssignerRegularity.None);
+            Assert.Same(listener.LayerData, received);
+            Assert.All(received.SelectMany(l => l.Banks).SelectMany(b => b.Regulars), r => Assert.Equal(RegularAndRegularity.Empty, r));
+        }
     }
 }

@@ -176,7 +176,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 
             for (var i = 0; i < NumberOfBusesPerPage; i++)
             {
-                screenQueries.AddFunctionGroup(GetNoFunctionGroup(7));
+                screenQueries.AddFunctionGroup(GetNoFunctionGroup(6));
             }
 
             CreateScreenQuerySwapFunctions(AssignerRegularity.Aux, AuxPagingFunction);

@@ -73,8 +73,10 @@ namespace LiveTabletBridge.Tests.Effects
 
             fft.FinishDataSeries();
             HeatMapColour loud = FftAnalyserViewModel.GetHeatMap(FftAnalyserDisplay.Left).GetColour(20 * Math.Log10(0.5));
-            Assert.Equal((309 - 10) * 3, left.RowValues.Length);
+            Assert.Equal((309 - 10 + 1) * 3, left.RowValues.Length);
             Assert.Equal(new[] { loud.R, loud.G, loud.B }, left.RowValues.Skip((100 - 10) * 3).Take(3));
+            HeatMapColour floor = FftAnalyserViewModel.GetHeatMap(FftAnalyserDisplay.Left).GetColour(-40);
+            Assert.Equal(new[] { floor.R, floor.G, floor.B }, left.RowValues.Skip((309 - 10) * 3));
             HeatMapColour quiet = FftAnalyserViewModel.GetHeatMap(FftAnalyserDisplay.Right).GetColour(-20);
             Assert.Equal(new[] { quiet.R, quiet.G, quiet.B }, fft.RightSpectrogramVm.RowValues.Skip((200 - 10) * 3).Take(3));
 
@@ -145,6 +147,12 @@ namespace LiveTabletBridge.Tests.Effects
             Meter("FxLissajousPhaseScope.LeqMeterDisplay", Slots(0.1));
             m_fx.LissajousGraph.Update();
             Assert.Equal(-20, m_fx.LissajousGraph.LeqMeterValues, 9);
+
+            // A missing entry in the scope's source list shows that bar empty.
+            m_fx.LissajousGraph.PhaseScopeBasic.PhaseScopeMeter.SourceInfoList.Add(null);
+            m_fx.LissajousGraph.Update();
+            Meter("FxLissajousPhaseScope.BasicPanel.SignalMeter", Slots(0.01));
+            Assert.Equal(MeterTableScale.GetMeterFill(-120, MeterDisplayType.SingleChannelGainReductionSignalMonitor), m_fx.LissajousGraph.ChannelMeterValues[1]);
         }
 
         // Two legs, at 110 and 250 degrees, at levels 1 (raw 1) and 1/3 (raw 0.01).

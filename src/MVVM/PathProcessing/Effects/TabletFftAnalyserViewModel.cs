@@ -160,10 +160,9 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
                 m_xVals.Add(xScaledVal);
             }
 
-            // These are written to the fields directly, so no change notification is raised for
-            // them here. FindIndex returns -1 if no slot qualifies.
-            m_firstVisibleSlot = m_xVals.FindIndex(x => { return x >= 0.0; });     //From the lower end bin #0 being greater than the X axis minimum,finding out which bin is doing so (normalised)
-            m_lastVisibleSlot = m_xVals.FindLastIndex(x => { return x <= 1.0; });  //	From the upper end bin #319 being smaller than the X axis maximum,finding out which bin is doing so (normalised)
+            // FindIndex returns -1 if no slot qualifies.
+            FirstVisibleSlot = m_xVals.FindIndex(x => { return x >= 0.0; });     //From the lower end bin #0 being greater than the X axis minimum,finding out which bin is doing so (normalised)
+            LastVisibleSlot = m_xVals.FindLastIndex(x => { return x <= 1.0; });  //	From the upper end bin #319 being smaller than the X axis maximum,finding out which bin is doing so (normalised)
 
             XValues = m_xVals.ToArray();
             // The spectrograms read the new X values, so they must be updated after XValues is

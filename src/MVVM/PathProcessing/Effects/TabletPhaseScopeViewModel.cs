@@ -168,7 +168,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
                 for (var i = 0; i < PhaseScopeBasic.PhaseScopeMeter.SourceInfoList.Count; i++)
                 {
                     double displayValue;
-                    MeterEntry meterEntry = ((MeterPrepareEventArgs.SourceInfo)PhaseScopeBasic.PhaseScopeMeter.SourceInfoList[i]).MeterEntry;
+                    MeterEntry meterEntry = null;
                     // Convert meter entry to value
                     if (i >= 0 &&
                         i < PhaseScopeBasic.PhaseScopeMeter.SourceInfoList.Count &&

@@ -215,6 +215,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
             this.m_heatMap = FftAnalyserViewModel.GetHeatMap(this.m_display);
             this.MinDbs = this.m_heatMap.MinValue;
             this.MaxDbs = this.m_heatMap.MaxValue;
+            this.UpdateKeyValues();
         }
 
         private void UpdateKeyValues()
@@ -247,10 +248,10 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
         {
             for (int j = 0; j < numRows; j++)
             {
-                // LastVisibleSlot itself is excluded here, unlike in UpdateColumnWidths, so a row
-                // has one fewer pixel than there are widths.
-                byte[] rowVals = new byte[(this.m_fftAnalyserVm.LastVisibleSlot - this.m_fftAnalyserVm.FirstVisibleSlot) * 3];
-                for (int i = 0; i < this.m_fftAnalyserVm.LastVisibleSlot - this.m_fftAnalyserVm.FirstVisibleSlot; i++)
+                // LastVisibleSlot itself is included, as in UpdateColumnWidths, so a row has one
+                // pixel per width.
+                byte[] rowVals = new byte[(this.m_fftAnalyserVm.LastVisibleSlot - this.m_fftAnalyserVm.FirstVisibleSlot + 1) * 3];
+                for (int i = 0; i <= this.m_fftAnalyserVm.LastVisibleSlot - this.m_fftAnalyserVm.FirstVisibleSlot; i++)
                 {
                     var colour = this.m_heatMap.GetColour(dbVals[this.m_fftAnalyserVm.FirstVisibleSlot + i]);
                     rowVals[i * 3] = colour.R;
