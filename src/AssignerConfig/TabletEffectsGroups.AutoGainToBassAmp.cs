@@ -1,9 +1,6 @@
 using System.Globalization;
 using System.Linq;
-using Regular = PRIRORA.NetworkTypes.AssignerRegularity;
-using RegGroup = PRIRORA.AssignerGroups.FunctionGroupSpecifier;
-using CtlGroup = PRIRORA.AssignerGroups.ControlGroupSpecifier;
-using FnGroup = PRIRORA.GraphicsAssignerLib.EffectFunctionGroup;
+using PRIRORA.GraphicsAssignerLib;
 using LedColour = PRIRORA.NetworkTypes.LedColourType;
 
 namespace PRIRORA.LiveTabletBridge.AssignerConfig
@@ -40,15 +37,15 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
 
             // The parent group is created from the rack type and its ".Visible" name, which the
             // child groups do not take.
-            var group = new FnGroup( groupSpec.ToFunctionGroupId("Fx" + type + "Functions"), type, type + ".Visible");
+            var group = new EffectFunctionGroup( groupSpec.ToFunctionGroupId("Fx" + type + "Functions"), type, type + ".Visible");
 
-            var controls = new FnGroup( groupSpec.ToFunctionGroupId( type + ".ControlFunctions"), type);
+            var controls = new EffectFunctionGroup( groupSpec.ToFunctionGroupId( type + ".ControlFunctions"), type);
             group.AddFunctionGroup( controls);
 
             // The same function fills two adjacent slots, marked LEFT and RIGHT, so the pair
             // behaves as one control.
-            controls.AddFunction( type + "PostGain", Regular.BOTH_ASSISTANT_REG_ONLY) // LEFT
-                .AddFunction( type + "PostGain", Regular.BOTH_ASSISTANT_REG_ONLY) // RIGHT
+            controls.AddFunction( type + "PostGain", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // LEFT
+                .AddFunction( type + "PostGain", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // RIGHT
                 ;
 
             // With one page there is nothing to select, so the two select slots are left empty
@@ -69,7 +66,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
 
             for (var p = 1; p <= pages; ++p)
             {
-                var functionGroup = new FnGroup( groupSpec.ToFunctionGroupId( type + ".PanelFunctions." + p), type);
+                var functionGroup = new EffectFunctionGroup( groupSpec.ToFunctionGroupId( type + ".PanelFunctions." + p), type);
                 // Only page 1 is attached to the parent group, under the "PanelFunctions" name.
                 // The other pages are reached only through the page selector built below.
                 if( p == 1)
@@ -87,11 +84,11 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
                     {
                         // The display label is 1-based, so channel index 0 is shown as "1".
                         functionGroup.AddFunction(CommonFunctionStore.GetDisplayFunctionId((chan + 1).ToString(CultureInfo.InvariantCulture)))
-                            .AddFunction( type + "Meter", Regular.BOTH_ASSISTANT_REG_ONLY, 0, chan)
-                            .AddFunction( type + "PreGain", Regular.BOTH_ASSISTANT_REG_ONLY, 0, chan) // LEFT
-                            .AddFunction( type + "PreGain", Regular.BOTH_ASSISTANT_REG_ONLY, 0, chan) // RIGHT
-                            .AddFunction( type + "ChannelIn", Regular.BOTH_ASSISTANT_REG_ONLY, 0, chan)
-                            .AddFunction( type + "ChannelMute", Regular.BOTH_ASSISTANT_REG_ONLY, 0, chan);
+                            .AddFunction( type + "Meter", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY, 0, chan)
+                            .AddFunction( type + "PreGain", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY, 0, chan) // LEFT
+                            .AddFunction( type + "PreGain", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY, 0, chan) // RIGHT
+                            .AddFunction( type + "ChannelIn", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY, 0, chan)
+                            .AddFunction( type + "ChannelMute", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY, 0, chan);
                     }
                     else
                         functionGroup.AddFunction( GroupBuilder.NoFunctionId)
@@ -111,7 +108,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
                 for (int n = 1; n <= pages; ++n)
                     functions.Add( new RadioGroupSelectionFunctions.FunctionDetails("Select" + type + "Page" + n, new string[] { n.ToString(CultureInfo.InvariantCulture) }, type + ".PanelFunctions." + n, null));
 
-                new RadioGroupSelectionFunctions( groupSpec.Regularity, groupSpec.Regular, groupSpec.Index, group.Id.Name, "PanelFunctions", new RegGroup[] { groupSpec }, functions.ToArray());
+                new RadioGroupSelectionFunctions( groupSpec.Regularity, groupSpec.Regular, groupSpec.Index, group.Id.Name, "PanelFunctions", new FunctionGroupSpecifier[] { groupSpec }, functions.ToArray());
             }
 
             return group;
@@ -121,7 +118,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
         /// Lists the auto pan on-screen controls under the tablet instance prefix. Each control id
         /// is the prefix, then "FxAutoPan", then the control suffix.
         /// </summary>
-        private static ControlGroup BuildAutoPanControlGroup( CtlGroup groupSpec, string tabletInstancePrefix)
+        private static ControlGroup BuildAutoPanControlGroup( ControlGroupSpecifier groupSpec, string tabletInstancePrefix)
         {
             var id = tabletInstancePrefix + "FxAutoPan";
             return new ControlGroup( groupSpec.ToControlGroupId( id))
@@ -155,32 +152,32 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
         /// Assignable auto pan functions. Functions marked LEFT and RIGHT occupy two consecutive
         /// slots.
         /// </summary>
-        private static FunctionGroup BuildAutoPanFunctionGroup( RegGroup groupSpec)
+        private static FunctionGroup BuildAutoPanFunctionGroup( FunctionGroupSpecifier groupSpec)
         {
-            return new FnGroup( groupSpec.ToFunctionGroupId( "FxAutoPan"), EffectsRackType.RACK_AutoPan)
-                .AddFunction( "AutoPanOffset", Regular.BOTH_ASSISTANT_REG_ONLY) // LEFT
-                .AddFunction( "AutoPanOffset", Regular.BOTH_ASSISTANT_REG_ONLY) // RIGHT
-                .AddFunction( "AutoPanWidth", Regular.BOTH_ASSISTANT_REG_ONLY) // LEFT
-                .AddFunction( "AutoPanWidth", Regular.BOTH_ASSISTANT_REG_ONLY) // RIGHT
-                .AddFunction( "AutoPanDspDelayTime", Regular.BOTH_ASSISTANT_REG_ONLY) // LEFT
-                .AddFunction( "AutoPanDspDelayTime", Regular.BOTH_ASSISTANT_REG_ONLY) // RIGHT
-                .AddFunction( "AutoPanLfoShapeSin", Regular.BOTH_ASSISTANT_REG_ONLY)
-                .AddFunction( "AutoPanLfoShapeTri", Regular.BOTH_ASSISTANT_REG_ONLY)
-                .AddFunction( "AutoPanLfoShapeSwLR", Regular.BOTH_ASSISTANT_REG_ONLY)
-                .AddFunction( "AutoPanLfoShapeSwRL", Regular.BOTH_ASSISTANT_REG_ONLY)
-                .AddFunction( "AutoPanResetL", Regular.BOTH_ASSISTANT_REG_ONLY)
-                .AddFunction( "AutoPanResetCL", Regular.BOTH_ASSISTANT_REG_ONLY)
-                .AddFunction( "AutoPanResetCR", Regular.BOTH_ASSISTANT_REG_ONLY)
-                .AddFunction( "AutoPanResetR", Regular.BOTH_ASSISTANT_REG_ONLY)
-                .AddFunction( "AutoPanSteps", Regular.BOTH_ASSISTANT_REG_ONLY) // LEFT
-                .AddFunction( "AutoPanSteps", Regular.BOTH_ASSISTANT_REG_ONLY) // RIGHT
-                .AddFunction( "AutoPanSmoothing", Regular.BOTH_ASSISTANT_REG_ONLY) // LEFT
-                .AddFunction( "AutoPanSmoothing", Regular.BOTH_ASSISTANT_REG_ONLY) // RIGHT
-                .AddFunction( "AutoPanDelayTime", Regular.BOTH_ASSISTANT_REG_ONLY)
-                .AddFunction( "AutoPanNoteValue", Regular.BOTH_ASSISTANT_REG_ONLY)
-                .AddFunction( "AutoPanTempoLink", Regular.BOTH_ASSISTANT_REG_ONLY)
-                .AddFunction( "AutoPanDelayTime", Regular.BOTH_ASSISTANT_REG_ONLY)
-                .AddFunction( "AutoPanMeter", Regular.BOTH_ASSISTANT_REG_ONLY)
+            return new EffectFunctionGroup( groupSpec.ToFunctionGroupId( "FxAutoPan"), EffectsRackType.RACK_AutoPan)
+                .AddFunction( "AutoPanOffset", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // LEFT
+                .AddFunction( "AutoPanOffset", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // RIGHT
+                .AddFunction( "AutoPanWidth", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // LEFT
+                .AddFunction( "AutoPanWidth", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // RIGHT
+                .AddFunction( "AutoPanDspDelayTime", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // LEFT
+                .AddFunction( "AutoPanDspDelayTime", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // RIGHT
+                .AddFunction( "AutoPanLfoShapeSin", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY)
+                .AddFunction( "AutoPanLfoShapeTri", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY)
+                .AddFunction( "AutoPanLfoShapeSwLR", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY)
+                .AddFunction( "AutoPanLfoShapeSwRL", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY)
+                .AddFunction( "AutoPanResetL", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY)
+                .AddFunction( "AutoPanResetCL", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY)
+                .AddFunction( "AutoPanResetCR", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY)
+                .AddFunction( "AutoPanResetR", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY)
+                .AddFunction( "AutoPanSteps", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // LEFT
+                .AddFunction( "AutoPanSteps", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // RIGHT
+                .AddFunction( "AutoPanSmoothing", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // LEFT
+                .AddFunction( "AutoPanSmoothing", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // RIGHT
+                .AddFunction( "AutoPanDelayTime", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY)
+                .AddFunction( "AutoPanNoteValue", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY)
+                .AddFunction( "AutoPanTempoLink", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY)
+                .AddFunction( "AutoPanDelayTime", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY)
+                .AddFunction( "AutoPanMeter", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY)
                 ;
         }
 
@@ -188,7 +185,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
         /// Lists the bass amp on-screen controls. Each knob is followed by its matching display
         /// control.
         /// </summary>
-        private static ControlGroup BuildBassAmpControlGroup( CtlGroup groupSpec, string tabletInstancePrefix)
+        private static ControlGroup BuildBassAmpControlGroup( ControlGroupSpecifier groupSpec, string tabletInstancePrefix)
         {
             var id = tabletInstancePrefix + "FxBassAmp";
             return new ControlGroup( groupSpec.ToControlGroupId( id))
@@ -212,23 +209,23 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
         /// <summary>
         /// Assignable bass amp functions, with each parameter placed on a LEFT and RIGHT slot pair.
         /// </summary>
-        private static FunctionGroup BuildBassAmpFunctionGroup( RegGroup groupSpec)
+        private static FunctionGroup BuildBassAmpFunctionGroup( FunctionGroupSpecifier groupSpec)
         {
-            return new FnGroup( groupSpec.ToFunctionGroupId( "FxBassAmpFunctions"), EffectsRackType.RACK_BassAmp)
-                .AddFunction( "BassAmpDrive", Regular.BOTH_ASSISTANT_REG_ONLY) // LEFT
-                .AddFunction( "BassAmpDrive", Regular.BOTH_ASSISTANT_REG_ONLY) // RIGHT
-                .AddFunction( "BassAmpPresence", Regular.BOTH_ASSISTANT_REG_ONLY) // LEFT
-                .AddFunction( "BassAmpPresence", Regular.BOTH_ASSISTANT_REG_ONLY) // RIGHT
-                .AddFunction( "BassAmpBlend", Regular.BOTH_ASSISTANT_REG_ONLY) // LEFT
-                .AddFunction( "BassAmpBlend", Regular.BOTH_ASSISTANT_REG_ONLY) // RIGHT
-                .AddFunction( "BassAmpBass", Regular.BOTH_ASSISTANT_REG_ONLY) // LEFT
-                .AddFunction( "BassAmpBass", Regular.BOTH_ASSISTANT_REG_ONLY) // RIGHT
-                .AddFunction( "BassAmpMid", Regular.BOTH_ASSISTANT_REG_ONLY) // LEFT
-                .AddFunction( "BassAmpMid", Regular.BOTH_ASSISTANT_REG_ONLY) // RIGHT
-                .AddFunction( "BassAmpTreble", Regular.BOTH_ASSISTANT_REG_ONLY) // LEFT
-                .AddFunction( "BassAmpTreble", Regular.BOTH_ASSISTANT_REG_ONLY) // RIGHT
-                .AddFunction( "BassAmpPostGain", Regular.BOTH_ASSISTANT_REG_ONLY) // LEFT
-                .AddFunction( "BassAmpPostGain", Regular.BOTH_ASSISTANT_REG_ONLY) // RIGHT
+            return new EffectFunctionGroup( groupSpec.ToFunctionGroupId( "FxBassAmpFunctions"), EffectsRackType.RACK_BassAmp)
+                .AddFunction( "BassAmpDrive", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // LEFT
+                .AddFunction( "BassAmpDrive", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // RIGHT
+                .AddFunction( "BassAmpPresence", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // LEFT
+                .AddFunction( "BassAmpPresence", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // RIGHT
+                .AddFunction( "BassAmpBlend", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // LEFT
+                .AddFunction( "BassAmpBlend", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // RIGHT
+                .AddFunction( "BassAmpBass", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // LEFT
+                .AddFunction( "BassAmpBass", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // RIGHT
+                .AddFunction( "BassAmpMid", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // LEFT
+                .AddFunction( "BassAmpMid", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // RIGHT
+                .AddFunction( "BassAmpTreble", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // LEFT
+                .AddFunction( "BassAmpTreble", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // RIGHT
+                .AddFunction( "BassAmpPostGain", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // LEFT
+                .AddFunction( "BassAmpPostGain", AssignerRegularity.BOTH_ASSISTANT_REG_ONLY) // RIGHT
                 ;
         }
     }

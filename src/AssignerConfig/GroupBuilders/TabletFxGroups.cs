@@ -2,7 +2,6 @@ using PRIRORA.NetworkTypes;
 
 using PRIRORA.AssignerGroups;
 using PRIRORA.AssignerLib;
-using NTtoPT = PRIRORA.NetworkTypes.EffectsRackType;
 
 namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 {
@@ -27,17 +26,17 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
         /// rack type gets a matching control group and function group. Adding or removing a type
         /// here changes both trees at once.
         /// </summary>
-        private static readonly NTtoPT[] s_effectsRackTypes = 
+        private static readonly EffectsRackType[] s_effectsRackTypes = 
         {
-            NTtoPT.AmpCab,                     NTtoPT.ListenMicCompA,             NTtoPT.ListenMicCompB,             NTtoPT.ListenMicCompC,             NTtoPT.SoftSat,                    NTtoPT.SoftSatSide,                NTtoPT.AutoPan,
-            NTtoPT.BassAmp,                    NTtoPT.BusComp,                    NTtoPT.ChorusBandsplit,            NTtoPT.ChorusGuitar,               NTtoPT.ChorusStereo,               NTtoPT.ChorusVocal,                NTtoPT.DeEsser,
-            NTtoPT.Denoiser,                   NTtoPT.DrawEq,                     NTtoPT.DynamicEqShelf,             NTtoPT.DynamicEqPeak,              NTtoPT.DynamicEqSplit,             NTtoPT.Enhancer,                   NTtoPT.FftAnalyser,
-            NTtoPT.FlangerBandsplit,           NTtoPT.FlangerClassic,             NTtoPT.FlangerEnvelope,            NTtoPT.FlangerPanning,             NTtoPT.FunctionGenerator,          NTtoPT.GraphEq,                    NTtoPT.JellyfishPhaseScope,
-            NTtoPT.ListenMicComp,              NTtoPT.LissajousPhaseScope,        NTtoPT.MultiTapDelayA,             NTtoPT.MultiTapDelayB,             NTtoPT.MultiTapDelayC,             NTtoPT.SimpleDelayMono,            NTtoPT.SimpleDelayStereo,
-            NTtoPT.MultiBandComp,              NTtoPT.MEqASuperMix,               NTtoPT.MEqCStudioRack,             NTtoPT.MEqDJM900,                  NTtoPT.MultiFormatMonitoring,      NTtoPT.ParametricEq,               NTtoPT.ParametricEqTwelve,
-            NTtoPT.PhaserClassic,              NTtoPT.PitchShifter,               NTtoPT.RackGate,                   NTtoPT.ReverbHallSmall,            NTtoPT.ReverbHallMedium,           NTtoPT.ReverbHallLarge,            NTtoPT.ReverbRoomSmall,
-            NTtoPT.ReverbRoomMedium,           NTtoPT.ReverbRoomLarge,            NTtoPT.LeVerb,                     NTtoPT.ReverbGated,                NTtoPT.ReverbPlate,                NTtoPT.ReverbDegen,                NTtoPT.SplMeter,
-            NTtoPT.StereoMonitoring,           NTtoPT.SubSynth,                   NTtoPT.TapeEcho,                   NTtoPT.TransferFunctionAnalyser,   NTtoPT.TransientShaper,            NTtoPT.PingPongDelay,              NTtoPT.VHD
+            EffectsRackType.AmpCab,                     EffectsRackType.ListenMicCompA,             EffectsRackType.ListenMicCompB,             EffectsRackType.ListenMicCompC,             EffectsRackType.SoftSat,                    EffectsRackType.SoftSatSide,                EffectsRackType.AutoPan,
+            EffectsRackType.BassAmp,                    EffectsRackType.BusComp,                    EffectsRackType.ChorusBandsplit,            EffectsRackType.ChorusGuitar,               EffectsRackType.ChorusStereo,               EffectsRackType.ChorusVocal,                EffectsRackType.DeEsser,
+            EffectsRackType.Denoiser,                   EffectsRackType.DrawEq,                     EffectsRackType.DynamicEqShelf,             EffectsRackType.DynamicEqPeak,              EffectsRackType.DynamicEqSplit,             EffectsRackType.Enhancer,                   EffectsRackType.FftAnalyser,
+            EffectsRackType.FlangerBandsplit,           EffectsRackType.FlangerClassic,             EffectsRackType.FlangerEnvelope,            EffectsRackType.FlangerPanning,             EffectsRackType.FunctionGenerator,          EffectsRackType.GraphEq,                    EffectsRackType.JellyfishPhaseScope,
+            EffectsRackType.ListenMicComp,              EffectsRackType.LissajousPhaseScope,        EffectsRackType.MultiTapDelayA,             EffectsRackType.MultiTapDelayB,             EffectsRackType.MultiTapDelayC,             EffectsRackType.SimpleDelayMono,            EffectsRackType.SimpleDelayStereo,
+            EffectsRackType.MultiBandComp,              EffectsRackType.MEqASuperMix,               EffectsRackType.MEqCStudioRack,             EffectsRackType.MEqDJM900,                  EffectsRackType.MultiFormatMonitoring,      EffectsRackType.ParametricEq,               EffectsRackType.ParametricEqTwelve,
+            EffectsRackType.PhaserClassic,              EffectsRackType.PitchShifter,               EffectsRackType.RackGate,                   EffectsRackType.ReverbHallSmall,            EffectsRackType.ReverbHallMedium,           EffectsRackType.ReverbHallLarge,            EffectsRackType.ReverbRoomSmall,
+            EffectsRackType.ReverbRoomMedium,           EffectsRackType.ReverbRoomLarge,            EffectsRackType.LeVerb,                     EffectsRackType.ReverbGated,                EffectsRackType.ReverbPlate,                EffectsRackType.ReverbDegen,                EffectsRackType.SplMeter,
+            EffectsRackType.StereoMonitoring,           EffectsRackType.SubSynth,                   EffectsRackType.TapeEcho,                   EffectsRackType.TransferFunctionAnalyser,   EffectsRackType.TransientShaper,            EffectsRackType.PingPongDelay,              EffectsRackType.VHD
         };
 
 
@@ -129,13 +128,13 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
         /// Building each rack type's groups is handed to TabletEffectsGroups. The tablet prefix is
         /// passed on so the control names stay unique to this instance.
         /// </summary>
-        private ControlGroup BuildControlGroupForLive(NTtoPT effectsRackType, ControlGroupSpecifier groupSpec, string tabletPrefix)
+        private ControlGroup BuildControlGroupForLive(EffectsRackType effectsRackType, ControlGroupSpecifier groupSpec, string tabletPrefix)
         {
             return TabletEffectsGroups.BuildControlGroup(effectsRackType, groupSpec, tabletPrefix);
         }
 
 
-        private FunctionGroup BuildFunctionGroupForLive(NTtoPT effectsRackType, FunctionGroupSpecifier groupSpec)
+        private FunctionGroup BuildFunctionGroupForLive(EffectsRackType effectsRackType, FunctionGroupSpecifier groupSpec)
         {
             return TabletEffectsGroups.BuildFunctionGroup(effectsRackType, groupSpec);
         }
