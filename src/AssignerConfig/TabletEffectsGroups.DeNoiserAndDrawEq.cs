@@ -127,7 +127,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
             {
                 group.AddFunction("DrawEQGain", AssignerRegularity.Fixed, 0, i, AssignerFunctionLocation.Local).AddFunction("DrawEQGain", AssignerRegularity.Fixed, 0, i, AssignerFunctionLocation.Local)
                     .AddFunction("DrawEQFreqLabel", AssignerRegularity.Fixed, 0, i, AssignerFunctionLocation.Local)
-                    .AddFunction("SelectSSFxDrawEQThumb", null, null, ((i+1)), AssignerFunctionLocation.Global)
+                    .AddFunction("SelectSSFxDrawEQThumb", null, null, i + 1, AssignerFunctionLocation.Global)
                     .AddFunction("DrawEQBandIsNode", AssignerRegularity.Fixed, 0, i, AssignerFunctionLocation.Local);
             }
             return group;

@@ -62,7 +62,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig {
             // example, ReferenceBar and ReferenceDisplay both sit opposite
             // JellyfishPhaseScopeReference. Removing a repeat would shift every later entry
             // against its control.
-            FunctionGroup functionGroup = ((FunctionGroup)new EffectFunctionGroup(groupSpec.ToFunctionGroupId("FxJellyfishPhaseScopeFunctions"), EffectsRackType.JellyfishPhaseScope, null))
+            FunctionGroup functionGroup = new EffectFunctionGroup(groupSpec.ToFunctionGroupId("FxJellyfishPhaseScopeFunctions"), EffectsRackType.JellyfishPhaseScope, null)
               .AddFunction("JellyfishPhaseScopeReference", AssignerRegularity.Discrete, 0, 0, AssignerFunctionLocation.BridgedPanel)
               .AddFunction("JellyfishPhaseScopeReference", AssignerRegularity.Discrete, 0, 0, AssignerFunctionLocation.BridgedPanel)
               .AddFunction("JellyfishPhaseScopeCorrelationMeter", AssignerRegularity.Discrete, 0, 0, AssignerFunctionLocation.BridgedPanel)

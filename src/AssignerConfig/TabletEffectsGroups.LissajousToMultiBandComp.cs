@@ -12,36 +12,36 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
 		/// </summary>
 		static private FunctionGroup BuildLissajousPhaseScopeFunctionGroup(FunctionGroupSpecifier groupSpec)
 		{
-			// Every entry uses the same regularity cast and the Functions location, with zero for
+			// Every entry uses the Effect regularity and the Functions location, with zero for
 			// the numeric arguments.
-			return new EffectFunctionGroup(groupSpec.ToFunctionGroupId("FxLissajousPhaseScopeFunctions"), (EffectsRackType) 0x31, null)
-				.AddFunction("LissajousPhaseScopeReference", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopeReference", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopeCorrelationMeter", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopeCorrelationMeter", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopeSignalMeter", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopeMeterType", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopePeakHoldTime", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopeLeqIntegration", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopePeakHoldReset", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopeLeqReset", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopeLeqMeter", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopeLeqMeter", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopeMeterType", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopePeakHoldTime", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopeLeqIntegration", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopeReference", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopeSignalMeter", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopeAttackRate", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopeReleaseRate", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopeReference", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopeMeterType", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopePeakHoldTime", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopeGraph", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopeZoom", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopePhaseInvert", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopePhaseInvert", (AssignerRegularity) 0x18, 0, 1, AssignerFunctionLocation.Functions)
-				.AddFunction("LissajousPhaseScopeZoom", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions);
+			return new EffectFunctionGroup(groupSpec.ToFunctionGroupId("FxLissajousPhaseScopeFunctions"), EffectsRackType.LissajousPhaseScope, null)
+				.AddFunction("LissajousPhaseScopeReference", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopeReference", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopeCorrelationMeter", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopeCorrelationMeter", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopeSignalMeter", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopeMeterType", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopePeakHoldTime", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopeLeqIntegration", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopePeakHoldReset", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopeLeqReset", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopeLeqMeter", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopeLeqMeter", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopeMeterType", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopePeakHoldTime", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopeLeqIntegration", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopeReference", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopeSignalMeter", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopeAttackRate", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopeReleaseRate", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopeReference", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopeMeterType", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopePeakHoldTime", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopeGraph", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopeZoom", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopePhaseInvert", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopePhaseInvert", AssignerRegularity.Effect, 0, 1, AssignerFunctionLocation.Functions)
+				.AddFunction("LissajousPhaseScopeZoom", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions);
 		}
 		/// <summary>
 		/// Builds the listen-mic compressor control group; the tabletInstancePrefix keeps control
@@ -74,18 +74,17 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
 		/// </summary>
 		static private FunctionGroup BuildListenMicCompFunctionGroup(FunctionGroupSpecifier groupSpec)
 		{
-			// The rack type is given as a raw cast value and the last constructor argument is
-			// null.
-			return new EffectFunctionGroup(groupSpec.ToFunctionGroupId("FxListenMicCompFunctions"), (EffectsRackType) 0x1a, null)
-				.AddFunction("ListenMicCompMomentaryScSolo", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("ListenMicCompUseExternalKey", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("ListenMicCompMix", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("ListenMicCompMix", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("ListenMicCompAmount", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("ListenMicCompAmount", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("ListenMicCompMakeUp", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("ListenMicCompMakeUp", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions)
-				.AddFunction("ListenMicCompEqIn", (AssignerRegularity) 0x18, 0, 0, AssignerFunctionLocation.Functions);
+			// The last constructor argument is null.
+			return new EffectFunctionGroup(groupSpec.ToFunctionGroupId("FxListenMicCompFunctions"), EffectsRackType.ListenMicComp, null)
+				.AddFunction("ListenMicCompMomentaryScSolo", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("ListenMicCompUseExternalKey", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("ListenMicCompMix", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("ListenMicCompMix", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("ListenMicCompAmount", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("ListenMicCompAmount", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("ListenMicCompMakeUp", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("ListenMicCompMakeUp", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions)
+				.AddFunction("ListenMicCompEqIn", AssignerRegularity.Effect, 0, 0, AssignerFunctionLocation.Functions);
 		}
 
 		/// <summary>
