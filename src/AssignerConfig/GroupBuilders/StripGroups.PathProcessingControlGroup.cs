@@ -137,7 +137,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
                 }
 
                 string[] filterUIElements = { "HPF", "LPF" };
-                for (int index = 1; index <= 4; index++)
+                for (int index = 1; index <= NumNormalEqBands; index++)
                 {
                     // AddControl returns the group, which is what lets these calls chain. The band
                     // graph puts its band number in the name ("Band1Graph" to "Band4Graph").
@@ -161,7 +161,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
                         .AddControl(controlNamePrefix + "Labels." + suffix.Replace(controlNamePrefix, "") + "Frequency");
                 }
 
-                for (int index = 1; index <= 4; index++)
+                for (int index = 1; index <= NumNormalEqBands; index++)
                 {
                     // There is one label group per band, with ids "SsFullEQLabels1" to
                     // "SsFullEQLabels4" after the prefix. Inside each group, the label controls
@@ -180,7 +180,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
                 ControlGroup ssFullEqFilterTypeControlGroup = new ControlGroup(GetControlGroupId(m_instancePrefix + "SsFullEqFilterTypePicker"), AssignerControlLocation.ScreenInstance);
 
                 // Labels
-                for (int index = 1; index <= 4; index++)
+                for (int index = 1; index <= NumNormalEqBands; index++)
                 {
                     // These are four type labels, one per band, told apart by index rather than by
                     // name.

@@ -225,7 +225,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 					}
 					// Each band adds five functions, giving 4 × 5 = 20 slots. These must line up
 					// with the 20 blanks in the shared blank group.
-					for (int band = 1; band <= 4; band++)
+					for (int band = 1; band <= NumNormalEqBands; band++)
 					{
 						fullEqGroup.AddFunction("EQGraph", null, null, band).AddFunction("EQFreq", null, null, band).AddFunction("EQGain", null, null, band)
 							.AddFunction("EQQ", null, null, band)
@@ -238,7 +238,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 						fullEqGroup.AddFunction("FilterGraph", null, null, filter).AddFunction("FilterFreq", null, null, filter).AddFunction("FilterSectionReset", null, null, filter)
 							.AddFunction("FilterFreq", null, null, filter);
 					}
-					for (int band = 1; band <= 4; band++)
+					for (int band = 1; band <= NumNormalEqBands; band++)
 					{
 						FunctionGroup eqLabelGroup = new FunctionGroup(item.ToFunctionGroupId("SmallScreenFullEQLabelFunctions." + band));
 						eqLabelGroup.AddFunction("EQFreq", null, null, band).AddFunction("EQGain", null, null, band).AddFunction("EQQ", null, null, band);
@@ -248,7 +248,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 					// filter types (three per filter), for 22 slots. This matches the 22-slot
 					// blank group used when there is no EQ.
 					FunctionGroup funcGroup = new FunctionGroup(item.ToFunctionGroupId("FilterTypePickerFunctions"));
-					for (int band = 1; band <= 4; band++)
+					for (int band = 1; band <= NumNormalEqBands; band++)
 					{
 						funcGroup.AddFunction("EQTypeLabel", null, null, band);
 					}
