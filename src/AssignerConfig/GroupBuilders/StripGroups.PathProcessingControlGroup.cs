@@ -350,7 +350,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
                 selectsControlGroup.AddControl(baseControlGroupName + @"Navigation.BusNavigationPanel.NavigationLabels");
             }
 
-            foreach (AssignerRegularity masterRegularity in m_masterRgularities)
+            foreach (AssignerRegularity masterRegularity in m_masterRegularities)
             {
                 // Master regularities always use "Details." and have no regularity-based
                 // exceptions. Their bus count comes from s_numMasterControls, not
@@ -378,14 +378,14 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
             // Busses Paging Details
             {
                 // This group is an outer wrapper whose only child is the paged group.
-                ControlGroup busssesDetailsControlGroup = new ControlGroup(GetControlGroupId(m_instancePrefix + "BusDetailsControl"),
+                ControlGroup bussesDetailsControlGroup = new ControlGroup(GetControlGroupId(m_instancePrefix + "BusDetailsControl"),
                                                                            AssignerControlLocation.ScreenInstance);
-                pathProcessingControlGroup.AddControlGroup(busssesDetailsControlGroup);
+                pathProcessingControlGroup.AddControlGroup(bussesDetailsControlGroup);
 
                 {
                     ControlGroup bussesPagedDetailsControlGroup = new ControlGroup(GetControlGroupId(m_instancePrefix + "BusDetailsPagedControl"),
                                                                                    AssignerControlLocation.ScreenInstance);
-                    busssesDetailsControlGroup.AddControlGroup(bussesPagedDetailsControlGroup);
+                    bussesDetailsControlGroup.AddControlGroup(bussesPagedDetailsControlGroup);
 
                     bussesPagedDetailsControlGroup.AddControl(m_instancePrefix + "BayPagesInput");
                     bussesPagedDetailsControlGroup.AddControl(m_instancePrefix + "BayDryPagesInput");

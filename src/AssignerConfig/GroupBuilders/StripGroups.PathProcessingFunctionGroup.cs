@@ -23,10 +23,10 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 			// Each specifier from GetFunctionGroupSpecifiers pairs a regularity with one regular.
 			// Every group id below is derived from that specifier, so each strip's ids stay
 			// distinct.
-			foreach (var item in PathRegularityConfig.AllLayerablePathRegularities.SelectMany((AssignerRegularity curRegularity) => GetFunctionGroupSpecifiers(curRegularity)))
+			foreach (var specifier in PathRegularityConfig.AllLayerablePathRegularities.SelectMany((AssignerRegularity curRegularity) => GetFunctionGroupSpecifiers(curRegularity)))
 			{
-				var regularity = item.Regularity;
-				int regular = item.Regular;
+				var regularity = specifier.Regularity;
+				int regular = specifier.Regular;
 				// Slave regularities take the label of their master regularity, so a slave strip
 				// shows the same path name as its master.
 				AssignerRegularity labelRegularity = (regularity.IsSlaveRegularity()) ? regularity.GetMasterRegularity() : regularity;
@@ -35,14 +35,14 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				bool hasDedicatedActivate = PathRegularityConfig.HasBlockActivate(regularity);
 				FunctionId pathLabelFunction = CommonFunctionStore.GetDisplayFunctionId(labelRegularity.Label());
 				FunctionId regularFormattedDisplayFunction = CommonTempestFunctionStore.GetRegularFormatDisplayFunction(regularity, regular);
-				FunctionGroup pathGroup = new FunctionGroup(item.ToFunctionGroupId(PathProcessingFunctionGroupName));
+				FunctionGroup pathGroup = new FunctionGroup(specifier.ToFunctionGroupId(PathProcessingFunctionGroupName));
 				pathGroup.AddFunction(m_tabletLockFunctionId);
 				pathGroup.AddFunction(pathLabelFunction);
 				pathGroup.AddFunction(regularFormattedDisplayFunction);
 				pathGroup.AddFunction("PathLabel");
 				// The short format name shows only on formatted paths that are not slaves. Every
 				// other path gets a blank here so the slots after it do not shift.
-				if (PathRegularityConfig.IsFormattedPath(item.Regularity) && !item.Regularity.IsSlaveRegularity())
+				if (PathRegularityConfig.IsFormattedPath(specifier.Regularity) && !specifier.Regularity.IsSlaveRegularity())
 				{
 					pathGroup.AddFunction("FormatShortName", null, null, 0);
 				}
@@ -61,9 +61,9 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				// effect type and the rack slot, or two blanks.
 				foreach (string part in parts)
 				{
-					FunctionGroup insertContextGroup = new FunctionGroup(item.ToFunctionGroupId("InsertContextFunctions.Insert" + part));
+					FunctionGroup insertContextGroup = new FunctionGroup(specifier.ToFunctionGroupId("InsertContextFunctions.Insert" + part));
 					pathGroup.AddFunctionGroup(insertContextGroup);
-					FunctionGroup insertImageGroup = new FunctionGroup(item.ToFunctionGroupId("InsertContext" + part + "FXImage"));
+					FunctionGroup insertImageGroup = new FunctionGroup(specifier.ToFunctionGroupId("InsertContext" + part + "FXImage"));
 					insertContextGroup.AddFunctionGroup(insertImageGroup);
 					if (PathRegularityConfig.HasTwoInserts(regularity))
 					{
@@ -79,12 +79,12 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				// The fader control group always holds nine slots. The meter, solo and short-name
 				// slots are blanked when the path lacks them, and the slot after solo is always
 				// blank.
-				FunctionGroup faderControlGroup = new FunctionGroup(item.ToFunctionGroupId("PathFaderControlFunctions"));
+				FunctionGroup faderControlGroup = new FunctionGroup(specifier.ToFunctionGroupId("PathFaderControlFunctions"));
 				pathGroup.AddFunctionGroup(faderControlGroup);
 				faderControlGroup.AddFunction("PathLabel", null, null, 0);
 				faderControlGroup.AddFunction("FaderGain", null, null, 0);
 				faderControlGroup.AddFunction("PathColourLed", null, null, 0);
-				if (PathRegularityConfig.HasMeter(item.Regularity))
+				if (PathRegularityConfig.HasMeter(specifier.Regularity))
 				{
 					faderControlGroup.AddFunction("Meter", null, null, 0);
 				}
@@ -104,7 +104,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 					faderControlGroup.AddFunction(NoFunctionId);
 				}
 				faderControlGroup.AddFunction(NoFunctionId);
-				if (PathRegularityConfig.IsFormattedPath(item.Regularity) && !item.Regularity.IsSlaveRegularity())
+				if (PathRegularityConfig.IsFormattedPath(specifier.Regularity) && !specifier.Regularity.IsSlaveRegularity())
 				{
 					faderControlGroup.AddFunction("FormatShortName", null, null, 0);
 				}
@@ -117,10 +117,10 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				// gate, delay, all-pass, insert A, insert B.
 				if (PathRegularityConfig.HasEQ(regularity))
 				{
-					FunctionGroup bypassEqGroup = new FunctionGroup(item.ToFunctionGroupId("BypassEQFunctions"));
+					FunctionGroup bypassEqGroup = new FunctionGroup(specifier.ToFunctionGroupId("BypassEQFunctions"));
 					pathGroup.AddFunctionGroup(bypassEqGroup);
 					bypassEqGroup.AddFunction("EQIn");
-					FunctionGroup bypassFilterGroup = new FunctionGroup(item.ToFunctionGroupId("BypassFilterFunctions"));
+					FunctionGroup bypassFilterGroup = new FunctionGroup(specifier.ToFunctionGroupId("BypassFilterFunctions"));
 					pathGroup.AddFunctionGroup(bypassFilterGroup);
 					bypassFilterGroup.AddFunction("FilterIn");
 				}
@@ -131,10 +131,10 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				}
 				if (PathRegularityConfig.HasDynamics(regularity))
 				{
-					FunctionGroup bypassCompGroup = new FunctionGroup(item.ToFunctionGroupId("BypassCompFunctions"));
+					FunctionGroup bypassCompGroup = new FunctionGroup(specifier.ToFunctionGroupId("BypassCompFunctions"));
 					pathGroup.AddFunctionGroup(bypassCompGroup);
 					bypassCompGroup.AddFunction("CompIn");
-					FunctionGroup bypassGateGroup = new FunctionGroup(item.ToFunctionGroupId("BypassGateFunctions"));
+					FunctionGroup bypassGateGroup = new FunctionGroup(specifier.ToFunctionGroupId("BypassGateFunctions"));
 					pathGroup.AddFunctionGroup(bypassGateGroup);
 					bypassGateGroup.AddFunction("GateIn");
 				}
@@ -145,7 +145,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				}
 				if (PathRegularityConfig.HasDelay(regularity))
 				{
-					FunctionGroup bypassDelayGroup = new FunctionGroup(item.ToFunctionGroupId("BypassDelayFunctions"));
+					FunctionGroup bypassDelayGroup = new FunctionGroup(specifier.ToFunctionGroupId("BypassDelayFunctions"));
 					pathGroup.AddFunctionGroup(bypassDelayGroup);
 					bypassDelayGroup.AddFunction("DelayIn");
 				}
@@ -155,7 +155,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				}
 				if (PathRegularityConfig.HasAllPass(regularity))
 				{
-					FunctionGroup bypassAllPassGroup = new FunctionGroup(item.ToFunctionGroupId("BypassAllPassFunctions"));
+					FunctionGroup bypassAllPassGroup = new FunctionGroup(specifier.ToFunctionGroupId("BypassAllPassFunctions"));
 					pathGroup.AddFunctionGroup(bypassAllPassGroup);
 					bypassAllPassGroup.AddFunction("AllPassIn");
 				}
@@ -165,10 +165,10 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				}
 				if (PathRegularityConfig.HasTwoInserts(regularity))
 				{
-					FunctionGroup bypassInsertAGroup = new FunctionGroup(item.ToFunctionGroupId("BypassInsertAFunctions"));
+					FunctionGroup bypassInsertAGroup = new FunctionGroup(specifier.ToFunctionGroupId("BypassInsertAFunctions"));
 					pathGroup.AddFunctionGroup(bypassInsertAGroup);
 					bypassInsertAGroup.AddFunction("InsertInA");
-					FunctionGroup bypassInsertBGroup = new FunctionGroup(item.ToFunctionGroupId("BypassInsertBFunctions"));
+					FunctionGroup bypassInsertBGroup = new FunctionGroup(specifier.ToFunctionGroupId("BypassInsertBFunctions"));
 					pathGroup.AddFunctionGroup(bypassInsertBGroup);
 					bypassInsertBGroup.AddFunction("InsertInB");
 				}
@@ -212,7 +212,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				}
 				else
 				{
-					FunctionGroup fullEqGroup = new FunctionGroup(item.ToFunctionGroupId("SmallScreenFullEQFunctions"));
+					FunctionGroup fullEqGroup = new FunctionGroup(specifier.ToFunctionGroupId("SmallScreenFullEQFunctions"));
 					pathGroup.AddFunctionGroup(fullEqGroup);
 					string[] blockNames = new string[2]
 					{
@@ -240,14 +240,14 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 					}
 					for (int band = 1; band <= NumNormalEqBands; band++)
 					{
-						FunctionGroup eqLabelGroup = new FunctionGroup(item.ToFunctionGroupId("SmallScreenFullEQLabelFunctions." + band));
+						FunctionGroup eqLabelGroup = new FunctionGroup(specifier.ToFunctionGroupId("SmallScreenFullEQLabelFunctions." + band));
 						eqLabelGroup.AddFunction("EQFreq", null, null, band).AddFunction("EQGain", null, null, band).AddFunction("EQQ", null, null, band);
 						fullEqGroup.AddFunctionGroup(eqLabelGroup);
 					}
 					// The type picker holds 4 band labels, 12 EQ types (three per band) and 6
 					// filter types (three per filter), for 22 slots. This matches the 22-slot
 					// blank group used when there is no EQ.
-					FunctionGroup funcGroup = new FunctionGroup(item.ToFunctionGroupId("FilterTypePickerFunctions"));
+					FunctionGroup funcGroup = new FunctionGroup(specifier.ToFunctionGroupId("FilterTypePickerFunctions"));
 					for (int band = 1; band <= NumNormalEqBands; band++)
 					{
 						funcGroup.AddFunction("EQTypeLabel", null, null, band);
@@ -276,7 +276,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				}
 				else
 				{
-					FunctionGroup compGateGroup = new FunctionGroup(item.ToFunctionGroupId("CompGateFunctions"));
+					FunctionGroup compGateGroup = new FunctionGroup(specifier.ToFunctionGroupId("CompGateFunctions"));
 					pathGroup.AddFunctionGroup(compGateGroup);
 					// Several comp and gate parameters appear more than once because each
 					// occurrence fills its own slot. Removing a duplicate shifts every later slot
@@ -334,11 +334,11 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				// The aux details group is always added, and always gets six blank slots per aux
 				// bus control. Only a routing path adds it under the "AuxDetailsPerAux" name and
 				// builds its bus gain and pan groups.
-				FunctionGroup auxDetailsGroup = new FunctionGroup(item.ToFunctionGroupId("AuxDetailsFunctions"));
+				FunctionGroup auxDetailsGroup = new FunctionGroup(specifier.ToFunctionGroupId("AuxDetailsFunctions"));
 				if (PathRegularityConfig.RoutesToAuxes(regularity))
 				{
 					pathGroup.AddFunctionGroup(auxDetailsGroup, "AuxDetailsPerAux");
-					MakeBusGainAndPanGroups(item, AssignerRegularity.Aux, AuxPagingFunction);
+					MakeBusGainAndPanGroups(specifier, AssignerRegularity.Aux, AuxPagingFunction);
 				}
 				else
 				{
@@ -350,7 +350,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				{
 					auxDetailsGroup.AddFunctionGroup(GetNoFunctionGroup(6));
 				}
-				FunctionGroup auxSelectGroup = new FunctionGroup(item.ToFunctionGroupId("AuxSelectFunctions"));
+				FunctionGroup auxSelectGroup = new FunctionGroup(specifier.ToFunctionGroupId("AuxSelectFunctions"));
 				pathGroup.AddFunctionGroup(auxSelectGroup);
 				// The aux select group always holds 13 slots: gain, six crosspoint pan slots,
 				// paging and five page and count entries. A non-routing path gets 13 blanks
@@ -396,11 +396,11 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				}
 				// Stem details, stem selection and their slot counts follow the same pattern as
 				// the aux groups above: six blanks per stem bus control and 13 select slots.
-				FunctionGroup stemDetailsGroup = new FunctionGroup(item.ToFunctionGroupId("StemDetailsFunctions"));
+				FunctionGroup stemDetailsGroup = new FunctionGroup(specifier.ToFunctionGroupId("StemDetailsFunctions"));
 				if (PathRegularityConfig.RoutesToStems(regularity))
 				{
 					pathGroup.AddFunctionGroup(stemDetailsGroup, "StemDetailsPerStem");
-					MakeBusGainAndPanGroups(item, AssignerRegularity.Stem, StemPagingFunction);
+					MakeBusGainAndPanGroups(specifier, AssignerRegularity.Stem, StemPagingFunction);
 				}
 				else
 				{
@@ -410,7 +410,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				{
 					stemDetailsGroup.AddFunctionGroup(GetNoFunctionGroup(6));
 				}
-				FunctionGroup stemSelectGroup = new FunctionGroup(item.ToFunctionGroupId("StemSelectFunctions"));
+				FunctionGroup stemSelectGroup = new FunctionGroup(specifier.ToFunctionGroupId("StemSelectFunctions"));
 				pathGroup.AddFunctionGroup(stemSelectGroup);
 				if (PathRegularityConfig.RoutesToStems(regularity))
 				{
@@ -451,19 +451,19 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				// One details group per master regularity, holding numControls entries from
 				// s_numMasterControls. Each entry is a paged three-function group when the path
 				// routes to that bus, or a three-slot blank otherwise.
-				for (int masterIndex = 0; masterIndex < m_masterRgularities.Count(); masterIndex++)
+				for (int masterIndex = 0; masterIndex < m_masterRegularities.Count(); masterIndex++)
 				{
-					AssignerRegularity busRegularity = m_masterRgularities[masterIndex];
+					AssignerRegularity busRegularity = m_masterRegularities[masterIndex];
 					string busName = busRegularity.ToString();
 					int numControls = s_numMasterControls[busRegularity];
 					bool routesToBus = PathRegularityConfig.RoutesToBusRegularity(regularity, busRegularity);
-					FunctionGroup masterDetailsGroup = new FunctionGroup(item.ToFunctionGroupId("AuxDetailsFunctions." + busName));
+					FunctionGroup masterDetailsGroup = new FunctionGroup(specifier.ToFunctionGroupId("AuxDetailsFunctions." + busName));
 					pathGroup.AddFunctionGroup(masterDetailsGroup);
 					for (int control = 0; control < numControls; control++)
 					{
 						if (routesToBus)
 						{
-							BusPageFunctionGroup busDetailGroup = new BusPageFunctionGroup(item.ToFunctionGroupId("BDFunctions." + busRegularity.ToString(), control), m_masterPagingFunctions[busRegularity]);
+							BusPageFunctionGroup busDetailGroup = new BusPageFunctionGroup(specifier.ToFunctionGroupId("BDFunctions." + busRegularity.ToString(), control), m_masterPagingFunctions[busRegularity]);
 							masterDetailsGroup.AddFunctionGroup(busDetailGroup);
 							// Regular -2 and -1, used below, are passed instead of the strip's own
 							// regular. Their meaning is defined by the paged group, not here.
@@ -479,14 +479,14 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				}
 				AssignerRegularity controlRoomRegularity = AssignerRegularity.Master;
 				GraphicsAssignerLib.IPagingFunction pagingFunction = MasterSinglePagingFunction;
-				FunctionGroup busDetailsGroup = new FunctionGroup(item.ToFunctionGroupId("BusDetails" + controlRoomRegularity));
+				FunctionGroup busDetailsGroup = new FunctionGroup(specifier.ToFunctionGroupId("BusDetails" + controlRoomRegularity));
 				pathGroup.AddFunctionGroup(busDetailsGroup);
 				// The control room entry is six functions in a paged group, covering the wet and
 				// dry page functions, paging and path counts. A non-routing path gets a six-slot
 				// blank group.
 				if (PathRegularityConfig.RoutesToBusRegularity(regularity, controlRoomRegularity))
 				{
-					BusPageFunctionGroup busDetailsPagedGroup = new BusPageFunctionGroup(item.ToFunctionGroupId("BusDetailsPaged" + controlRoomRegularity, 0), pagingFunction);
+					BusPageFunctionGroup busDetailsPagedGroup = new BusPageFunctionGroup(specifier.ToFunctionGroupId("BusDetailsPaged" + controlRoomRegularity, 0), pagingFunction);
 					busDetailsGroup.AddFunctionGroup(busDetailsPagedGroup);
 					busDetailsPagedGroup.AddFunction(m_masterBusPagesFunction.Id).AddFunction(m_dryMasterBusPagesFunction.Id).AddFunction(m_masterPagingFunctions[controlRoomRegularity]
 						.Id)
@@ -502,7 +502,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				// A path without pan gets a 13-slot blank.
 				if (PathRegularityConfig.HasPan(regularity))
 				{
-					FunctionGroup panGroup = new FunctionGroup(item.ToFunctionGroupId("SsPanFunctions"));
+					FunctionGroup panGroup = new FunctionGroup(specifier.ToFunctionGroupId("SsPanFunctions"));
 					panGroup.AddFunction("PanReset").AddFunction("PanLeftRight").AddFunction("PanWidth")
 						.AddFunction("PanDivergence")
 						.AddFunction("PanFrontRear")
@@ -520,7 +520,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				{
 					pathGroup.AddFunctionGroup(GetNoFunctionGroup(13));
 				}
-				FunctionGroup vcaDetailsGroup = new FunctionGroup(item.ToFunctionGroupId("VCADetailsFunctions"));
+				FunctionGroup vcaDetailsGroup = new FunctionGroup(specifier.ToFunctionGroupId("VCADetailsFunctions"));
 				pathGroup.AddFunctionGroup(vcaDetailsGroup);
 				// There are NumVcasInVcaMgDisplay VCA entries of four slots each, either paged
 				// detail groups or blanks. The three trailing page and count functions are added
@@ -536,7 +536,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				{
 					for (int vca = 0; vca < NumVcasInVcaMgDisplay; vca++)
 					{
-						BusPageFunctionGroup vcaDetailGroup = new BusPageFunctionGroup(item.ToFunctionGroupId("VcaDetailFunction", vca), VcaPagingFunction);
+						BusPageFunctionGroup vcaDetailGroup = new BusPageFunctionGroup(specifier.ToFunctionGroupId("VcaDetailFunction", vca), VcaPagingFunction);
 						vcaDetailsGroup.AddFunctionGroup(vcaDetailGroup);
 						// The first slot of each VCA entry is always blank.
 						vcaDetailGroup.AddFunction(NoFunctionId).AddFunction("PathLabel", AssignerRegularity.DirectOutputPortStatus, -1, 0).AddFunction("FaderGrouping", null, null, -1)
@@ -544,15 +544,15 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 					}
 				}
 				vcaDetailsGroup.AddFunction(m_vcaBusPagesFunction.Id).AddFunction(VcaPagingFunction.Id).AddFunction(m_perVcaNumRegularsFunctionId);
-				FunctionGroup mgDetailsGroup = new FunctionGroup(item.ToFunctionGroupId("MGDetailsFunctions"));
+				FunctionGroup mgDetailsGroup = new FunctionGroup(specifier.ToFunctionGroupId("MGDetailsFunctions"));
 				pathGroup.AddFunctionGroup(mgDetailsGroup);
 				// Mute group entries mirror the VCA layout: NumMuteGroupsInVcaMgDisplay entries of
 				// four slots, followed by a four-slot safe group or a four-slot blank.
 				for (int muteGroup = 0; muteGroup < NumMuteGroupsInVcaMgDisplay; muteGroup++)
 				{
-					if (PathRegularityConfig.ControlledByMuteGroups(item.Regularity))
+					if (PathRegularityConfig.ControlledByMuteGroups(specifier.Regularity))
 					{
-						BusPageFunctionGroup mgDetailGroup = new BusPageFunctionGroup(item.ToFunctionGroupId("MGDetailFunction", muteGroup), MuteGroupDetailViewPagingFunction);
+						BusPageFunctionGroup mgDetailGroup = new BusPageFunctionGroup(specifier.ToFunctionGroupId("MGDetailFunction", muteGroup), MuteGroupDetailViewPagingFunction);
 						mgDetailsGroup.AddFunctionGroup(mgDetailGroup);
 						mgDetailGroup.AddFunction("MuteGroupSelect", AssignerRegularity.DirectOutputPortStatus, -1, 0, AssignerFunctionLocation.OnControl).AddFunction(CommonFunctionStore.GetDisplayFunctionId("MG")).AddFunction("MuteGrouping", null, null, -1)
 							.AddFunction(s_mgIndexFormatFuncName, AssignerRegularity.Static, 0, -1, AssignerFunctionLocation.OnControl);
@@ -562,9 +562,9 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 						mgDetailsGroup.AddFunctionGroup(GetNoFunctionGroup(4));
 					}
 				}
-				if (PathRegularityConfig.ControlledByMuteGroups(item.Regularity))
+				if (PathRegularityConfig.ControlledByMuteGroups(specifier.Regularity))
 				{
-					FunctionGroup mgSafeGroup = new FunctionGroup(item.ToFunctionGroupId("MGDetailsSafeFunctions"));
+					FunctionGroup mgSafeGroup = new FunctionGroup(specifier.ToFunctionGroupId("MGDetailsSafeFunctions"));
 					mgDetailsGroup.AddFunctionGroup(mgSafeGroup);
 					// FaderSafe appears twice because it fills two slots. The first slot stays
 					// blank.
@@ -575,7 +575,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				{
 					mgDetailsGroup.AddFunctionGroup(GetNoFunctionGroup(4));
 				}
-				FunctionGroup delayAllPassGroup = new FunctionGroup(item.ToFunctionGroupId("DelayAllPass"));
+				FunctionGroup delayAllPassGroup = new FunctionGroup(specifier.ToFunctionGroupId("DelayAllPass"));
 				pathGroup.AddFunctionGroup(delayAllPassGroup);
 				// The delay/all-pass group always holds 10 slots: four delay slots, then six
 				// all-pass slots. Each part is padded separately so the all-pass slots keep their
@@ -610,7 +610,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				// own when the path has no delay.
 				if (PathRegularityConfig.HasDelay(regularity))
 				{
-					FunctionGroup delayTimeGroup = new FunctionGroup(item.ToFunctionGroupId("DelayTimeFunctions"));
+					FunctionGroup delayTimeGroup = new FunctionGroup(specifier.ToFunctionGroupId("DelayTimeFunctions"));
 					pathGroup.AddFunctionGroup(delayTimeGroup);
 					delayTimeGroup.AddFunction("DelayModeTime").AddFunction("Delay");
 				}
@@ -620,7 +620,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				}
 				if (PathRegularityConfig.HasDelay(regularity))
 				{
-					FunctionGroup delayDistanceGroup = new FunctionGroup(item.ToFunctionGroupId("DelayDistanceFunctions"));
+					FunctionGroup delayDistanceGroup = new FunctionGroup(specifier.ToFunctionGroupId("DelayDistanceFunctions"));
 					pathGroup.AddFunctionGroup(delayDistanceGroup);
 					delayDistanceGroup.AddFunction("DelayModeDistance").AddFunction("Delay");
 				}
@@ -632,7 +632,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				// all-pass gets an eight-slot blank group.
 				if (PathRegularityConfig.HasAllPass(regularity))
 				{
-					FunctionGroup allPassGroup = new FunctionGroup(item.ToFunctionGroupId("AllPassFunctions"));
+					FunctionGroup allPassGroup = new FunctionGroup(specifier.ToFunctionGroupId("AllPassFunctions"));
 					pathGroup.AddFunctionGroup(allPassGroup);
 					allPassGroup.AddFunction("AllPassIn").AddFunction("AllPassGraph", null, null, 1)
 						.AddFunction(NoFunctionId)
@@ -646,7 +646,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				{
 					pathGroup.AddFunctionGroup(GetNoFunctionGroup(8));
 				}
-				FunctionGroup inputSourceGroup = new FunctionGroup(item.ToFunctionGroupId("ChannelInputDetailsFunctions.AB"));
+				FunctionGroup inputSourceGroup = new FunctionGroup(specifier.ToFunctionGroupId("ChannelInputDetailsFunctions.AB"));
 				pathGroup.AddFunctionGroup(inputSourceGroup);
 				// Standard-input paths get two sub-groups, sources A and B, of two slots each: the
 				// source-in function and the pre-trim solo. The solo is filled only when the path
@@ -660,7 +660,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 					};
 					foreach (string source in parts)
 					{
-						FunctionGroup sourceGroup = new FunctionGroup(item.ToFunctionGroupId("ChannelInputDetailsFunctions.Source" + source + "In"));
+						FunctionGroup sourceGroup = new FunctionGroup(specifier.ToFunctionGroupId("ChannelInputDetailsFunctions.Source" + source + "In"));
 						inputSourceGroup.AddFunctionGroup(sourceGroup);
 						sourceGroup.AddFunction("Source" + source + "In");
 						if (PathRegularityConfig.HasSolo(regularity) && PathRegularityConfig.HasSingleTrim(regularity))
@@ -680,7 +680,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				}
 				// The digital input group always holds ten slots: trim twice plus pre-trim solo,
 				// then polarity, then six stereo input functions. Each part is padded on its own.
-				FunctionGroup digitalInputGroup = new FunctionGroup(item.ToFunctionGroupId("ChannelInputDetailsFunctions.Digital"));
+				FunctionGroup digitalInputGroup = new FunctionGroup(specifier.ToFunctionGroupId("ChannelInputDetailsFunctions.Digital"));
 				pathGroup.AddFunctionGroup(digitalInputGroup);
 				if (PathRegularityConfig.HasSingleTrim(regularity))
 				{
@@ -724,7 +724,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				// A path without standard input gets an 11-slot blank.
 				if (PathRegularityConfig.HasStandardInput(regularity))
 				{
-					FunctionGroup perSourceGroup = new FunctionGroup(item.ToFunctionGroupId("ChannelInputDetails.PerSource"));
+					FunctionGroup perSourceGroup = new FunctionGroup(specifier.ToFunctionGroupId("ChannelInputDetails.PerSource"));
 					pathGroup.AddFunctionGroup(perSourceGroup);
 					perSourceGroup.AddFunction("ActiveGain").AddFunction("ActiveGain").AddFunction("ActivePad")
 						.AddFunction("PhantomPower")
@@ -748,7 +748,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 				}
 				else
 				{
-					FunctionGroup eqBandResetGroup = new FunctionGroup(item.ToFunctionGroupId("EQBandResetFunctions"));
+					FunctionGroup eqBandResetGroup = new FunctionGroup(specifier.ToFunctionGroupId("EQBandResetFunctions"));
 					pathGroup.AddFunctionGroup(eqBandResetGroup);
 					eqBandResetGroup.AddFunction("FilterSectionReset", null, null, 1).AddFunction("EQSectionReset", null, null, 1).AddFunction("EQSectionReset", null, null, 2)
 						.AddFunction("EQSectionReset", null, null, 3)

@@ -25,7 +25,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders {
                                                             AssignerRegularity.Aux,
                                                             AssignerRegularity.Stem
                                                             };
-        readonly AssignerRegularity[] m_masterRgularities = new AssignerRegularity[] {
+        readonly AssignerRegularity[] m_masterRegularities = new AssignerRegularity[] {
                                                             AssignerRegularity.Master,
                                                             AssignerRegularity.DryMaster
                                                             };
