@@ -58,17 +58,17 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
                     .AddFunction(functionPrefix + "Mix", AssignerRegularity.Encoder, 0, 0, AssignerFunctionLocation.Page1);
 
                 // Page 1.
-                EffectFunctionGroup page0Group = new EffectFunctionGroup(groupSpec.ToFunctionGroupId("Fx" + functionPrefix + "Functions.Page1"), type, null);
+                EffectFunctionGroup page1Group = new EffectFunctionGroup(groupSpec.ToFunctionGroupId("Fx" + functionPrefix + "Functions.Page1"), type, null);
                 // The page group is named ".Page1" and uses slots 1 and 2. These are the same id
                 // and slots that page 1 gets in the multi-page branch.
-                functionGroup.AddFunctionGroup(page0Group);
+                functionGroup.AddFunctionGroup(page1Group);
 
                 // Slot numbers start at 1. This matches the fxSlot numbering used below.
                 for (int i = 1; i <= 2; i++)
                 {
                     // Each slot adds 20 entries in a fixed order. Duplicated names take two
                     // positions each, so keep this order in step with the page loop below.
-                    page0Group.AddFunction(functionPrefix + "TempoLink", AssignerRegularity.Encoder, 0, i, AssignerFunctionLocation.Page1)
+                    page1Group.AddFunction(functionPrefix + "TempoLink", AssignerRegularity.Encoder, 0, i, AssignerFunctionLocation.Page1)
                         .AddFunction(functionPrefix + "DelayTime", AssignerRegularity.Encoder, 0, i, AssignerFunctionLocation.Page1)
                         .AddFunction(functionPrefix + "DelayTime", AssignerRegularity.Encoder, 0, i, AssignerFunctionLocation.Page1)
                         .AddFunction(functionPrefix + "NoteValue", AssignerRegularity.Encoder, 0, i, AssignerFunctionLocation.Page1)

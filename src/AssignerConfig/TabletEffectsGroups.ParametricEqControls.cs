@@ -23,14 +23,14 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
 				int general_band_count_without_lpf = nBands - 2;
 				// Integer division gives how many pages of four bands are needed: 6 bands gives 4
 				// / 4 = 1, and 10 bands gives 8 / 4 = 2.
-				int bandsPerThumb = ((general_band_count_without_lpf) / 4);
+				int pageCount = ((general_band_count_without_lpf) / 4);
 				// The group id also prefixes every control name, for example
 				// "FxParametric10EQ.BandGain" when the tablet prefix is empty.
 				string controlGroupId = tabletInstancePrefix + "FxParametric" + nBands.ToString() + "EQ";
 				ControlGroup tabletEqGroup = new ControlGroup(groupSpec.ToControlGroupId (controlGroupId), AssignerControlLocation.Tablet);
 				// Page selectors are only added when there is more than one page, so the 6-band EQ
 				// never gets SelectPage controls.
-				if ( bandsPerThumb > 1 )
+				if ( pageCount > 1 )
 				{
 					tabletEqGroup
 						.AddControl(controlGroupId + ".SelectPage1")

@@ -28,22 +28,22 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
                           .AddFunction("Parametric6EQGraph", AssignerRegularity.global, 0, 6);
                     // The graph entries run across all six bands. Bands 1 and 6 were added just
                     // above, and this loop adds the inner bands 2 to 5.
-                    for (int channel = 2; channel <= 5; channel++)
-                        functionGroup.AddFunction("Parametric6EQGraph", AssignerRegularity.global, 0, channel);
+                    for (int band = 2; band <= 5; band++)
+                        functionGroup.AddFunction("Parametric6EQGraph", AssignerRegularity.global, 0, band);
                     // Each inner band follows the same order: its selector, then frequency, gain
                     // and Q as pairs, then the shared In control. Band 0 is always used for In,
                     // whichever band is selected. The calls in a chain run in order, so keep the
                     // entries in this sequence.
-                    for (int channel = 2; channel <= 5; channel++)
+                    for (int band = 2; band <= 5; band++)
                         functionGroup
-                            .AddFunction("SelectSSFxParametric6EQThumb", null, null, channel, AssignerFunctionLocation.localOnTop)
-                            .AddFunction("Parametric6EQFreq", AssignerRegularity.global, 0, channel)
-                            .AddFunction("Parametric6EQFreq", AssignerRegularity.global, 0, channel)
+                            .AddFunction("SelectSSFxParametric6EQThumb", null, null, band, AssignerFunctionLocation.localOnTop)
+                            .AddFunction("Parametric6EQFreq", AssignerRegularity.global, 0, band)
+                            .AddFunction("Parametric6EQFreq", AssignerRegularity.global, 0, band)
 
-                            .AddFunction("Parametric6EQGain", AssignerRegularity.global, 0, channel)
-                            .AddFunction("Parametric6EQGain", AssignerRegularity.global, 0, channel)
-                            .AddFunction("Parametric6EQQ", AssignerRegularity.global, 0, channel)
-                            .AddFunction("Parametric6EQQ", AssignerRegularity.global, 0, channel)
+                            .AddFunction("Parametric6EQGain", AssignerRegularity.global, 0, band)
+                            .AddFunction("Parametric6EQGain", AssignerRegularity.global, 0, band)
+                            .AddFunction("Parametric6EQQ", AssignerRegularity.global, 0, band)
+                            .AddFunction("Parametric6EQQ", AssignerRegularity.global, 0, band)
                             .AddFunction("Parametric6EQIn", AssignerRegularity.global, 0, 0)
                             ;
                     // Band 1 is an edge band. It gets frequency and In but no gain or Q entries.
@@ -94,12 +94,12 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
                     // Bands 3 and 4 are the inner bands. They can take notch but not shelving.
                     // Bands 2 and 5 are the bands next to the edges, and they swap notch for a
                     // shelf type.
-                    for (int channel = 3; channel <= 4; channel++)
+                    for (int band = 3; band <= 4; band++)
                         fxParamEqFg
-                            .AddFunction("Parametric6EQTypeConstantQ", AssignerRegularity.global, 0, channel)
-                            .AddFunction("Parametric6EQTypeParametric", AssignerRegularity.global, 0, channel)
-                            .AddFunction("Parametric6EQTypeNotch", AssignerRegularity.global, 0, channel)
-                            .AddFunction("Parametric6EQTypeLabel", AssignerRegularity.global, 0, channel);
+                            .AddFunction("Parametric6EQTypeConstantQ", AssignerRegularity.global, 0, band)
+                            .AddFunction("Parametric6EQTypeParametric", AssignerRegularity.global, 0, band)
+                            .AddFunction("Parametric6EQTypeNotch", AssignerRegularity.global, 0, band)
+                            .AddFunction("Parametric6EQTypeLabel", AssignerRegularity.global, 0, band);
                     // Band 5 sits next to the top edge band, so it gets the high shelf.
                     fxParamEqFg
                         .AddFunction("Parametric6EQTypeHighShelve", AssignerRegularity.global, 0, 5)
@@ -123,19 +123,19 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
                         .AddFunction("ParametricEQGraph", AssignerRegularity.global, 0, 10);
                     // Bands 1 and 10 were added just above, and this loop fills in the graph for
                     // the inner bands 2 to 9.
-                    for (int channel = 2; channel <= 9; channel++)
-                        functionGroup.AddFunction("ParametricEQGraph", AssignerRegularity.global, 0, channel);
+                    for (int band = 2; band <= 9; band++)
+                        functionGroup.AddFunction("ParametricEQGraph", AssignerRegularity.global, 0, band);
                     // Uses the same per-band pattern as the six-band layout, here across inner
                     // bands 2 to 9. Band 0 again carries the shared In control.
-                    for (int channel = 2; channel <= 9; channel++)
+                    for (int band = 2; band <= 9; band++)
                         functionGroup
-                            .AddFunction("SelectSSFxParametricEQThumb", null, null, channel, AssignerFunctionLocation.localOnTop)
-                            .AddFunction("ParametricEQFreq", AssignerRegularity.global, 0, channel)
-                            .AddFunction("ParametricEQFreq", AssignerRegularity.global, 0, channel)
-                            .AddFunction("ParametricEQGain", AssignerRegularity.global, 0, channel)
-                            .AddFunction("ParametricEQGain", AssignerRegularity.global, 0, channel)
-                            .AddFunction("ParametricEQQ", AssignerRegularity.global, 0, channel)
-                            .AddFunction("ParametricEQQ", AssignerRegularity.global, 0, channel)
+                            .AddFunction("SelectSSFxParametricEQThumb", null, null, band, AssignerFunctionLocation.localOnTop)
+                            .AddFunction("ParametricEQFreq", AssignerRegularity.global, 0, band)
+                            .AddFunction("ParametricEQFreq", AssignerRegularity.global, 0, band)
+                            .AddFunction("ParametricEQGain", AssignerRegularity.global, 0, band)
+                            .AddFunction("ParametricEQGain", AssignerRegularity.global, 0, band)
+                            .AddFunction("ParametricEQQ", AssignerRegularity.global, 0, band)
+                            .AddFunction("ParametricEQQ", AssignerRegularity.global, 0, band)
                             .AddFunction("ParametricEQIn", AssignerRegularity.global, 0, 0)
                             ;
                     // Band 1 is an edge band. It gets frequency and In but no gain or Q entries.
@@ -162,17 +162,17 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
                     EffectFunctionGroup fxPar1EqFg = new EffectFunctionGroup(groupSpec.ToFunctionGroupId("FxParametricEQFunctions.Page1"), type);
                     // Page 1 of the ten-band layout covers bands 2 to 5. The selectors are listed
                     // first and then repeated inside each band's block.
-                    for (int channel = 2; channel <= 5; channel++)
-                        fxPar1EqFg.AddFunction("SelectSSFxParametricEQThumb", null, null, channel, AssignerFunctionLocation.localOnTop);
-                    for (int channel = 2; channel <= 5; channel++)
+                    for (int band = 2; band <= 5; band++)
+                        fxPar1EqFg.AddFunction("SelectSSFxParametricEQThumb", null, null, band, AssignerFunctionLocation.localOnTop);
+                    for (int band = 2; band <= 5; band++)
                         fxPar1EqFg
-                            .AddFunction("SelectSSFxParametricEQThumb", null, null, channel, AssignerFunctionLocation.localOnTop)
-                            .AddFunction("ParametricEQFreq", AssignerRegularity.global, 0, channel)
-                            .AddFunction("ParametricEQFreq", AssignerRegularity.global, 0, channel)
-                            .AddFunction("ParametricEQGain", AssignerRegularity.global, 0, channel)
-                            .AddFunction("ParametricEQGain", AssignerRegularity.global, 0, channel)
-                            .AddFunction("ParametricEQQ", AssignerRegularity.global, 0, channel)
-                            .AddFunction("ParametricEQQ", AssignerRegularity.global, 0, channel)
+                            .AddFunction("SelectSSFxParametricEQThumb", null, null, band, AssignerFunctionLocation.localOnTop)
+                            .AddFunction("ParametricEQFreq", AssignerRegularity.global, 0, band)
+                            .AddFunction("ParametricEQFreq", AssignerRegularity.global, 0, band)
+                            .AddFunction("ParametricEQGain", AssignerRegularity.global, 0, band)
+                            .AddFunction("ParametricEQGain", AssignerRegularity.global, 0, band)
+                            .AddFunction("ParametricEQQ", AssignerRegularity.global, 0, band)
+                            .AddFunction("ParametricEQQ", AssignerRegularity.global, 0, band)
                             .AddFunction("ParametricEQIn", AssignerRegularity.global, 0, 0);
                     // Band 2 sits next to the bottom edge band, so it gets the low shelf.
                     fxPar1EqFg
@@ -183,37 +183,37 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
                     // Bands 3 to 5 are inner bands, so they get notch instead of a shelf type.
                     // Band 2 is handled just above, and bands 6 to 8 on page 2 follow the same
                     // rule.
-                    for (int channel = 3; channel <= 5; channel++)
+                    for (int band = 3; band <= 5; band++)
                         fxPar1EqFg
-                            .AddFunction("ParametricEQTypeConstantQ", AssignerRegularity.global, 0, channel)
-                            .AddFunction("ParametricEQTypeParametric", AssignerRegularity.global, 0, channel)
-                            .AddFunction("ParametricEQTypeNotch", AssignerRegularity.global, 0, channel)
-                            .AddFunction("ParametricEQTypeLabel", AssignerRegularity.global, 0, channel);
+                            .AddFunction("ParametricEQTypeConstantQ", AssignerRegularity.global, 0, band)
+                            .AddFunction("ParametricEQTypeParametric", AssignerRegularity.global, 0, band)
+                            .AddFunction("ParametricEQTypeNotch", AssignerRegularity.global, 0, band)
+                            .AddFunction("ParametricEQTypeLabel", AssignerRegularity.global, 0, band);
                     // Page 2 covers bands 6 to 9, which are the remaining inner bands. The edge
                     // bands 1 and 10 stay in the main group.
                     EffectFunctionGroup fxPar2EqFg = new EffectFunctionGroup(groupSpec.ToFunctionGroupId("FxParametricEQFunctions.Page2"), type);
                     // Page 2 uses the same order as page 1. The selectors come first, then the
                     // per-band blocks, then the filter types.
-                    for (int channel = 6; channel <= 9; channel++)
-                        fxPar2EqFg.AddFunction("SelectSSFxParametricEQThumb", null, null, channel, AssignerFunctionLocation.localOnTop);
-                    for (int channel = 6; channel <= 9; channel++)
+                    for (int band = 6; band <= 9; band++)
+                        fxPar2EqFg.AddFunction("SelectSSFxParametricEQThumb", null, null, band, AssignerFunctionLocation.localOnTop);
+                    for (int band = 6; band <= 9; band++)
                         fxPar2EqFg
-                            .AddFunction("SelectSSFxParametricEQThumb", null, null, channel, AssignerFunctionLocation.localOnTop)
-                            .AddFunction("ParametricEQFreq", AssignerRegularity.global, 0, channel)
-                            .AddFunction("ParametricEQFreq", AssignerRegularity.global, 0, channel)
-                            .AddFunction("ParametricEQGain", AssignerRegularity.global, 0, channel)
-                            .AddFunction("ParametricEQGain", AssignerRegularity.global, 0, channel)
-                            .AddFunction("ParametricEQQ", AssignerRegularity.global, 0, channel)
-                            .AddFunction("ParametricEQQ", AssignerRegularity.global, 0, channel)
+                            .AddFunction("SelectSSFxParametricEQThumb", null, null, band, AssignerFunctionLocation.localOnTop)
+                            .AddFunction("ParametricEQFreq", AssignerRegularity.global, 0, band)
+                            .AddFunction("ParametricEQFreq", AssignerRegularity.global, 0, band)
+                            .AddFunction("ParametricEQGain", AssignerRegularity.global, 0, band)
+                            .AddFunction("ParametricEQGain", AssignerRegularity.global, 0, band)
+                            .AddFunction("ParametricEQQ", AssignerRegularity.global, 0, band)
+                            .AddFunction("ParametricEQQ", AssignerRegularity.global, 0, band)
                             .AddFunction("ParametricEQIn", AssignerRegularity.global, 0, 0);
                     // Bands 6 to 8 are inner bands and get notch. Band 9 gets the high shelf
                     // below.
-                    for (int channel = 6; channel <= 8; channel++)
+                    for (int band = 6; band <= 8; band++)
                         fxPar2EqFg
-                            .AddFunction("ParametricEQTypeConstantQ", AssignerRegularity.global, 0, channel)
-                            .AddFunction("ParametricEQTypeParametric", AssignerRegularity.global, 0, channel)
-                            .AddFunction("ParametricEQTypeNotch", AssignerRegularity.global, 0, channel)
-                            .AddFunction("ParametricEQTypeLabel", AssignerRegularity.global, 0, channel);
+                            .AddFunction("ParametricEQTypeConstantQ", AssignerRegularity.global, 0, band)
+                            .AddFunction("ParametricEQTypeParametric", AssignerRegularity.global, 0, band)
+                            .AddFunction("ParametricEQTypeNotch", AssignerRegularity.global, 0, band)
+                            .AddFunction("ParametricEQTypeLabel", AssignerRegularity.global, 0, band);
                     // Band 9 sits next to the top edge band, so it gets the high shelf. This
                     // mirrors the low shelf on band 2 in page 1.
                     fxPar2EqFg

@@ -230,10 +230,10 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
 			}
 
 			// The loop runs bands 1..4 to mirror the control loop. Each band's functions take the
-			// zero-based index bandIndex - 1, so ".Band2" controls drive band 1.
-			for ( int bandIndex = 1; bandIndex <= 4; bandIndex++ )
+			// zero-based index controlIndex - 1, so ".Band2" controls drive band 1.
+			for ( int controlIndex = 1; controlIndex <= 4; controlIndex++ )
 			{
-				int controlIndex = bandIndex - 1;
+				int bandIndex = controlIndex - 1;
 				// This list must stay in step with the control part names in
 				// BuildSubSynthControlGroup: In, Reset, Gain, GainLabel, CentreFreq,
 				// CentreFreqLabel, Bandwidth, BandwidthLabel, Meter. Each value control and its
@@ -241,7 +241,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
 				// entries appear twice.
 				foreach ( string controlCommonPart in new string[] { "BandInState", "ResetBand", "BandGain", "BandGain", "BandCentreFreq", "BandCentreFreq", "BandWidth", "BandWidth", "BandMeter" } )
 				{
-					group.AddFunction( "SubSynth" + controlCommonPart, AssignerRegularity.Continuous, 0, controlIndex );
+					group.AddFunction( "SubSynth" + controlCommonPart, AssignerRegularity.Continuous, 0, bandIndex );
 				}
 			}
 
