@@ -24,7 +24,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
         private PagingFunction ChannelPagingFunction { get; set; }
         private PagingFunction VcaPagingFunction { get; set; }
 
-        private static readonly AssignerRegularity[] s_busTypeNames = new[]
+        private static readonly AssignerRegularity[] s_busRegularities = new[]
                                                                        {
                                                                            AssignerRegularity.Channel,
                                                                            AssignerRegularity.DryChannel,
@@ -187,17 +187,17 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 
             // Ten placeholders, one for each control of the queried path fader built in
             // BuildControlGroups (PathName through Format).
-            var retFunctions = new FunctionGroup(new FunctionGroupId("EmptyQueriedFaderFunctions", AssignerRegularity.ScreenQuery, 0, 0));
-            retFunctions.AddFunction(NoFunctionId);
-            retFunctions.AddFunction(NoFunctionId);
-            retFunctions.AddFunction(NoFunctionId);
-            retFunctions.AddFunction(NoFunctionId);
-            retFunctions.AddFunction(NoFunctionId);
-            retFunctions.AddFunction(NoFunctionId);
-            retFunctions.AddFunction(NoFunctionId);
-            retFunctions.AddFunction(NoFunctionId);
-            retFunctions.AddFunction(NoFunctionId);
-            retFunctions.AddFunction(NoFunctionId);
+            var emptyQueriedFaderFunctions = new FunctionGroup(new FunctionGroupId("EmptyQueriedFaderFunctions", AssignerRegularity.ScreenQuery, 0, 0));
+            emptyQueriedFaderFunctions.AddFunction(NoFunctionId);
+            emptyQueriedFaderFunctions.AddFunction(NoFunctionId);
+            emptyQueriedFaderFunctions.AddFunction(NoFunctionId);
+            emptyQueriedFaderFunctions.AddFunction(NoFunctionId);
+            emptyQueriedFaderFunctions.AddFunction(NoFunctionId);
+            emptyQueriedFaderFunctions.AddFunction(NoFunctionId);
+            emptyQueriedFaderFunctions.AddFunction(NoFunctionId);
+            emptyQueriedFaderFunctions.AddFunction(NoFunctionId);
+            emptyQueriedFaderFunctions.AddFunction(NoFunctionId);
+            emptyQueriedFaderFunctions.AddFunction(NoFunctionId);
         }
 
         /// <summary>
@@ -446,20 +446,20 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig.GroupBuilders
 
 
         /// <summary>
-        /// Creates one index display per regular of each type in s_busTypeNames, dry types
+        /// Creates one index display per regular of each type in s_busRegularities, dry types
         /// included. The format pads the number to three digits: regular 7 shows as the label
         /// followed by "007", and regular 123 as "123".
         /// </summary>
         void BuildIndexingFunctions()
         {
-            foreach (var name in s_busTypeNames)
+            foreach (var busRegularity in s_busRegularities)
             {
-                foreach (var i in name.AllRegulars())
+                foreach (var i in busRegularity.AllRegulars())
                 {
                     // The function name is built from the enum name plus "IndexFormat", with i as
                     // its index. Each regular therefore gets a separate function, and two regulars
                     // of one type never collide.
-                    new IndexFormatDisplayFunction(name.ToString() + "IndexFormat", AssignerRegularity.ScreenQuery, 0, i, name.Label() + " {0:000}", name, LedColourType.None);
+                    new IndexFormatDisplayFunction(busRegularity.ToString() + "IndexFormat", AssignerRegularity.ScreenQuery, 0, i, busRegularity.Label() + " {0:000}", busRegularity, LedColourType.None);
                 }
             }
         }
