@@ -113,8 +113,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig {
 		/// </summary>
 		private static ControlGroup BuildGraphEqControlGroup(ControlGroupSpecifier groupSpec, string tabletInstancePrefix) {
 			string ctrlPrefix = tabletInstancePrefix + "FxGraphicEQ";
-			var groupId = groupSpec.ToControlGroupId(ctrlPrefix);
-			var result = new ControlGroup(groupId, AssignerControlLocation.ControlSurface)
+			var result = new ControlGroup(groupSpec.ToControlGroupId(ctrlPrefix), AssignerControlLocation.ControlSurface)
 				.AddControl(ctrlPrefix + ".ConstButton")
 				.AddControl(ctrlPrefix + ".PropButton")
 				.AddControl(ctrlPrefix + ".6dBButton")

@@ -13,8 +13,8 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
       var id = tabletInstancePrefix + "FxPhaserClassic";
       // Every parameter control is followed by its display control, so both are assigned together
       // as one group.
-      var retVal = new ControlGroup(groupSpec.ToControlGroupId(id),
-                                    AssignerControlLocation.Tcpa)
+      return new ControlGroup(groupSpec.ToControlGroupId(id),
+                              AssignerControlLocation.Tcpa)
         .AddControl(id + ".Mix")
         .AddControl(id + ".MixDisplay")
         .AddControl(id + ".Poles")
@@ -27,8 +27,6 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
         .AddControl(id + ".ModRateDisplay")
         .AddControl(id + ".ModDepth")
         .AddControl(id + ".ModDepthDisplay");
-
-      return retVal;
     }
 
     static private FunctionGroup BuildPhaserClassicFunctionGroup(FunctionGroupSpecifier groupSpec)
@@ -36,7 +34,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
       // Each function name is listed twice, so entry by entry this list lines up with the control
       // list above: the knob and its display both map to the same function. Keep the two lists in
       // the same order and of the same length when adding parameters.
-      var retVal = new PRIRORA.GraphicsAssignerLib.EffectFunctionGroup(groupSpec.ToFunctionGroupId("FxPhaserClassicFunctions"), EffectsRackType.PhaserClassic)
+      return new PRIRORA.GraphicsAssignerLib.EffectFunctionGroup(groupSpec.ToFunctionGroupId("FxPhaserClassicFunctions"), EffectsRackType.PhaserClassic)
         .AddFunction("PhaserClassicMix")
         .AddFunction("PhaserClassicMix")
         .AddFunction("PhaserClassicPoles")
@@ -49,15 +47,14 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
         .AddFunction("PhaserClassicModRate")
         .AddFunction("PhaserClassicModDepth")
         .AddFunction("PhaserClassicModDepth");
-      return retVal;
     }
 
 
     static private ControlGroup BuildPitchShifterControlGroup(ControlGroupSpecifier groupSpec, string tabletInstancePrefix)
     {
       var id = tabletInstancePrefix + "FxPitchShifter";
-      var retVal = new ControlGroup(groupSpec.ToControlGroupId(id),
-                                    AssignerControlLocation.Tcpa)
+      return new ControlGroup(groupSpec.ToControlGroupId(id),
+                              AssignerControlLocation.Tcpa)
         .AddControl(id + ".Mix")
         .AddControl(id + ".MixLabel")
         .AddControl(id + ".Pitch")
@@ -70,8 +67,6 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
         .AddControl(id + ".FeedbackLabel")
         .AddControl(id + ".PitchDecSemiTone")
         .AddControl(id + ".PitchIncSemiTone");
-
-      return retVal;
     }
 
     static private FunctionGroup BuildPitchShifterFunctionGroup(FunctionGroupSpecifier groupSpec)
@@ -79,7 +74,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
       // Functions are doubled for the knob and label pairs as in the phaser. The semitone
       // decrement and increment are single buttons, so they get one entry each, and the count
       // stays at twelve to match the control group.
-      var retVal = new PRIRORA.GraphicsAssignerLib.EffectFunctionGroup(groupSpec.ToFunctionGroupId("FxPitchShifterFunctions"), EffectsRackType.PitchShifter)
+      return new PRIRORA.GraphicsAssignerLib.EffectFunctionGroup(groupSpec.ToFunctionGroupId("FxPitchShifterFunctions"), EffectsRackType.PitchShifter)
         .AddFunction("PitchShifterMix")
         .AddFunction("PitchShifterMix")
         .AddFunction("PitchShifterPitch")
@@ -92,8 +87,6 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
         .AddFunction("PitchShifterFeedback")
         .AddFunction("PitchShifterSemiToneDec")
         .AddFunction("PitchShifterSemiToneInc");
-
-      return retVal;
     }
 
     private static ControlGroup BuildReverbHallControlGroup(ControlGroupSpecifier groupSpec, EffectsRackType type, string tabletInstancePrefix)
@@ -105,7 +98,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
       // The early-reflection type entries are buttons with no label, so the value-and-label
       // pairing breaks there. Keep this in mind when matching these controls against a function
       // list.
-      var retVal = new ControlGroup(groupSpec.ToControlGroupId(id), AssignerControlLocation.Tcpa)
+      return new ControlGroup(groupSpec.ToControlGroupId(id), AssignerControlLocation.Tcpa)
         .AddControl(id + ".Mix")
         .AddControl(id + ".MixLabel")
         .AddControl(id + ".ErVerbMix")
@@ -137,9 +130,6 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
         .AddControl(id + ".ErDampingLowLabel")
         .AddControl(id + ".ErDampingHigh")
         .AddControl(id + ".ErDampingHighLabel");
-
-      return retVal;
-
     }
   }
 }

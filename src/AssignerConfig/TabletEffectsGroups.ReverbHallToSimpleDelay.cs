@@ -78,7 +78,7 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
             // The tablet instance prefix goes before the control names so that several tablet
             // instances get distinct control ids.
             var baseName = tabletInstancePrefix + "FxLeVerb";
-            var cg = new ControlGroup(groupSpec.ToControlGroupId(baseName), AssignerControlLocation.GraphicsUnit)
+            return new ControlGroup(groupSpec.ToControlGroupId(baseName), AssignerControlLocation.GraphicsUnit)
                 .AddControl(baseName + ".Input")
                 .AddControl(baseName + ".InputDisplay")
                 .AddControl(baseName + ".Pre")
@@ -95,7 +95,6 @@ namespace PRIRORA.LiveTabletBridge.AssignerConfig
                 .AddControl(baseName + ".OutputDisplay")
                 .AddControl(baseName + ".Mix")
                 .AddControl(baseName + ".MixDisplay");
-            return cg;
         }
 
         /// <summary>
