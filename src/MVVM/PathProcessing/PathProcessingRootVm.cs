@@ -308,9 +308,9 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing
         /// The type is recorded even while insert A is inactive, so the property is already correct
         /// when the user switches to A.
         /// </summary>
-        private void m_selectedFxA_RackTypeChanged(RackEffect rackEffectType)
+        private void m_selectedFxA_RackTypeChanged(RackEffect rackEffect)
         {
-            InsertAEffectsRackType = rackEffectType.RackType;
+            InsertAEffectsRackType = rackEffect.RackType;
 
             if (InsertAIsActive)
             {
@@ -318,7 +318,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing
 			}
         }
 
-        private void m_selectedFxA_SlotChanged(object obj, EventArgs rackSlot)
+        private void m_selectedFxA_SlotChanged(object obj, EventArgs args)
         {
             if (InsertAIsActive)
             {
@@ -326,9 +326,9 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing
             }
         }
 
-        private void m_selectedFxB_RackTypeChanged(RackEffect rackEffectType)
+        private void m_selectedFxB_RackTypeChanged(RackEffect rackEffect)
         {
-            InsertBEffectsRackType = rackEffectType.RackType;
+            InsertBEffectsRackType = rackEffect.RackType;
 
             if (InsertBIsActive)
             {
@@ -336,7 +336,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing
             }
         }
 
-        private void m_selectedFxB_SlotChanged(object obj, EventArgs rackSlot)
+        private void m_selectedFxB_SlotChanged(object obj, EventArgs args)
         {
             if (InsertBIsActive)
             {

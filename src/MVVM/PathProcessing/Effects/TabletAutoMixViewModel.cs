@@ -46,15 +46,15 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
         public LedSwitchAssignerControlViewModel Mute { get; private set; }
         public TabletMeteredSignalFillLevelVm BandMeter { get; private set; }
 
-        private double[] m_band1MeterValue;
+        private double[] m_bandMeterValue;
 
         // Incoming VM array for band meter.
         public double[] BandMeterValue
         {
-            get { return m_band1MeterValue; }
+            get { return m_bandMeterValue; }
             private set
             {
-                m_band1MeterValue = value;
+                m_bandMeterValue = value;
                 OnPropertyChanged("BandMeterValue");
             }
         }

@@ -138,14 +138,14 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
 
         #region -- X Axis --
         
-        private string m_xAxisLabelLeftv;
+        private string m_xAxisLabelLeft;
 
         public string XAxisLabelLeft
         {
-            get { return m_xAxisLabelLeftv; }
+            get { return m_xAxisLabelLeft; }
             set
             {
-                m_xAxisLabelLeftv = value;
+                m_xAxisLabelLeft = value;
                 OnPropertyChanged(nameof(XAxisLabelLeft));
             }
         }
