@@ -37,9 +37,9 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
                 // Each point reads two consecutive meters starting at m_firstMeter: the even one
                 // is x and the odd one is y.
                 x = MeterSlots.GetRawMeterValueByIndex(LissajousGraph.GraphConfig.m_firstMeter.MeterNum + (i * 2),
-                    (int)LissajousGraph.GraphConfig.m_firstMeter.MeterType);
+                    LissajousGraph.GraphConfig.m_firstMeter.MeterType);
                 y = MeterSlots.GetRawMeterValueByIndex((LissajousGraph.GraphConfig.m_firstMeter.MeterNum + (i * 2) + 1),
-                    (int)LissajousGraph.GraphConfig.m_firstMeter.MeterType);
+                    LissajousGraph.GraphConfig.m_firstMeter.MeterType);
 
                 // A NaN in either channel skips the point, which then stays at 0,0 in the new
                 // buffer.

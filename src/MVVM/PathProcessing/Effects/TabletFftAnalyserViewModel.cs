@@ -221,9 +221,9 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
                 for (int i = 0; i < CompleteSlotsLength; i++)
                 {
                     double rawMeterValue1 =
-                        MeterSlots.GetRawMeterValueByIndex(sourceMeterEntry1.MeterNum + i, (int)sourceMeterEntry1.MeterType);
+                        MeterSlots.GetRawMeterValueByIndex(sourceMeterEntry1.MeterNum + i, sourceMeterEntry1.MeterType);
                     double rawMeterValue2 =
-                        MeterSlots.GetRawMeterValueByIndex(sourceMeterEntry2.MeterNum + i, (int)sourceMeterEntry2.MeterType);
+                        MeterSlots.GetRawMeterValueByIndex(sourceMeterEntry2.MeterNum + i, sourceMeterEntry2.MeterType);
                     double plotValue;
                     // When exactly one side reads zero, the result becomes plus or minus infinity,
                     // and Math.Abs then makes it the largest value.
@@ -281,7 +281,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
                     for (int i = 0; i < CompleteSlotsLength; i++)
                     {
                         double rawMeterValue = MeterSlots.GetRawMeterValueByIndex(sourceMeterEntry.MeterNum + i,
-                            (int)sourceMeterEntry.MeterType);
+                            sourceMeterEntry.MeterType);
                         // A raw value of 0 gives negative infinity here. Worked example: raw 0.1
                         // gives -20 dB, which normalises to 1 - 40 / 60, about 0.333.
                         double plotValue = XAxisMinFreq *

@@ -115,7 +115,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
         {
             base.LoadInScope(assignerScope);
 
-            Extensions.BuildAssignerControls(assignerScope, new Dictionary<IBuildsAssignerControl, string>
+            assignerScope.BuildAssignerControls(new Dictionary<IBuildsAssignerControl, string>
             {
                 {PhaseMeter, "TabPhaseMeter"},
                 {ChannelMeter, "TabPhaseChannelMeter"},
