@@ -242,7 +242,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing
 
                 scope.BuildAssignerControl(SurfaceLock, @"TabletLock");
 
-                Dictionary<IBuildsAssignerControl, string> dictionary = new Dictionary<IBuildsAssignerControl, string>() {
+                scope.BuildAssignerControls(new Dictionary<IBuildsAssignerControl, string>() {
                     {PrevChan, @"PrevChan"},
                     {NextChan, @"NextChan"},
                     {CurrentChan, @"ChannelName"},
@@ -258,8 +258,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing
                     {AllPassIn, @"BypassAllPass.PressButton"},
 					{InsAIn, @"InsertAInButton"},
 		            {InsBIn, @"InsertBInButton"}
-                };
-                scope.BuildAssignerControls(dictionary);
+                });
 			}      
 
             // The small screen's selected path group has no instance prefix, so every tablet

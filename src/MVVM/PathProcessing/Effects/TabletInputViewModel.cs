@@ -57,15 +57,13 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
             // ValueAsInt keeps its previous value.
             if (e is IntValueEventArgs)
             {
-                int intValue = (e as IntValueEventArgs).IntValue;
-                ValueAsInt = intValue;
+                ValueAsInt = (e as IntValueEventArgs).IntValue;
             }
             else if (e is EnumValueEventArgs)
             {
-                EnumValueEventArgs eav = e as EnumValueEventArgs;
                 // Enum values come in as their integer form, so the setter can cast them back to
                 // the phase-scope enum OutputValue holds.
-                ValueAsInt = eav.EnumValueAsInt;
+                ValueAsInt = (e as EnumValueEventArgs).EnumValueAsInt;
             }
         }
     }
