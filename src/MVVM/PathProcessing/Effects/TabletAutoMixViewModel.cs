@@ -127,7 +127,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
         private static TabletAutoMixBandVm[] BuildBands(int count)
         {
             // Range starts at 1 so that the numbers match TabletAutoMixBandVm.MinNumber.
-            return Enumerable.Range(1, count).Select(bandNumber => 
+            return Enumerable.Range(TabletAutoMixBandVm.MinNumber, count).Select(bandNumber => 
                 new TabletAutoMixBandVm(bandNumber)).ToArray();
         }
 

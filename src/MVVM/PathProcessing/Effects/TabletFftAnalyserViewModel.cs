@@ -270,7 +270,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
                 // This allocates one 4-value point per plotted source; at most two sources are
                 // plotted, as the dB array covers only two.
                 userPoint = new double[itemArrayStride * Math.Min(MaxPlots, Graph.SourceInfoList.Count)];
-                double[] largestPositiveOrNegativeDbInUserSlot = new double[2];
+                double[] largestPositiveOrNegativeDbInUserSlot = new double[MaxPlots];
                 largestPositiveOrNegativeDbInUserSlot[0] = double.NegativeInfinity;
                 largestPositiveOrNegativeDbInUserSlot[1] = double.NegativeInfinity;
 
