@@ -236,7 +236,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
                         // This is 20 times the log10 ratio of source 2 to source 1. Worked
                         // example: raw values of 1.0 and 10.0 give +20 dB.
                         plotValue = rawMeterValue2.Equals(0.0) ? double.NegativeInfinity :
-                            XAxisMinFreq * (Math.Log10(rawMeterValue2) - Math.Log10(rawMeterValue1));
+                            20 * (Math.Log10(rawMeterValue2) - Math.Log10(rawMeterValue1));
                     }
 
                     if (Math.Abs(plotValue) > Math.Abs(largestPositiveOrNegativeDbInCompleteArrays) && m_xVals[i] > 0.0 &&
@@ -284,7 +284,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
                             sourceMeterEntry.MeterType);
                         // A raw value of 0 gives negative infinity here. Worked example: raw 0.1
                         // gives -20 dB, which normalises to 1 - 40 / 60, about 0.333.
-                        double plotValue = XAxisMinFreq *
+                        double plotValue = 20 *
                                            Math.Log10(rawMeterValue);
                         if (plotValue > largestPositiveOrNegativeDbInCompleteArrays && m_xVals[i] > 0.0 &&
                             m_xVals[i] <= 1.0)

@@ -324,7 +324,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
                     {
                         // The constant 20 here gives 20·log10, so a value of 0.1 becomes -20 dB.
                         // Zero or negative values fall to the floor.
-                        result[i] = value > 0.0 ? XAxisMinFreq * Math.Log10(value) : minY;
+                        result[i] = value > 0.0 ? 20 * Math.Log10(value) : minY;
 
                         if (result[i] > maxY)
                         {
