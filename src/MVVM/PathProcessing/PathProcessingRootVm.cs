@@ -242,7 +242,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing
 
                 scope.BuildAssignerControl(SurfaceLock, @"TabletLock");
 
-                Dictionary<IBuildsAssignerControl, string> dictionary = new Dictionary<IBuildsAssignerControl, string>() {
+                scope.BuildAssignerControls(new Dictionary<IBuildsAssignerControl, string>() {
                     {PrevChan, @"PrevChan"},
                     {NextChan, @"NextChan"},
                     {CurrentChan, @"ChannelName"},
@@ -258,8 +258,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing
                     {AllPassIn, @"BypassAllPass.PressButton"},
 					{InsAIn, @"InsertAInButton"},
 		            {InsBIn, @"InsertBInButton"}
-                };
-                scope.BuildAssignerControls(dictionary);
+                });
 			}      
 
             // The small screen's selected path group has no instance prefix, so every tablet
@@ -308,9 +307,9 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing
         /// The type is recorded even while insert A is inactive, so the property is already correct
         /// when the user switches to A.
         /// </summary>
-        private void m_selectedFxA_RackTypeChanged(RackEffect rackEffectType)
+        private void m_selectedFxA_RackTypeChanged(RackEffect rackEffect)
         {
-            InsertAEffectsRackType = rackEffectType.RackType;
+            InsertAEffectsRackType = rackEffect.RackType;
 
             if (InsertAIsActive)
             {
@@ -318,7 +317,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing
 			}
         }
 
-        private void m_selectedFxA_SlotChanged(object obj, EventArgs rackSlot)
+        private void m_selectedFxA_SlotChanged(object obj, EventArgs args)
         {
             if (InsertAIsActive)
             {
@@ -326,9 +325,9 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing
             }
         }
 
-        private void m_selectedFxB_RackTypeChanged(RackEffect rackEffectType)
+        private void m_selectedFxB_RackTypeChanged(RackEffect rackEffect)
         {
-            InsertBEffectsRackType = rackEffectType.RackType;
+            InsertBEffectsRackType = rackEffect.RackType;
 
             if (InsertBIsActive)
             {
@@ -336,7 +335,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing
             }
         }
 
-        private void m_selectedFxB_SlotChanged(object obj, EventArgs rackSlot)
+        private void m_selectedFxB_SlotChanged(object obj, EventArgs args)
         {
             if (InsertBIsActive)
             {

@@ -46,15 +46,15 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
         public LedSwitchAssignerControlViewModel Mute { get; private set; }
         public TabletMeteredSignalFillLevelVm BandMeter { get; private set; }
 
-        private double[] m_band1MeterValue;
+        private double[] m_bandMeterValue;
 
         // Incoming VM array for band meter.
         public double[] BandMeterValue
         {
-            get { return m_band1MeterValue; }
+            get { return m_bandMeterValue; }
             private set
             {
-                m_band1MeterValue = value;
+                m_bandMeterValue = value;
                 OnPropertyChanged("BandMeterValue");
             }
         }
@@ -127,7 +127,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
         private static TabletAutoMixBandVm[] BuildBands(int count)
         {
             // Range starts at 1 so that the numbers match TabletAutoMixBandVm.MinNumber.
-            return Enumerable.Range(1, count).Select(bandNumber => 
+            return Enumerable.Range(TabletAutoMixBandVm.MinNumber, count).Select(bandNumber => 
                 new TabletAutoMixBandVm(bandNumber)).ToArray();
         }
 

@@ -221,9 +221,9 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
                 for (int i = 0; i < CompleteSlotsLength; i++)
                 {
                     double rawMeterValue1 =
-                        MeterSlots.GetRawMeterValueByIndex(sourceMeterEntry1.MeterNum + i, (int)sourceMeterEntry1.MeterType);
+                        MeterSlots.GetRawMeterValueByIndex(sourceMeterEntry1.MeterNum + i, sourceMeterEntry1.MeterType);
                     double rawMeterValue2 =
-                        MeterSlots.GetRawMeterValueByIndex(sourceMeterEntry2.MeterNum + i, (int)sourceMeterEntry2.MeterType);
+                        MeterSlots.GetRawMeterValueByIndex(sourceMeterEntry2.MeterNum + i, sourceMeterEntry2.MeterType);
                     double plotValue;
                     // When exactly one side reads zero, the result becomes plus or minus infinity,
                     // and Math.Abs then makes it the largest value.
@@ -236,7 +236,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
                         // This is 20 times the log10 ratio of source 2 to source 1. Worked
                         // example: raw values of 1.0 and 10.0 give +20 dB.
                         plotValue = rawMeterValue2.Equals(0.0) ? double.NegativeInfinity :
-                            XAxisMinFreq * (Math.Log10(rawMeterValue2) - Math.Log10(rawMeterValue1));
+                            20 * (Math.Log10(rawMeterValue2) - Math.Log10(rawMeterValue1));
                     }
 
                     if (Math.Abs(plotValue) > Math.Abs(largestPositiveOrNegativeDbInCompleteArrays) && m_xVals[i] > 0.0 &&
@@ -270,7 +270,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
                 // This allocates one 4-value point per plotted source; at most two sources are
                 // plotted, as the dB array covers only two.
                 userPoint = new double[itemArrayStride * Math.Min(MaxPlots, Graph.SourceInfoList.Count)];
-                double[] largestPositiveOrNegativeDbInUserSlot = new double[2];
+                double[] largestPositiveOrNegativeDbInUserSlot = new double[MaxPlots];
                 largestPositiveOrNegativeDbInUserSlot[0] = double.NegativeInfinity;
                 largestPositiveOrNegativeDbInUserSlot[1] = double.NegativeInfinity;
 
@@ -281,10 +281,10 @@ namespace PRIRORA.LiveTabletBridge.MVVM.PathProcessing.Effects
                     for (int i = 0; i < CompleteSlotsLength; i++)
                     {
                         double rawMeterValue = MeterSlots.GetRawMeterValueByIndex(sourceMeterEntry.MeterNum + i,
-                            (int)sourceMeterEntry.MeterType);
+                            sourceMeterEntry.MeterType);
                         // A raw value of 0 gives negative infinity here. Worked example: raw 0.1
                         // gives -20 dB, which normalises to 1 - 40 / 60, about 0.333.
-                        double plotValue = XAxisMinFreq *
+                        double plotValue = 20 *
                                            Math.Log10(rawMeterValue);
                         if (plotValue > largestPositiveOrNegativeDbInCompleteArrays && m_xVals[i] > 0.0 &&
                             m_xVals[i] <= 1.0)
