@@ -8,7 +8,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM
     public class BankButtonFaderStrip : ContainerViewModel
     {
         private readonly int m_stripIdx;
-        private readonly int m_butttonIdx;
+        private readonly int m_buttonIdx;
         private readonly string m_instPrefix;
 
         public BankButtonFaderStrip(string instPrefix, int buttonIndex, int stripIdx)
@@ -21,7 +21,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM
 
             m_stripIdx = stripIdx;
             m_instPrefix = instPrefix;
-            m_butttonIdx = buttonIndex;
+            m_buttonIdx = buttonIndex;
         }
 
         public RealAssignerControlViewModel FaderGain { get; set; }
@@ -36,7 +36,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM
                 // The scope name is built from the prefix, button index and strip index. For
                 // example "LiveTab1_", button 2 and strip 5 give "LiveTab1_BankControls2Fader5.",
                 // under which "Gain" and "Meter" are built.
-                using (var scope = assignerScope.Extend(m_instPrefix + "BankControls" + m_butttonIdx + "Fader" + m_stripIdx + "."))
+                using (var scope = assignerScope.Extend(m_instPrefix + "BankControls" + m_buttonIdx + "Fader" + m_stripIdx + "."))
                 {
                     // Children are loaded in this scope before their assigner controls are built.
                     LoadAllScopedChildren(scope);

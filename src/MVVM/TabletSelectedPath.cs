@@ -46,7 +46,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM {
             } // HasValidPath()
         #endregion
 
-        #region Event Formlers
+        #region Event Handlers
             /// <summary>
             /// Both indices are ignored; every layer change rechecks whether the displayed path is
             /// still present.
