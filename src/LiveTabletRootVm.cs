@@ -514,14 +514,14 @@ namespace PRIRORA.LiveTabletBridge
                     bool active = false;
                     foreach (TabletRegularityButtonVmCollection regularitySet in RegularitySelectors)
                     {
-                        foreach (TabletRegularityButtonViewModel tablet in regularitySet.ActivePathRegulars)
+                        foreach (TabletRegularityButtonViewModel button in regularitySet.ActivePathRegulars)
                         {
                             // Holds the state of the last button checked. It is used to leave the
                             // outer loop once a selected button is pressed.
-                            active = tablet.BusSelect.Selected;
-                            if (tablet.BusSelect.Selected)
+                            active = button.BusSelect.Selected;
+                            if (button.BusSelect.Selected)
                             {
-                                tablet.BusSelect.SendPress();
+                                button.BusSelect.SendPress();
                                 break;
                             }
                         }
@@ -554,12 +554,12 @@ namespace PRIRORA.LiveTabletBridge
                     bool active = false;
                     foreach (TabletRegularityButtonVmCollection regularitySet in RegularitySelectors)
                     {
-                        foreach (TabletRegularityButtonViewModel tablet in regularitySet.ActivePathRegulars)
+                        foreach (TabletRegularityButtonViewModel button in regularitySet.ActivePathRegulars)
                         {
-                            active = tablet.BusSelect.Selected;
+                            active = button.BusSelect.Selected;
                             if (active)
                             {
-                                tablet.BusSelect.SendPress();
+                                button.BusSelect.SendPress();
                                 break;
                             }
                         }

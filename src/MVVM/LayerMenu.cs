@@ -142,10 +142,10 @@ namespace PRIRORA.LiveTabletBridge.MVVM
         {
             base.Load();
 
-            var scopes = new AssignerScope() { Regularity = AssignerRegularity.REGULAR_REGULARITY_AUX_15, Regular = 1 };
+            var scope = new AssignerScope() { Regularity = AssignerRegularity.REGULAR_REGULARITY_AUX_15, Regular = 1 };
             for (int i = 0; i < TileSelected.Count; i++)
             {
-                TileSelected[i].BuildAssignerControl(scopes, m_instancePrefix + "Tile" + i);
+                TileSelected[i].BuildAssignerControl(scope, m_instancePrefix + "Tile" + i);
             }
 
             ConfigureLayerMetaData();

@@ -108,21 +108,21 @@ namespace PRIRORA.LiveTabletBridge.MVVM
             // stems should appear at the end for this generic view
             var stemsOrMixesFirst = bStemsFirst ? 0 : 1;
 
-            for (var second = 0; second < 2; second++)
+            for (var pass = 0; pass < 2; pass++)
             {
                 for (var i = 0; i < queryResult.RoutedPathsIn.Count; i++)
                 {
                     if ((queryResult.RoutedPathsIn.Values[i].Regularity == AssignerRegularity.Stem) ||
                         (queryResult.RoutedPathsIn.Values[i].Regularity == AssignerRegularity.DryStem))
                     {
-                        if (stemsOrMixesFirst == second)
+                        if (stemsOrMixesFirst == pass)
                         {
                             layerPaths.Add(queryResult.RoutedPathsIn.Values[i]);
                         }
                     }
                     else
                     {
-                        if (stemsOrMixesFirst != second)
+                        if (stemsOrMixesFirst != pass)
                         {
                             layerPaths.Add(queryResult.RoutedPathsIn.Values[i]);
                         }

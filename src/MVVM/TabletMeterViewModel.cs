@@ -258,7 +258,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM
                         MeterSlots.GetSignalFormat(SingleMeterBars[0].MeterEntries[0]);
                     // DAW-style meters report segment counts: 6 of 12 segments gives a fill of
                     // 0.5, and a reading of 12 or more counts as clipped.
-                    float kDbPerSegment = 1.0F / NumberSegmentsInDawMeters;
+                    float fillPerSegment = 1.0F / NumberSegmentsInDawMeters;
                     for (int i = 0; (i < MaxDisplayBars) && (i < SingleMeterBars[0].MeterEntries.Count); ++i)
                     {
                         double displayVal = MeterSlots.GetRawMeterValue(SingleMeterBars[0].MeterEntries[i]);
@@ -266,7 +266,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM
                         if (signalFmt == SignalFormat.Ppm2Gear)
                         {
                             UsingDawMeters = true;
-                            double meterValueAsFaderFill = (kDbPerSegment * displayVal);
+                            double meterValueAsFaderFill = (fillPerSegment * displayVal);
                             meterClipped |= displayVal >= NumberSegmentsInDawMeters;
                             meterValueAsFaderFill = Math.Min(1, meterValueAsFaderFill);
                             meterValueAsFaderFill = Math.Max(0, meterValueAsFaderFill);
