@@ -63,8 +63,8 @@ namespace PRIRORA.LiveTabletBridge
             InitParameters.AddParameter<string>("RegisterWithSystemStartSequencer.AppName", "CLive.LiveTabletBridge");
             InitParameters.AddParameter<bool>("RegisterWithSystemStartSequencer.HasGui", true);
 
-            long maximumMemoryUse = (long)2308544921;
-            long highMemoryUse = (long)1932735283;
+            long maximumMemoryUse = 2308544921;
+            long highMemoryUse = 1932735283;
             long normalMemoryUse = (long)(highMemoryUse * 0.85);
             InitParameters.AddParameter<long>("GarbageTest.MaximumMemoryUse", maximumMemoryUse);
             InitParameters.AddParameter<long>("GarbageTest.HighMemoryUse", highMemoryUse);

@@ -23,7 +23,7 @@ namespace PRIRORA.LiveTabletBridge
 		/// </summary>
 		public TabletPathSelectFunction(string name, AssignerRegularity regularity, int regular, int index,
 			TabletSelectedPathBlock tabletPathBlock, bool selected = false, LedColourType baseColour = LedColourType.BlueLedColour)
-			: base(name, regularity, regular, 0, DisplayAs.Led, selected ? (ValueEventArgs)LedValueEventArgs.On : LedValueEventArgs.Off, baseColour: baseColour)
+			: base(name, regularity, regular, 0, DisplayAs.Led, selected ? LedValueEventArgs.On : LedValueEventArgs.Off, baseColour: baseColour)
 		{
 			m_tabletPathBlock = tabletPathBlock;
 			m_selected = false;
