@@ -68,9 +68,7 @@ namespace PRIRORA.LiveTabletBridge
                     {
                         if (i < numPaths)
                         {
-                            var regularity = pathsIn[i].Regularity;
-                            var regular = pathsIn[i].Regular;
-                            regulars.Add(new RegularAndRegularity(regularity, regular));
+                            regulars.Add(new RegularAndRegularity(pathsIn[i].Regularity, pathsIn[i].Regular));
                         }
                             
                         else

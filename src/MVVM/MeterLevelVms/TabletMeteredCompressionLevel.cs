@@ -38,8 +38,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM.MeterLevelVms
             
             m_meteredCompressorLevel.Refresh();
             var values = new double[1];
-            var meterFill = MeterTableScale.GetMeterFill(m_meteredCompressorLevel.DecibelLevel, m_displayType);
-            values[0] = meterFill;
+            values[0] = MeterTableScale.GetMeterFill(m_meteredCompressorLevel.DecibelLevel, m_displayType);
             return values;
         }
     }
