@@ -36,7 +36,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM
             // One fader strip per bank slot; the count of 12 matches NumberOfStrips in
             // LayerDataListener, and UpdateDisplay indexes each bank's Regulars by the same
             // position.
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < LayerDataListener.NumberOfStrips; i++)
             {
                 // Banks are numbered from one across all layers, five per layer, so layer 1 bank 2
                 // gives 1*5+2+1 = 8.

@@ -18,7 +18,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM
         /// <summary>
         /// Each bank holds twelve strips, matching the fader strips per bank button.
         /// </summary>
-        private const int NumberOfStrips = 12;
+        internal const int NumberOfStrips = 12;
 
         readonly List<IAssignerLayer> m_layers;
 

@@ -84,7 +84,7 @@ namespace PRIRORA.LiveTabletBridge.MVVM
             m_instancePrefix = instancePrefix;
 
             // The strip assigner is given 12 strips.
-            StripAssigner = new StripGroupAssigner(instancePrefix, AssignerRegularity.Path, 12);
+            StripAssigner = new StripGroupAssigner(instancePrefix, AssignerRegularity.Path, LayerDataListener.NumberOfStrips);
 
             OverviewSelected = new LayerSelectionControlViewModel("Overview", OnOverviewSelected, AssignerRegularity.REGULAR_REGULARITY_MIXER, OnLayerUpdated);
 
